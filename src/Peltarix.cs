@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 namespace Peltarix { public partial class PeltarixGame : MonoBehaviour {
- void ReadOrbit(float dt){if(Down(KeyCode.P))hideInkHUD=!hideInkHUD; cameraYaw+=(Held(KeyCode.Right)-Held(KeyCode.Left))*dt*76; if(!MobileMode){if(Input.GetMouseButton(1))cameraYaw+=Input.GetAxisRaw("Mouse X")*3f; zoom=Mathf.Clamp(zoom-Input.mouseScrollDelta.y*.54f,3.4f,10.5f);} CameraUpdate(); if(keeperMotion)keeperMotion.Animate(0,true,0,dt,0);}
+ void ReadOrbit(float dt){if(Down(KeyCode.P))hideInkHUD=!hideInkHUD; cameraYaw+=(Held(KeyCode.RightArrow)-Held(KeyCode.LeftArrow))*dt*76; if(!MobileMode){if(Input.GetMouseButton(1))cameraYaw+=Input.GetAxisRaw("Mouse X")*3f; zoom=Mathf.Clamp(zoom-Input.mouseScrollDelta.y*.54f,3.4f,10.5f);} CameraUpdate(); if(keeperMotion)keeperMotion.Animate(0,true,0,dt,0);}
  void BuildInkChamber(){
   foreach(var rig in avatar.GetComponentsInChildren<LineRenderer>())rig.enabled=false; foreach(var hexLight in avatar.GetComponentsInChildren<Light>())hexLight.enabled=false;
   // The facing comes from the flat direction toward the first rite. A near-zero vector falls back

@@ -7,7 +7,6 @@ namespace Peltarix
     public partial class PeltarixGame : MonoBehaviour
     {
         readonly List<Prop> props = new List<Prop>();
-        readonly List<PavingSection> pavingSections = new List<PavingSection>();
         /// <summary>
         /// An axis-aligned collision block given by its footprint and vertical span; round marks a
         /// rounded solid.

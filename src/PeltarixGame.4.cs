@@ -223,7 +223,7 @@ namespace Peltarix
         }
         void BuildInkRite(Transform root,Rite rite) {
             Color accent=InkAtmosphere.Accent(realm.region),brass=Color.Lerp(Realm.Hex("645D4D"),realm.stone,.28f),warm=Realm.Hex("C79F69");
-            if(realm.index==5&&rite==Rite.Light){
+            if(realm.index==5&&rite==Rite.Discover){
                 Transform shell=new GameObject("Glass seed specimen").transform;shell.SetParent(root,false);shell.localPosition=Vector3.down*.85f;
                 // The light rite at index 5 uses only the specimen and skips the outer ring added
                 // at the end.
@@ -237,7 +237,7 @@ namespace Peltarix
             }
             if((rite==Rite.Carry)&&(realm.index==6||realm.index==7)){
                 Transform vessel=CreateSceneAsset("AtelierVessel",root);if(vessel){vessel.localPosition=Vector3.down*.20f;vessel.localScale=Vector3.one*.78f;}
-            }else if(rite==Rite.Light||rite==Rite.Carry){
+            }else if(rite==Rite.Discover||rite==Rite.Carry){
                 MakePrimitive(PrimitiveType.Capsule,root,new Vector3(0,.06f,0),Vector3.one*.22f,accent,true).localRotation=Quaternion.Euler(34,45,33);
             }else{
                 Ring(root,.37f,.045f,warm).transform.localRotation=Quaternion.Euler(0,24,0);

@@ -613,7 +613,7 @@ namespace Peltarix
             if(carriedRelic)
             {
                 carriedRelic.gameObject.SetActive(carryingRelic);
-                carriedRelic.localPosition = frame.Local(player - origin)
+                carriedRelic.localPosition = (Vector3)frame.Local(player - origin)
                         + avatar.transform.right * (pocket ? -0.36f : 0.36f)
                         + Vector3.up * 0.93f;
                 carriedRelic.localRotation = pocket ? avatar.transform.rotation

@@ -233,7 +233,7 @@ namespace Peltarix
         private void Collect()
         {
             QuestStep q = CurrentQuest();
-            if (q != null && q.rite == RiteType.Sigil && Vector4.Distance(player, q.position) < 1.05f) InteractQuest();
+            if (q != null && q.rite == Rite.Discover && Vector4.Distance(player, q.position) < 1.05f) InteractQuest();
             if (!save.memories[realmIndex] && Vector4.Distance(player, realm.memoryAt) < 1.1f)
             {
                 save.memories[realmIndex] = true;

@@ -1,0 +1,2 @@
+Shader "Peltarix/Foliage" { SubShader { Pass { } } }
+// Placeholder: the engine stand-in draws nothing, so this shader has no code.

@@ -1,0 +1,2 @@
+Shader "Peltarix/RainWater" { SubShader { Pass { } } }
+// Placeholder: the engine stand-in draws nothing, so this shader has no code.
