@@ -17,11 +17,13 @@ namespace Peltarix.Tests
         public static PeltarixGame Game => PeltarixGame.Instance;
 
         /// <summary>Starts the game on a new data folder, with a save already there when one is given.</summary>
-        public static void Start(JourneySave save = null)
+        public static void Start(JourneySave save = null) => Start(save == null ? null : JsonUtility.ToJson(save, true));
+
+        public static void Start(string saveText)
         {
             Data = Path.Combine(Path.GetTempPath(), "peltarix-tests", Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Data);
-            if (save != null) { Directory.CreateDirectory(Path.GetDirectoryName(SavePath)); File.WriteAllText(SavePath, JsonUtility.ToJson(save, true)); }
+            if (saveText != null) { Directory.CreateDirectory(Path.GetDirectoryName(SavePath)); File.WriteAllText(SavePath, saveText); }
             Restart();
         }
 
