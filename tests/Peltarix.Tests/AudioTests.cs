@@ -26,5 +26,17 @@ namespace Peltarix.Tests
             music.SetRain(false);
             Assert.Null(Playing("Rain on slate"));
         }
+
+        [Fact]
+        public void AChamberPlaysItsRealmAndRainsWhereItsRainFalls()
+        {
+            bool Plays(string name) => GameObject.Find("Main Camera").transform.GetComponentsInChildren<AudioSource>().Any(s => s.isPlaying && s.clip && s.clip.name == name);
+            Session.Start(Session.At(3));
+            Assert.True(Plays(Chronicle.Names[0] + " · soundscape"));
+            Assert.True(Plays("Rain on slate"));
+            Session.Start(Session.At(20));
+            Assert.True(Plays(Chronicle.Names[1] + " · soundscape"));
+            Assert.False(Plays("Rain on slate"));
+        }
     }
 }

@@ -60,6 +60,24 @@ namespace Peltarix.Tests
             Assert.Contains("The Solstice Courts lies beyond this gate.", locked);
         }
 
+        [Theory]
+        [InlineData("-peltarix-uishots", "", "desktop-01-title desktop-02-intro desktop-03-hud desktop-04-turning desktop-05-rotated desktop-06-toast desktop-06b-celebrate desktop-07-pause desktop-08-help desktop-09-map desktop-10-realm3")]
+        [InlineData("-peltarix-storeshots", "2", "01-vernal 02-solstice 03-vesper 04-rime 05-tide 06-cinder 07-mycel 08-astral 09-weave-dial 10-celebrate")]
+        [InlineData("-peltarix-storeui", "1", "map-locked menu store")]
+        [InlineData("-peltarix-qashots", "3,40", "003-0 003-1 040-0 040-1")]
+        public void ACaptureRunWritesItsStillsAndQuits(string flag, string value, string stills)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "peltarix-tests", Guid.NewGuid().ToString("N"));
+            var flags = value == "" ? new[] { flag, folder } : new[] { flag, folder, value };
+            Run(null, "frames 6000\n", flags);
+            string[] written = Directory.GetFiles(folder, "*.png");
+            Array.Sort(written, StringComparer.Ordinal);
+            Assert.Equal(stills.Split(' '), Array.ConvertAll(written, Path.GetFileNameWithoutExtension));
+            // The stand-in draws nothing, but each still is a real PNG file.
+            byte[] png = File.ReadAllBytes(written[0]);
+            Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, png[..4]);
+        }
+
         [Fact]
         public void ValidationPlaysAChamberThroughItsRitesMemoryAndGate()
         {

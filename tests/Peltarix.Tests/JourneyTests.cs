@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Peltarix.Tests.Session;
@@ -25,12 +26,19 @@ namespace Peltarix.Tests
         public void WalkingMovesThePlayerUntilAWallStopsIt()
         {
             Start(); Enter();
+            // The figure stands where the player is in the slice; its front is its -z side.
+            Transform figure = Host.Objects.First(o => o.GetComponent<WayfarerMotion>() && o.transform.position == Vector3.zero).transform;
+            Assert.True(Vector3.Dot(-figure.forward, Vector3.forward) > 0.99f);
             Vector4 start = Game.player;
             Hold(KeyCode.W, 30);
             Assert.True(Game.player.z - start.z > 1.5f);
             // The cliff wall of the first chamber stands at x = -3 with a half-thickness of 0.21.
             Hold(KeyCode.D, 120);
             Assert.InRange(Game.player.x, -3.5f, -3.3f);
+            Assert.True(Vector3.Dot(-figure.forward, Vector3.right) > 0.99f);
+            Host.Press(KeyCode.Space);
+            Host.Frame(5);
+            Assert.Equal(Game.player.y, figure.position.y);
         }
 
         [Fact]
