@@ -24,7 +24,8 @@ namespace UnityEngine
         public static bool isMobilePlatform => false;
         public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; } = -1;
-        public static void OpenURL(string url) => Host.urls.Add(url);
+        // There is no browser: the page is not opened.
+        public static void OpenURL(string url) { }
         public static void Quit() => Host.quitRequested = true;
         internal static void Reset() { runInBackground = false; targetFrameRate = -1; }
     }

@@ -14,14 +14,12 @@ namespace UnityEngine
     public static class Host
     {
         internal static readonly List<string> errors = new List<string>();
-        internal static readonly List<string> urls = new List<string>();
         internal static bool quitRequested;
 
         public static IReadOnlyList<Drawn> Drawn => GUI.lastDrawn;
         public static IEnumerable<GameObject> Objects => World.objects.Where(o => !o.destroyed).ToList();
         // The exceptions thrown from the game's callbacks and coroutines since Start, as logged.
         public static IReadOnlyList<string> Errors => errors.ToList();
-        public static IReadOnlyList<string> OpenedUrls => urls.ToList();
         public static bool QuitRequested => quitRequested;
 
         public static void Start(params string[] args)
@@ -44,7 +42,6 @@ namespace UnityEngine
             RenderTexture.active = null;
             Resources.Reset();
             errors.Clear();
-            urls.Clear();
             quitRequested = false;
             PlayerPrefs.Load();
             foreach (var m in InitMethods())

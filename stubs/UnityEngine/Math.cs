@@ -251,10 +251,6 @@ namespace UnityEngine
             m00 * p.x + m01 * p.y + m02 * p.z + m03,
             m10 * p.x + m11 * p.y + m12 * p.z + m13,
             m20 * p.x + m21 * p.y + m22 * p.z + m23);
-        internal Vector3 MultiplyVector(Vector3 v) => new Vector3(
-            m00 * v.x + m01 * v.y + m02 * v.z,
-            m10 * v.x + m11 * v.y + m12 * v.z,
-            m20 * v.x + m21 * v.y + m22 * v.z);
         internal Matrix4x4 inverse
         {
             get
@@ -438,7 +434,6 @@ namespace UnityEngine
         public float width { get => _w; set => _w = value; }
         public float height { get => _h; set => _h = value; }
         public float yMax { get => _y + _h; set => _h = value - _y; }
-        internal float xMax => _x + _w;
         public bool Contains(Vector2 point) => point.x >= _x && point.x < _x + _w && point.y >= _y && point.y < _y + _h;
         public override string ToString() => string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", _x, _y, _w, _h);
     }
