@@ -55,7 +55,6 @@ namespace Peltarix
             Instance = this;
             cam = GetComponent<Camera>();
             validation = Array.IndexOf(Environment.GetCommandLineArgs(), "-peltarix-validation") >= 0;
-            ConfigurePlatform();
             savePath = Path.Combine(Application.persistentDataPath, "journey.json");
             LoadSave();
             // The volume, score and effects settings are read back where ToggleSound, ToggleScore,
@@ -67,6 +66,7 @@ namespace Peltarix
             sans = Resources.Load<Font>("Fonts/NotoSans-Regular");
             serif = Resources.Load<Font>("Fonts/NotoSerif-Regular");
             MonetizationInit();
+            ConfigurePlatform();
             PeltarixPlayGames.Create(save);
             int first = StartChamber(save.current);
             avatar = WayfarerModel.Create(null, first / Campaign.PerRegion, first % Campaign.PerRegion);

@@ -63,13 +63,15 @@ namespace Peltarix.Tests
         [Theory]
         [InlineData("-peltarix-uishots", "", "desktop-01-title desktop-02-intro desktop-03-hud desktop-04-turning desktop-05-rotated desktop-06-toast desktop-06b-celebrate desktop-07-pause desktop-08-help desktop-09-map desktop-10-realm3")]
         [InlineData("-peltarix-storeshots", "2", "01-vernal 02-solstice 03-vesper 04-rime 05-tide 06-cinder 07-mycel 08-astral 09-weave-dial 10-celebrate")]
-        [InlineData("-peltarix-storeui", "1", "map-locked menu store")]
+        [InlineData("-peltarix-storeui", "1", "map-locked menu store", "-peltarix-touch", "-peltarix-store")]
         [InlineData("-peltarix-qashots", "3,40", "003-0 003-1 040-0 040-1")]
-        public void ACaptureRunWritesItsStillsAndQuits(string flag, string value, string stills)
+        public void ACaptureRunWritesItsStillsAndQuits(string flag, string value, string stills, params string[] layout)
         {
             string folder = Path.Combine(Path.GetTempPath(), "peltarix-tests", Guid.NewGuid().ToString("N"));
             var flags = value == "" ? new[] { flag, folder } : new[] { flag, folder, value };
-            Run(null, "frames 6000\n", flags);
+            // The screen is read on frame 510, when the store run takes its first still, "store".
+            var (screen, _) = Run(null, "frames 510\nscreen\nframes 6000\n", [.. layout, .. flags]);
+            if (flag == "-peltarix-storeui") Assert.Contains("button \"Restore purchases\"", screen);
             string[] written = Directory.GetFiles(folder, "*.png");
             Array.Sort(written, StringComparer.Ordinal);
             Assert.Equal(stills.Split(' '), Array.ConvertAll(written, Path.GetFileNameWithoutExtension));
