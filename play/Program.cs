@@ -22,7 +22,11 @@ while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
         case "touch": Host.Touch(At(1), At(2), Count(3)); break;
         case "drag": Host.Drag(At(1), At(2), At(3), At(4), Count(5)); break;
         case "screen": foreach (Drawn drawn in Host.Drawn) Console.WriteLine(drawn); break;
+        case "scroll": Host.Scroll(At(1)); break;
+        case "rightdrag": Host.RightDrag(At(1), Count(2)); break;
         case "scene":
+            Transform view = GameObject.Find("Main Camera").transform;
+            Console.WriteLine("camera at " + view.position + ", rotation " + view.rotation);
             foreach (GameObject item in Host.Objects)
             {
                 Mesh mesh = item.GetComponent<MeshFilter>() ? item.GetComponent<MeshFilter>().sharedMesh : item.GetComponent<SkinnedMeshRenderer>() ? item.GetComponent<SkinnedMeshRenderer>().sharedMesh : null;

@@ -88,6 +88,30 @@ namespace UnityEngine
             return false;
         }
 
+        // The mouse wheel moved by the given notches for one frame; up, away from the user, is positive.
+        public static void Scroll(float notches)
+        {
+            Input.scroll = new Vector2(0, notches);
+            World.Frame();
+        }
+
+        // The right mouse button held for the given frames while the pointer moves dx pixels in all. The
+        // "Mouse X" axis is each frame's movement times 0.1, the sensitivity Unity's Input Manager gives it.
+        public static void RightDrag(float dx, int frames)
+        {
+            frames = Math.Max(1, frames);
+            Input.rightHeld = true;
+            try
+            {
+                for (int i = 0; i < frames; i++)
+                {
+                    Input.axes["Mouse X"] = dx / frames * 0.1f;
+                    World.Frame();
+                }
+            }
+            finally { Input.rightHeld = false; }
+        }
+
         public static void Touch(float x, float y, int frames = 1)
         {
             frames = Math.Max(1, frames);

@@ -21,11 +21,14 @@ namespace UnityEngine
         internal static readonly List<Vector2> clicks = new List<Vector2>();
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         internal static Touch[] currentTouches = Array.Empty<Touch>();
+        internal static bool rightHeld;
+        internal static Vector2 scroll;
 
         public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
         public static bool GetMouseButton(int button)
         {
+            if (button == 1) return rightHeld;
             if (button != 0) return false;
             if (clicks.Count > 0) return true;
             if (simulateMouseWithTouches)
@@ -33,7 +36,7 @@ namespace UnityEngine
             return false;
         }
         public static float GetAxisRaw(string axisName) => axisName != null && axes.TryGetValue(axisName, out var v) ? v : 0f;
-        public static Vector2 mouseScrollDelta => Vector2.zero;
+        public static Vector2 mouseScrollDelta => scroll;
         public static Touch[] touches => (Touch[])currentTouches.Clone();
         public static bool multiTouchEnabled { get; set; } = true;
         public static bool simulateMouseWithTouches { get; set; } = true;
@@ -42,10 +45,13 @@ namespace UnityEngine
         {
             held.Clear(); down.Clear(); clicks.Clear(); axes.Clear();
             currentTouches = Array.Empty<Touch>();
+            rightHeld = false;
+            scroll = Vector2.zero;
             multiTouchEnabled = true;
             simulateMouseWithTouches = true;
         }
-        internal static void EndFrame() { down.Clear(); clicks.Clear(); }
+        // The wheel and the pointer's movement last one frame, as in Unity.
+        internal static void EndFrame() { down.Clear(); clicks.Clear(); axes.Clear(); scroll = Vector2.zero; }
     }
 
     public struct Touch

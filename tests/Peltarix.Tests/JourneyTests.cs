@@ -42,6 +42,32 @@ namespace Peltarix.Tests
         }
 
         [Fact]
+        public void TheWheelZoomsAndARightDragTurnsTheCamera()
+        {
+            Start(); Enter();
+            // The figure stands at the slice's origin, so the camera's distance from it is its position's length.
+            Transform view = Game.transform;
+            Host.Frame(30);
+            float far = view.position.magnitude;
+            Host.Scroll(3); Host.Frame(30);
+            Assert.True(view.position.magnitude < far - 1);
+            Host.Scroll(10); Host.Frame(60);
+            float closest = view.position.magnitude;
+            Host.Scroll(3); Host.Frame(60);
+            Assert.Equal(closest, view.position.magnitude, 3);
+            // W walks away from the camera, so after the drag the same W walk goes another way.
+            Vector4 start = Game.player;
+            Hold(KeyCode.W, 20);
+            Vector4 straight = Game.player - start;
+            Host.RightDrag(200, 20);
+            start = Game.player;
+            Hold(KeyCode.W, 20);
+            Vector4 turned = Game.player - start;
+            // A 200 pixel drag turns the camera by 60°, whose cosine is 0.5.
+            Assert.InRange(Vector3.Dot(new Vector3(straight.x, 0, straight.z).normalized, new Vector3(turned.x, 0, turned.z).normalized), 0.4f, 0.6f);
+        }
+
+        [Fact]
         public void AQuarterTurnInXWChangesWhatTheSliceShows()
         {
             Start(); Enter();
