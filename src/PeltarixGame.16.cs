@@ -273,8 +273,9 @@ public partial class PeltarixGame : MonoBehaviour {
         foreach (var waypoint in route) {
             int attempts = 0;
             // Each waypoint gets at most 600 ticks (10 simulated seconds). Running out throws
-            // below rather than looping forever.
-            while (Vector4.Distance(player, waypoint) > 0.01f && attempts++ < 600) {
+            // below rather than looping forever. The walk ends once the goal is within 1.05,
+            // Collect's reach and the shortest one that the rites, the memory and the gate need.
+            while (Vector4.Distance(player, waypoint) > 0.01f && Vector4.Distance(player, goal) >= 1.05f && attempts++ < 600) {
                 var delta = waypoint - player; delta.y = 0;
                 bool wMove = Mathf.Abs(delta.w) > .005f;
                 // W movement is never mixed with X/Z movement. Each tick moves at most 0.052 along

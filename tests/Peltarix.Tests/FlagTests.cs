@@ -83,8 +83,10 @@ namespace Peltarix.Tests
         [Fact]
         public void ValidationPlaysAChamberThroughItsRitesMemoryAndGate()
         {
-            var (_, log) = Run(null, "frames 5000\n", "-peltarix-validation", "-video-first", "0", "-video-count", "1");
+            // Chamber 2's first rite is an echo, an unlit stone that the walk stops beside.
+            var (_, log) = Run(null, "frames 5000\n", "-peltarix-validation", "-video-first", "0", "-video-count", "3");
             Assert.Contains("QA COMPLETE 0", log);
+            Assert.Contains("QA COMPLETE 2", log);
             Assert.DoesNotContain("Exception", log);
         }
     }
