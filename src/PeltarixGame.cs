@@ -71,7 +71,7 @@ namespace Peltarix
                 // direction.
                 for (int i = 0; i < 6; i++)
                     if (Held((KeyCode)((int)KeyCode.Alpha1 + i)) > 0)
-                        frame.Rotate(planes[i, 0], planes[i, 1], dt * (Held(KeyCode.LeftShift) > 0 ? -1 : 1));
+                        frame.Rotate(planes[i, 0], planes[i, 1], dt * (Held(KeyCode.LeftShift) > 0 || Held(KeyCode.RightShift) > 0 ? -1 : 1));
             }
 
             float x = Held(KeyCode.D) - Held(KeyCode.A), z = Held(KeyCode.W) - Held(KeyCode.S);
@@ -117,7 +117,7 @@ namespace Peltarix
 
         private void LateUpdate()
         {
-            if (music) music.Track(player, frame, grounded, lab, !title && !paused && !map && !journal && !help && !intro && !ending && !validation, Time.deltaTime);
+            if (music) music.Track(player, frame, grounded, lab, !title && !paused && !map && !journal && !help && !intro && !ending && !storeOpen && !validation, Time.deltaTime);
         }
 
         private float Held(KeyCode k) { return Mathf.Max(Input.GetKey(k) ? 1f : 0f, TouchHeld(k)); }
@@ -434,7 +434,8 @@ namespace Peltarix
                     save.unlocked = Mathf.Clamp(save.unlocked, 0, 135); save.current = Mathf.Clamp(save.current, 0, save.unlocked);
                 }
             }
-            catch (Exception e) { Debug.LogWarning("Save unavailable: " + e.Message); }
+            // An unreadable save is copied aside first, so the autosave of the new journey cannot overwrite it and its backup.
+            catch (Exception e) { Debug.LogWarning("Save unavailable: " + e.Message); try { System.IO.File.Copy(savePath, savePath + ".unreadable", true); } catch (Exception) { } }
         }
 
         private void OnApplicationQuit() { Persist(); PlayerPrefs.SetFloat("music", music.volume); PlayerPrefs.Save(); }

@@ -32,6 +32,9 @@ namespace Peltarix.Tests
             Start("not a journey");
             Assert.Equal((0, 0), (Game.save.unlocked, Game.realm.index));
             Assert.Empty(Host.Errors);
+            // The new journey's saves overwrite the save and its backup; the unreadable one is kept aside.
+            Host.Quit(); Restart(); Host.Quit();
+            Assert.Equal("not a journey", File.ReadAllText(SavePath + ".unreadable"));
         }
 
         [Fact]
