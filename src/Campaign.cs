@@ -208,7 +208,7 @@ namespace Peltarix
             // and 7 place it at w +3.
             r.boxes.Clear();bool up=r.index==7;float side=r.index==6?-3:3;
             r.start=new Vector4(-5.2f,0,-8.35f,0);r.exit=new Vector4(4.38f,up?1.44f:0,7.94f,side);r.memoryAt=new Vector4(7.35f,up?1.44f:0,6,side);
-            r.seeds[0]=new Vector4(-5.2f,.85f,-4.45f,0);r.seeds[1]=new Vector4(-5.2f,up?2.29f:.85f,up?4.18f:-4.45f,side);r.seeds[2]=new Vector4(-5.2f,.85f,2.12f,side);
+            r.seeds[0]=new Vector4(-5.2f,.85f,-4.45f,0);r.seeds[1]=new Vector4(-5.2f,up?2.29f:.85f,up?4.18f:-4.45f,side);r.seeds[2]=new Vector4(-5.2f,up?2.29f:.85f,2.12f,side);
             r.B(0,-1.68f,up?-6.18f:0,side*.5f,10.35f,1.68f,up?4.37f:10.42f,5.55f,r.stone,true,"Foundation");
             // Same construction as the abbey stair: each tread runs from −1.1 up to 0.24(i+1). Six
             // treads reach 1.44, which matches the raised exit and memory height when up is set.

@@ -28,7 +28,7 @@ namespace Peltarix
         WeaveAudio music;
         WeaveStore store;
         WayfarerMotion keeperMotion;
-        Material beaconMaterial, sparkMaterial;
+        Material beaconMaterial, sparkMaterial, faceMaterial;
         ParticleSystem beaconMotes;
         RealismCatalog realCatalog;
         RenderTexture screenCapture, scaledCapture;

@@ -174,7 +174,7 @@ PlaceScan("AtelierPetalCompass",new Vector4(-.67f,0,-1.65f,0),1.25f,14,1.44f);Pl
 // The inlay and the gate are repeated on level 0 and level -3. The inlay sits at y .009 so it is
 // drawn just above the floor.
 foreach(int level in new[]{0,-3}){var inlay=PlaceScan("AtelierPetalInlay",new Vector4(-.67f,.009f,-1.65f,level),1.04f,15,1.4f);if(inlay!=null)inlay.floorInlay=true;PlaceScan("AtelierDawnGate",new Vector4(AisleX,0,-3.35f,level),1,0,1.43f);}
-PlaceScan("AtelierDawnGate",realm.exit,1.08f,90,1.52f);PlaceScan("AtelierLilyBasin",new Vector4(6.64f,0,-2.47f,-3),1.18f,DialDeadZone,1.4f);
+PlaceScan("AtelierDawnGate",realm.exit,1.08f,90,1.52f);PlaceScan("AtelierLilyBasin",new Vector4(6.64f,0,-2.47f,-3),1.18f,14,1.4f);
 PlaceScan("AtelierLilyBasin",new Vector4(4.86f,0,3.64f,0),1.03f,24,1.42f);PlaceScan("island_tree_02",new Vector4(-8.64f,0,1.46f,0),1.2f,48,1.55f);
 RealProp("jacaranda_tree",new Vector4(7.84f,0,7.55f,-3),.43f,-13,1.62f,Vector3.zero);RealProp("gothic_statue",new Vector4(5.02f,0,-4.6f,0),.81f,17,1.43f,Vector3.zero);
 // The x value is reused as the z coordinate. Planters alternate between level 0 for even i and

@@ -27,10 +27,11 @@ public partial class PeltarixGame : MonoBehaviour {
         // not leak meshes.
         foreach (var m in polishMeshes) if (m) Destroy(m);
         polishMeshes.Clear();
-        // The beacon material is recreated on each build, so the old one is destroyed first.
+        // The beacon and face materials are recreated on each build, so the old ones are destroyed first.
         if (beaconMaterial) Destroy(beaconMaterial);
+        if (faceMaterial) Destroy(faceMaterial);
         var season = Resources.Load<Texture2D>(realm.region == 3 ? "SeasonMaterials/snow_03_diff" : "SeasonMaterials/marble_cliff_01_diff");
-        var faceMat = new Material(Shader.Find("Standard")); faceMat.mainTexture = season; faceMat.SetFloat("_Glossiness", 0.08f);
+        var faceMat = faceMaterial = new Material(Shader.Find("Standard")); faceMat.mainTexture = season; faceMat.SetFloat("_Glossiness", 0.08f);
         SkyFor(realm.region, out Color top, out Color horizon, out Color sun, out float stars);
         faceMat.color = Color.Lerp(Color.Lerp(realm.stone, new Color(0.42f, 0.38f, 0.34f), 0.55f), top, 0.15f);
         for (int i = 0; i < 0; i++) {
@@ -171,7 +172,7 @@ public partial class PeltarixGame : MonoBehaviour {
         beacon.localScale = new Vector3(0.22f * pulse, 2.3f, 0.22f * pulse);
         beaconMaterial.color = realm.accent * (0.6f * alpha);
         // Mote emission scales with the same alpha, so motes vanish together with the beacon.
-        if (beaconMotes) { beaconMotes.transform.localPosition = (Vector3)local; var emit = beaconMotes.emission; emit.rateOverTime = DialDeadZone * alpha; }
+        if (beaconMotes) { beaconMotes.transform.localPosition = (Vector3)local; var emit = beaconMotes.emission; emit.rateOverTime = 14f * alpha; }
     }
     ParticleSystem MakeParticles(string name, Transform parent, Color color, bool burst) {
         var host = new GameObject(name); host.transform.SetParent(parent, false);

@@ -94,7 +94,7 @@ public partial class PeltarixGame:MonoBehaviour {
     recordingCaption=step.name+" · RESTORED"; yield return HoldVideo(0.75f); }
    yield return WalkRoute(realm.memoryAt,"OPTIONAL MEMORY");
    if (!save.memories[level]) throw new System.Exception("Memory failed "+level);
-   recordingCaption="MEMORY FOUND · "+realm.memory; yield return HoldVideo(ActorHeight);
+   recordingCaption="MEMORY FOUND · "+realm.memory; yield return HoldVideo(1.4f);
    yield return WalkRoute(realm.exit,"DEPARTURE GATE");
    if (!QuestComplete()) throw new System.Exception("Quest incomplete "+level);
    recordingCaption="F · Depart. This chamber’s rites are complete."; yield return HoldVideo(1.2f);

@@ -101,7 +101,7 @@ namespace Peltarix
         /// SceneSolids, so a name here has to stay in sync with its collision entry.
         /// </summary>
         static readonly string[] PerimeterDetails = {
-            "AtelierDawnPlanter","AtelierDuneTelescope","AtelierVesperBook","AtelierRimeReliquary",
+            "AtelierDawnPlanter","AtelierDuneTelescope","AtelierVesperAlmanac","AtelierRimeReliquary",
             "AtelierTidalValve","AtelierCinderOffering","AtelierMycelGrove","AtelierAstralWinterStar"
         };
         /// <summary>

@@ -91,7 +91,7 @@ namespace Peltarix
                 case 3: // Wintered traveler
                     Hood("Fleece-lined winter hood", head, 1.17f, C(o.mantle), C(o.lining));
                     ShoulderYoke("Ivory winter shoulder cape", chest, lining, thread, 1.10f, .190f);
-                    Wrap("Warm wool waist wrap", hip, .11f, .069f, .212f, .174f, .012f, C(""));
+                    Wrap("Warm wool waist wrap", hip, .11f, .069f, .212f, .174f, .012f, lining);
                     break;
                 case 4: // Sunroute
                     ShoulderYoke("Oiled canvas rain yoke", chest, lining, thread, .96f, .116f);
