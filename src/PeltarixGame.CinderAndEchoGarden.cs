@@ -47,7 +47,7 @@ Material CinderLava(bool crucible){string key="cinder_lava/"+realm.index+(crucib
 /// characters makes Substring throw. Any unknown suffix gets the fallback colour with no texture
 /// and zero metal.
 /// </summary>
-Material CinderMaterial(string name,string key,Material m){var tex=name.Substring(7)switch{"basalt"=>("SeasonMaterials/marble_cliff_01","68606E",.85f,0f),"ash"=>("Materials/rock_face","877674",.91f,0f),"bronze"=>("Materials/rock_face","B57950",.54f,.42f),"gold"=>((string)null,"D5A367",.4f,.53f),"obsidian"=>((string)null,"3C334F",.32f,.43f),_=>((string)null,"FA9A50",.6f,0f)};
+Material CinderMaterial(string name,string key,Material m){var tex=name.Substring(7)switch{"basalt"=>("SeasonMaterials/marble_cliff_01","68606E",.85f,0f),"ash"=>("Materials/rock_face","877674",.91f,0f),"bronze"=>("Materials/rock_face","B57950",.54f,.42f),"gold"=>(null,"D5A367",.4f,.53f),"obsidian"=>(null,"3C334F",.32f,.43f),_=>(null,"FA9A50",.6f,0f)};
 // Textures are loaded only when a path is set. The path needs matching "_diff" and "_normal"
 // resources.
 if(tex.Item1!=null){m.SetTexture("_MainTex",Resources.Load<Texture2D>(tex.Item1+"_diff"));m.SetTexture("_BumpMap",Resources.Load<Texture2D>(tex.Item1+"_normal"));}m.color=Realm.Hex(tex.Item2);m.SetFloat("_Rough",tex.Item3);m.SetFloat("_Metal",tex.Item4);sceneMaterials[key]=m;return m;}

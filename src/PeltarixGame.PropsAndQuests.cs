@@ -160,31 +160,29 @@ namespace Peltarix
                 196f, 28f), "TURN THE WEAVE", new GUIStyle(mobileSmall) {
                     alignment = TextAnchor.UpperCenter, fontSize = 17 }, 0.82f);
 
-            string actCaption;
-            bool actReady = ActReady(out actCaption);
+            bool actReady = ActReady(out _);
             foreach(var button in TouchButtons())
             {
-                var current = button;
-                bool down = TouchHeld(current.key) > 0f;
-                bool gate = current.key == KeyCode.F;
+                bool down = TouchHeld(button.key) > 0f;
+                bool gate = button.key == KeyCode.F;
                 // Only the F button reflects whether the act is available. It pulses when ready
                 // and dims when not.
                 bool ready = gate && actReady;
-                float radius = current.radius * 0.83f;
+                float radius = button.radius * 0.83f;
                 if(ready)
                 {
                     float halo = 1f + Mathf.Sin(Time.unscaledTime * 4f) * 0.06f;
-                    Disc(current.center, radius * 1.17f * halo, Fade(ink, .22f));
+                    Disc(button.center, radius * 1.17f * halo, Fade(ink, .22f));
                 }
-                Disc(current.center, radius, ready || down
+                Disc(button.center, radius, ready || down
                         ? Fade(ink, .91f)
                         : new Color(0.02f, 0.04f, 0.06f, gate && !actReady ? .24f : .36f));
-                Disc(current.center, radius, Fade(ink, gate && !actReady ? 0.32f : 0.7f), 3f);
-                GUI.Label(new Rect(current.center.x - radius, current.center.y - radius,
-                    radius * 2, radius * 2), current.label,
+                Disc(button.center, radius, Fade(ink, gate && !actReady ? 0.32f : 0.7f), 3f);
+                GUI.Label(new Rect(button.center.x - radius, button.center.y - radius,
+                    radius * 2, radius * 2), button.label,
                     new GUIStyle(ready || down ? mobileButtonDark : mobileButton)
-                    { fontSize = current.label.Length > 6 ? 17
-                        : (current.radius < 45f ? 20 : 23) });
+                    { fontSize = button.label.Length > 6 ? 17
+                        : (button.radius < 45f ? 20 : 23) });
             }
             if(lab)
             {

@@ -74,7 +74,7 @@ public partial class PeltarixGame : MonoBehaviour {
         UpdateUndersides();
     }
     void ApplySeasonLook() {
-        SkyFor(realm.region, out Color top, out Color horizon, out Color sun, out _);
+        SkyFor(realm.region, out Color top, out Color horizon, out _, out _);
         var key = GameObject.Find("Moonlight");
         if (key) {
             var sunlight = key.GetComponent<Light>();

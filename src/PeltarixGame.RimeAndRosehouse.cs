@@ -54,10 +54,10 @@ namespace Peltarix
                 : tag == "granite" ? ("Materials/rock_face", "9AA9B7", .84f, 0f)
                 : tag == "old_copper" ? ("Materials/rock_face", "AC836E", .61f, .31f)
                 : tag == "coal" ? ("Materials/rock_face", "51474C", .97f, 0f)
-                : tag == "amber" ? ((string)null, "F4A358", .68f, 0f)
+                : tag == "amber" ? (null, "F4A358", .68f, 0f)
                 : tag == "ivory" ? ("SeasonMaterials/marble_01", "DDD9CC", .79f, 0f)
-                : tag == "thread" ? ((string)null, "87B9CC", .95f, 0f)
-                : tag == "silver" ? ((string)null, "BBCAD0", .39f, .43f) : ((string)null, "3E4E59", .77f, 0f);
+                : tag == "thread" ? (null, "87B9CC", .95f, 0f)
+                : tag == "silver" ? (null, "BBCAD0", .39f, .43f) : (null, "3E4E59", .77f, 0f);
             // A null path means a flat tint, so no texture is loaded and any textures already on
             // the material stay.
             if (a.Item1 != null)

@@ -186,7 +186,7 @@ PlaceScan("AtelierSultanGate",new Vector4(AisleX,0f,-1.75f,0f),1.07f,0,1.44f);Pl
 // example, i=0 gives a=-63°, rx≈-0.53 and rz≈-2.14, while i=3 gives a=0, rx=2.3 and rz=-3.36. Each
 // point gets one stela per world, and the world order alternates with i's parity. Scale cycles
 // through 1.08, 1.16 and 1.24, and yaw steps 9 degrees from -27.
-for(int i=0;i<7;i++){float a=(float)(-63+i*21)*Mathf.Deg2Rad,rx=2.3f+3.18f*Mathf.Sin(a),rz=-1.13f-2.23f*Mathf.Cos(a);PlaceScan("AtelierSunStela",new Vector4(rx,0f,rz,i%2==0?0f:3f),1.08f+i%3*.08f,i*9f-27f,1.44f);PlaceScan("AtelierSunStela",new Vector4(rx,0f,rz,i%2==0?3f:0f),1f+i%2*.05f,i*9f+26f,1.43f);}
+for(int i=0;i<7;i++){float a=(-63+i*21)*Mathf.Deg2Rad,rx=2.3f+3.18f*Mathf.Sin(a),rz=-1.13f-2.23f*Mathf.Cos(a);PlaceScan("AtelierSunStela",new Vector4(rx,0f,rz,i%2==0?0f:3f),1.08f+i%3*.08f,i*9f-27f,1.44f);PlaceScan("AtelierSunStela",new Vector4(rx,0f,rz,i%2==0?3f:0f),1f+i%2*.05f,i*9f+26f,1.43f);}
 PlaceScan("AtelierWindcatcher",new Vector4(7.83f,0,1.54f,0),.95f,21,1.42f);PlaceScan("AtelierWindcatcher",new Vector4(-8.65f,0,7.23f,3),.98f,10,1.45f);
 PlaceScan("AtelierHammamBath",new Vector4(7.62f,0,5.28f,3),.98f,13,1.43f);PlaceScan("CourtBench",new Vector4(2.23f,0,7.56f,3),1.13f,12,1.44f);
 // The inlay is turned 180 degrees and shrunk to .72. The flag is set only on a non-null result.

@@ -60,18 +60,18 @@ namespace Peltarix
             // entry, an untextured warm tint.
             var (tex,col,rough,metal) = name.Substring(6) switch
             {
-                "marble" => ((string)"SeasonMaterials/marble_01", "D3D6C8", .73f, 0f),
-                "basalt" => ((string)"SeasonMaterials/marble_cliff_01", "627783", .86f, 0f),
-                "verdigris" => ((string)"Materials/rock_face", "75A696", .54f, .4f),
-                "brass" => ((string)null, "BB9B65", .39f, .55f),
-                "driftwood" => ((string)"SeasonMaterials/coated_pine", "8B6F61", .83f, 0f),
-                "shell" => ((string)"SeasonMaterials/marble_01", "E4C7A9", .68f, 0f),
-                "coral" => ((string)null, "BC767C", .76f, 0f),
-                "cloth" => ((string)null, "A5BCB4", .94f, 0f),
-                "pearl" => ((string)"SeasonMaterials/marble_01", "EBDBCE", .44f, .16f),
-                "paper" => ((string)null, "C2AA78", .9f, 0f),
-                "seagrass" => ((string)null, "6E9772", .93f, 0f),
-                _ => ((string)null, "EED09C", .63f, 0f)
+                "marble" => ("SeasonMaterials/marble_01", "D3D6C8", .73f, 0f),
+                "basalt" => ("SeasonMaterials/marble_cliff_01", "627783", .86f, 0f),
+                "verdigris" => ("Materials/rock_face", "75A696", .54f, .4f),
+                "brass" => (null, "BB9B65", .39f, .55f),
+                "driftwood" => ("SeasonMaterials/coated_pine", "8B6F61", .83f, 0f),
+                "shell" => ("SeasonMaterials/marble_01", "E4C7A9", .68f, 0f),
+                "coral" => (null, "BC767C", .76f, 0f),
+                "cloth" => (null, "A5BCB4", .94f, 0f),
+                "pearl" => ("SeasonMaterials/marble_01", "EBDBCE", .44f, .16f),
+                "paper" => (null, "C2AA78", .9f, 0f),
+                "seagrass" => (null, "6E9772", .93f, 0f),
+                _ => (null, "EED09C", .63f, 0f)
             };
             // A null texture means the material keeps whatever maps it already has and only its
             // colour, roughness and metalness change. When a path is given, "_diff" and "_normal"

@@ -511,7 +511,7 @@ namespace Peltarix
                 if (Btn(new Rect(1000,245,170,35),"Region →", mapRegion < 7)) mapRegion++;
                 for (int i = 0; i < 17; i++)
                 {
-                    int index = mapRegion * 17 + i; float x = 274 + (i % 3) * 300, y = 295 + ((float)(i / 3)) * 65f; bool unlocked = index <= save.unlocked;
+                    int index = mapRegion * 17 + i; float x = 274 + (i % 3) * 300, y = 295 + (i / 3) * 65f; bool unlocked = index <= save.unlocked;
                     // A chamber gets a tick when its lights bitmask has all Chronicle.Count bits
                     // set. For example, 3 rites need a value of 7.
                     string label = (i + 1).ToString("00") + "  " + Campaign.Title(index) + (save.lights[index] == (1 << Chronicle.Count(index)) - 1 ? "  ✓" : "");
