@@ -1,7 +1,7 @@
 using UnityEngine;
 namespace Peltarix
 {
-    // Painters fill a single skydome rather than lighting every generated
+    // Painters fill a single skydome rather than lighting every
     // domain with layered real-time lights. Re-evaluate the palette from the
     // domain identity, position and recurring cycles so the reusable skydome
     // stays varied without a per-frame realm diff.
@@ -17,7 +17,7 @@ namespace Peltarix
         static readonly string[] Light = { "FFD3A5", "FFE4A5", "F9BEA0", "E0ECFF", "D5FFF4", "FFA267", "DBB5FF", "DBE7FF" };
         static readonly string[] Dyes = { "BB5845", "397887", "AB5941", "647A93", "477C72", "B64F30", "876595", "AA8545" };
         // Weather differs by region and reappears as a longer climate cycle; this
-        // keeps every generated domain atmospheric without introducing
+        // keeps every domain atmospheric without introducing
         // per-frame allocation.
         static readonly (string near, string far, float weight, Vector4 fog, Vector4 cloud)[] Weather = {
             ("AbbeySky", "CumulusSky", 1.16f, new Vector4(-12, 8, .100f, .0018f), new Vector4(.46f, .42f, .82f, .011f)),
@@ -37,7 +37,7 @@ namespace Peltarix
         /// because the ternary chains take the first match while SunDirection and Paint take the
         /// last.
         /// </summary>
-        static readonly (string near, string far, string ambient, string sun, float key, float direction, float height, (float weight, Vector4 fog, Vector4 cloud) rest)[] RimeLandmarkWeather = {
+        static readonly (string near, string horizon, string zenith, string sun, float key, float direction, float height, (float weight, Vector4 fog, Vector4 cloud) rest)[] RimeLandmarkWeather = {
             ("StormSky", "B0C3D2", "607B9B", "C4DBEC", .84f, -1.53f, .46f, (.91f, new Vector4(-8, 11, .137f, .0030f), new Vector4(.42f, .54f, .89f, .014f))),
             ("GlacialSky", "B8CCD6", "6A89AC", "D7EBF7", .91f, 1.28f, .58f, (1.04f, new Vector4(-11, 9, .097f, .0020f), new Vector4(.46f, .40f, .88f, .009f))),
             ("RosehouseSky", "BECBCD", "799196", "E9E8D0", 1.03f, -0.92f, .65f, (1.08f, new Vector4(-12, 10, .104f, .0023f), new Vector4(.49f, .37f, .93f, .011f))),
@@ -48,7 +48,7 @@ namespace Peltarix
             ("TwilightSky", "C6B7C8", "686E98", "EDCCCB", .86f, 1.13f, .32f, (.94f, new Vector4(-10, 12, .133f, .0024f), new Vector4(.44f, .50f, .90f, .012f))),
             ("MoonSky", "A9C8DA", "566991", "D0E5FA", .82f, -.89f, .39f, (.88f, new Vector4(-8, 12, .131f, .0028f), new Vector4(.45f, .47f, .86f, .009f))),
         };
-        static readonly (string near, string far, string ambient, string sun, float key, float direction, float height, (float weight, Vector4 fog, Vector4 cloud) rest)[] TidalEntryWeather = {
+        static readonly (string near, string horizon, string zenith, string sun, float key, float direction, float height, (float weight, Vector4 fog, Vector4 cloud) rest)[] TidalEntryWeather = {
             ("RosehouseSky", "C2D9D3", "759EA9", "DEEBDE", 1.14f, -1.21f, .59f, (1.12f, new Vector4(-10, 8, .084f, .0022f), new Vector4(.50f, .39f, .93f, .011f))),
             ("AmberSky", "D5BDB1", "877D98", "FAD1B4", 1.09f, 1.57f, .35f, (1.06f, new Vector4(-11, 9, .101f, .0025f), new Vector4(.47f, .44f, .88f, .009f))),
             ("StormSky", "8AA7AC", "3E6477", "B4D8DE", .78f, -1.03f, .44f, (.85f, new Vector4(-7, 10, .132f, .0031f), new Vector4(.38f, .59f, .93f, .017f))),
@@ -67,7 +67,7 @@ namespace Peltarix
             ("TwilightSky", "B6A9BA", "7581A1", "EBCCCE", .93f, 1.09f, .34f, (.97f, new Vector4(-10, 9, .106f, .0025f), new Vector4(.46f, .43f, .90f, .011f))),
             ("AmberSky", "D7C0AC", "8296AA", "FFD9AC", 1.16f, -.87f, .43f, (1.12f, new Vector4(-10, 10, .120f, .0027f), new Vector4(.47f, .44f, .92f, .010f))),
         };
-        static readonly (string near, string far, string ambient, string sun, float key, float direction, float height, (float weight, Vector4 fog, Vector4 cloud) rest)[] CinderWeather = {
+        static readonly (string near, string horizon, string zenith, string sun, float key, float direction, float height, (float weight, Vector4 fog, Vector4 cloud) rest)[] CinderWeather = {
             ("AmberSky", "CA9A83", "775F79", "FFCC9B", 1.01f, -1.42f, .37f, (1.03f, new Vector4(-10, 10, .122f, .0026f), new Vector4(.44f, .44f, .89f, .010f))),
             ("TwilightSky", "A693AF", "675481", "E6B5E6", .81f, 1.22f, .42f, (.89f, new Vector4(-10, 12, .137f, .0029f), new Vector4(.42f, .52f, .91f, .012f))),
             ("StormSky", "B398A0", "635976", "EDA983", .88f, -1.53f, .47f, (.93f, new Vector4(-8, 11, .140f, .0029f), new Vector4(.40f, .57f, .93f, .015f))),
@@ -86,7 +86,7 @@ namespace Peltarix
             ("NightSky", "987992", "514563", "E9AED1", .72f, 1.12f, .27f, (.80f, new Vector4(-8, 11, .124f, .0026f), new Vector4(.51f, .38f, .86f, .008f))),
             ("AmberSky", "D4A997", "8D778B", "FFDAB1", 1.18f, -.86f, .43f, (1.13f, new Vector4(-10, 10, .119f, .0026f), new Vector4(.46f, .43f, .87f, .010f))),
         };
-        static readonly (string near, string far, string ambient, string sun, float key, float direction, float height, (float weight, Vector4 fog, Vector4 cloud) rest)[] MycelWeather = {
+        static readonly (string near, string horizon, string zenith, string sun, float key, float direction, float height, (float weight, Vector4 fog, Vector4 cloud) rest)[] MycelWeather = {
             ("TwilightSky", "A4A2BD", "665A89", "D9C5F5", .88f, -1.39f, .49f, (.91f, new Vector4(-8, 11, .143f, .0029f), new Vector4(.43f, .49f, .90f, .009f))),
             ("GlacialSky", "A5BECC", "5C7291", "C2F0EC", .93f, 1.28f, .47f, (.95f, new Vector4(-8, 10, .121f, .0028f), new Vector4(.45f, .47f, .87f, .011f))),
             ("MoonSky", "A89ABA", "615584", "E4BFEF", .82f, -1.54f, .34f, (.85f, new Vector4(-7, 11, .143f, .0031f), new Vector4(.46f, .38f, .88f, .009f))),
@@ -105,7 +105,7 @@ namespace Peltarix
             ("NightSky", "A2A3B6", "515678", "E2E3B2", .81f, 1.38f, .27f, (.88f, new Vector4(-9, 10, .130f, .0029f), new Vector4(.49f, .38f, .87f, .008f))),
             ("AmberSky", "B4A6BB", "746487", "F1D8E7", .99f, -.83f, .48f, (.98f, new Vector4(-10, 11, .135f, .0029f), new Vector4(.44f, .45f, .91f, .010f))),
         };
-        static readonly (string near, string far, string ambient, string sun, float key, float direction, float height, (float weight, Vector4 fog, Vector4 cloud) rest)[] AstralWeather = {
+        static readonly (string near, string horizon, string zenith, string sun, float key, float direction, float height, (float weight, Vector4 fog, Vector4 cloud) rest)[] AstralWeather = {
             ("RosehouseSky", "CFBFB8", "8295A0", "FFE5BB", 1.09f, -1.23f, .50f, (1.01f, new Vector4(-10, 10, .109f, .0025f), new Vector4(.48f, .39f, .91f, .012f))),
             ("GlacialSky", "B5C3D5", "66829D", "E0F1FF", .95f, 1.23f, .43f, (.99f, new Vector4(-9, 11, .125f, .0028f), new Vector4(.42f, .48f, .89f, .010f))),
             ("CumulusSky", "C2CAB4", "8C9DB1", "F3E9B9", 1.10f, -1.33f, .59f, (1.05f, new Vector4(-10, 10, .112f, .0026f), new Vector4(.47f, .41f, .90f, .011f))),
@@ -179,7 +179,7 @@ namespace Peltarix
         /// <summary>
         /// Only indices 3 and 5 have their own ambient colour. Every other realm blends its
         /// regional zenith 45% of the way toward a fixed grey-blue, so ambient never follows a
-        /// landmark's own "ambient" field.
+        /// landmark's own "zenith" field.
         /// </summary>
         public static Color Ambient(Realm realm)
         {
@@ -270,7 +270,7 @@ namespace Peltarix
         /// </summary>
         public static string SkyAsset(Realm realm)
         {
-            // Fifty-nine hand-drawn domains no longer share the eight-period regional family. Keep each level identifiable; distinct level coordinates then vary simultaneously.
+            // The first fifty-nine domains do not share the eight-period regional family. Keep each level identifiable; distinct level coordinates then vary simultaneously.
             if (realm.index == 0) { return "AbbeySky"; }
             if (realm.index == 1) { return "RosehouseSky"; }
             if (realm.index == 2) { return "CumulusSky"; }
@@ -557,13 +557,13 @@ namespace Peltarix
             // Landmark blocks run last so their fog, cloud, horizon, zenith and sky look take
             // precedence over every earlier write. The sky look is rebuilt here with the table's
             // weight in place of the regional one.
-            if (HasRimeLandmarkWeather(realm.index)) { var w = RimeLandmarkWeather[realm.index - 59]; fog = w.rest.fog; cloud = w.rest.cloud; material.SetColor("_Horizon", Realm.Hex(w.far).linear); material.SetColor("_Zenith", Realm.Hex(w.ambient).linear); material.SetVector("_SkyLook", new Vector4(.1f - heading + Mathf.Sin(phase * 8) * .117f, w.rest.weight, .1f + .055f * (realm.chamber % 4), phase)); }
-            if (HasTidalEntryWeather(realm.index)) { var w = TidalEntryWeather[realm.index - 68]; fog = w.rest.fog; cloud = w.rest.cloud; material.SetColor("_Horizon", Realm.Hex(w.far).linear); material.SetColor("_Zenith", Realm.Hex(w.ambient).linear); material.SetVector("_SkyLook", new Vector4(.1f - heading + Mathf.Sin(phase * 8) * .117f, w.rest.weight, .1f + .055f * (realm.chamber % 4), phase)); }
-            if (HasCinderWeather(realm.index)) { var w = CinderWeather[realm.index - 85]; fog = w.rest.fog; cloud = w.rest.cloud; material.SetColor("_Horizon", Realm.Hex(w.far).linear); material.SetColor("_Zenith", Realm.Hex(w.ambient).linear); material.SetVector("_SkyLook", new Vector4(.1f - heading + Mathf.Sin(phase * 8) * .117f, w.rest.weight, .1f + .055f * (realm.chamber % 4), phase)); }
-            if (HasMycelWeather(realm.index)) { var w = MycelWeather[realm.index - 102]; fog = w.rest.fog; cloud = w.rest.cloud; material.SetColor("_Horizon", Realm.Hex(w.far).linear); material.SetColor("_Zenith", Realm.Hex(w.ambient).linear); material.SetVector("_SkyLook", new Vector4(.1f - heading + Mathf.Sin(phase * 8) * .117f, w.rest.weight, .1f + .055f * (realm.chamber % 4), phase)); }
+            if (HasRimeLandmarkWeather(realm.index)) { var w = RimeLandmarkWeather[realm.index - 59]; fog = w.rest.fog; cloud = w.rest.cloud; material.SetColor("_Horizon", Realm.Hex(w.horizon).linear); material.SetColor("_Zenith", Realm.Hex(w.zenith).linear); material.SetVector("_SkyLook", new Vector4(.1f - heading + Mathf.Sin(phase * 8) * .117f, w.rest.weight, .1f + .055f * (realm.chamber % 4), phase)); }
+            if (HasTidalEntryWeather(realm.index)) { var w = TidalEntryWeather[realm.index - 68]; fog = w.rest.fog; cloud = w.rest.cloud; material.SetColor("_Horizon", Realm.Hex(w.horizon).linear); material.SetColor("_Zenith", Realm.Hex(w.zenith).linear); material.SetVector("_SkyLook", new Vector4(.1f - heading + Mathf.Sin(phase * 8) * .117f, w.rest.weight, .1f + .055f * (realm.chamber % 4), phase)); }
+            if (HasCinderWeather(realm.index)) { var w = CinderWeather[realm.index - 85]; fog = w.rest.fog; cloud = w.rest.cloud; material.SetColor("_Horizon", Realm.Hex(w.horizon).linear); material.SetColor("_Zenith", Realm.Hex(w.zenith).linear); material.SetVector("_SkyLook", new Vector4(.1f - heading + Mathf.Sin(phase * 8) * .117f, w.rest.weight, .1f + .055f * (realm.chamber % 4), phase)); }
+            if (HasMycelWeather(realm.index)) { var w = MycelWeather[realm.index - 102]; fog = w.rest.fog; cloud = w.rest.cloud; material.SetColor("_Horizon", Realm.Hex(w.horizon).linear); material.SetColor("_Zenith", Realm.Hex(w.zenith).linear); material.SetVector("_SkyLook", new Vector4(.1f - heading + Mathf.Sin(phase * 8) * .117f, w.rest.weight, .1f + .055f * (realm.chamber % 4), phase)); }
             // Astral realms use a slightly different sky look: x is .12 minus heading with a
             // wobble of up to ±.137, and z runs from .11 to .257 in steps of .049.
-            if (HasAstralWeather(realm.index)) { var w = AstralWeather[realm.index - 119]; fog = w.rest.fog; cloud = w.rest.cloud; material.SetColor("_Horizon", Realm.Hex(w.far).linear); material.SetColor("_Zenith", Realm.Hex(w.ambient).linear); material.SetVector("_SkyLook", new Vector4(.12f - heading + Mathf.Sin(phase * 8) * .137f, w.rest.weight, .11f + .049f * (realm.chamber % 4), phase)); }
+            if (HasAstralWeather(realm.index)) { var w = AstralWeather[realm.index - 119]; fog = w.rest.fog; cloud = w.rest.cloud; material.SetColor("_Horizon", Realm.Hex(w.horizon).linear); material.SetColor("_Zenith", Realm.Hex(w.zenith).linear); material.SetVector("_SkyLook", new Vector4(.12f - heading + Mathf.Sin(phase * 8) * .137f, w.rest.weight, .11f + .049f * (realm.chamber % 4), phase)); }
             // Only two realms raise aurora: index 54 at full strength and index 67 at .7. All
             // others explicitly reset it to 0 so the shared material does not keep the last
             // realm's value.

@@ -4,5 +4,5 @@ namespace Peltarix {
   /// <summary>
   /// JsonUtility serializes only public fields; both arrays default to 136 entries.
   /// </summary>
-  [Serializable] public class JourneySave { public int version=3; public int unlocked, current=0; public int[] lights=new int[136]; public bool[] memories=new bool[136]; public bool ended=false; }
+  [Serializable] public class JourneySave { public int version=3; public int unlocked, current=0; public int[] lights=new int[Campaign.Count]; public bool[] memories=new bool[Campaign.Count]; public bool ended=false; }
 }

@@ -67,11 +67,11 @@ namespace Peltarix
         /// </summary>
         static readonly Color InkPanel = new Color(.045f,.05f,.046f,.9f), Parchment = Realm.Hex("EADDC4"), Vermilion = Realm.Hex("C26045");
         /// <summary>
-        /// For each court, three TerrainPatch sources plus aLat and aLon values. Patches repeat
-        /// between courts, for example Carpathians appears in three of them. All aLat values fall
-        /// between 163 and 207, and all aLon values between 39 and 71.
+        /// For each court, three TerrainPatch sources plus scale and height values. Patches repeat
+        /// between courts, for example Carpathians appears in three of them. All scale values fall
+        /// between 163 and 207, and all height values between 39 and 71.
         /// </summary>
-        static readonly (TerrainPatch a,TerrainPatch b,TerrainPatch c,float aLat,float aLon)[] Landscapes = {
+        static readonly (TerrainPatch near,TerrainPatch far,TerrainPatch backdrop,float scale,float height)[] Landscapes = {
             (TerrainPatch.DolomitesEast,TerrainPatch.Hengduan,TerrainPatch.Carpathians,172,51),(TerrainPatch.ZionMesas,TerrainPatch.AtlasRange,TerrainPatch.Cappadocia,207,42),
             (TerrainPatch.Carpathians,TerrainPatch.ScottishCuillin,TerrainPatch.DolomitesWest,198,42),(TerrainPatch.AlaskaRange,TerrainPatch.Himalaya,TerrainPatch.Patagonia,190,71),
             (TerrainPatch.Lofoten,TerrainPatch.ScottishCuillin,TerrainPatch.Patagonia,163,48),(TerrainPatch.IcelandRhyolite,TerrainPatch.Tenerife,TerrainPatch.ZionMesas,185,61),
@@ -161,7 +161,7 @@ namespace Peltarix
                 new PropSolid(-1.22f,-3.49f,.16f,.19f,2.63f), new PropSolid(1.22f,-3.49f,.16f,.19f,2.63f),
                 new PropSolid(-1.22f,3.49f,.16f,.19f,2.63f), new PropSolid(1.22f,3.49f,.16f,.19f,2.63f)
             },
-            ["AtelierSpecimen"] = new[]{new PropSolid(0,0,.86f,.86f,ActorHeight)},
+            ["AtelierSpecimen"] = new[]{new PropSolid(0,0,.86f,.86f,1.4f)},
             ["AtelierRill"] = new[]{new PropSolid(0,0,1.26f,4.51f,.36f)},
             ["AtelierChoir"] = new[]{
                 new PropSolid(-2.43f,0,.64f,6.07f,.67f), new PropSolid(2.43f,0,.64f,6.07f,.67f),
@@ -191,9 +191,9 @@ namespace Peltarix
             ["AtelierRootDesk"] = new[]{new PropSolid(0,0,1.77f,.89f,1.07f)},
             ["AtelierTrellisBroken"] = new[]{new PropSolid(-1.49f,0,.67f,.69f,2.65f), new PropSolid(1.49f,0,.67f,.69f,1.44f)},
             ["AtelierTrellisStanding"] = Pair(1.49f,.67f,.69f,2.73f),
-            ["AtelierTrellisBridge"] = Pair(1.19f,ActorRadius,4.1f,1.04f),
+            ["AtelierTrellisBridge"] = Pair(1.19f,.1f,4.1f,1.04f),
             ["AtelierPetalCompass"] = new[]{new PropSolid(0,0,3.13f,3.13f,.89f,0,true), new PropSolid(0,0,2.15f,.56f,3.65f,.89f)},
-            ["AtelierSleepingFountain"] = new[]{new PropSolid(0,0,5.11f,5.11f,.59f,0,true), new PropSolid(0,0,ActorHeight,ActorHeight,2.13f,.59f,true)},
+            ["AtelierSleepingFountain"] = new[]{new PropSolid(0,0,5.11f,5.11f,.59f,0,true), new PropSolid(0,0,1.4f,1.4f,2.13f,.59f,true)},
             ["AtelierFountainArch"] = Pair(1.72f,.73f,.74f,2.5f),
             ["AtelierAwakePortal"] = new[]{new PropSolid(-2.62f,0,1.31f,1.12f,3.85f), new PropSolid(2.62f,0,1.31f,1.12f,3.85f), new PropSolid(-3.17f,.69f,.78f,1.12f,2.9f), new PropSolid(3.17f,.69f,.78f,1.12f,2.9f)},
             ["AtelierAwakeSpire"] = new[]{new PropSolid(0,0,2.22f,2.22f,.68f), new PropSolid(0,0,1.78f,1.78f,4.63f,.68f)},
@@ -395,7 +395,7 @@ namespace Peltarix
             ["pine_tree_01"] = new[]{new PropSolid(0,0,.68f,.69f,4.10f)},
             ["jacaranda_tree"] = new[]{new PropSolid(0,0,1.07f,1.04f,5.20f)},
             ["gothic_statue"] = new[]{new PropSolid(0,0,1.29f,1.36f,1.68f)},
-            ["marble_bust_01"] = new[]{new PropSolid(0,0,ActorRadius,.27f,.50f)},
+            ["marble_bust_01"] = new[]{new PropSolid(0,0,.1f,.27f,.50f)},
             ["Lantern_01"] = new[]{new PropSolid(0,0,.105f,.093f,.26f)},
             ["Chamber keeper"] = new[]{new PropSolid(0,0,.35f,.36f,1.6f)}
         };

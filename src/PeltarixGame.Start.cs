@@ -15,7 +15,7 @@ namespace Peltarix
         const string SceneArt = "SceneArt/", PrivacyUrl = "https://studio.example/peltarix4dprivacy.html";
         const string PaymentDisclosure = "Each purchase is a one-time payment to your store account. Unlocked realms stay yours and can be restored on any device that uses the same account.";
         int realmIndex, mapRegion, journalPage, mobilePage, storeRealm, grandRegion, plane, videoFrames;
-        bool intro, paused, map, help, journal, ending, lab, storeOpen, grounded, validation, recording, qaOnly, uiShots, motionReady, styles;
+        bool intro, paused, map, help, journal, ending, lab, storeOpen, grounded, validation, recording, qaOnly, uiShots, motionReady, stylesBuilt;
         bool carryingRelic, hasEcho, cameraSettled, hideInkHUD, reversePlane;
         float yVelocity, quarterTurn, quarterTurnZ, rotatedX, rotatedZ, dialAngle, facing, autosave, toastUntil, objectiveUntil;
         float mw, mb, ms, dollyHeight, dollyVelocity, recordingX, recordingZ;

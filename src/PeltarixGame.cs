@@ -295,7 +295,7 @@ namespace Peltarix
             }
             if (realm.index == 5)
             {
-                float festivalDistance = Mathf.Min(2.95f - Mathf.Abs(player.x + 5.2f), 3.45f - Mathf.Abs(player.z + 0.2f));
+                float festivalDistance = Mathf.Min(2.95f - Mathf.Abs(player.x - AisleX), 3.45f - Mathf.Abs(player.z + 0.2f));
                 float nearSeat = Mathf.SmoothStep(0f, 1f, Mathf.Clamp01(festivalDistance + 0.2f));
                 zoomTarget = Mathf.Lerp(zoom, Mathf.Min(zoom, 3.75f), nearSeat);
             }
@@ -308,7 +308,7 @@ namespace Peltarix
                 // centres. Chamber 11 has its own width, depth and centre.
                 float depth = realm.index == 11 ? 3.29f : realm.index == 32 ? 2.61f : 4.16f;
                 float centre = realm.index == 11 ? 0.05f : realm.index == 17 ? -0.74f : realm.index == 32 ? -0.63f : -0.33f;
-                float lineDistance = Mathf.Min(width - Mathf.Abs(player.x + 5.2f), depth - Mathf.Abs(player.z - centre));
+                float lineDistance = Mathf.Min(width - Mathf.Abs(player.x - AisleX), depth - Mathf.Abs(player.z - centre));
                 float nearPath = Mathf.SmoothStep(0f, 1f, Mathf.Clamp01(lineDistance + 0.36f));
                 zoomTarget = Mathf.Lerp(zoom, Mathf.Min(zoom, 3.57f), nearPath);
             }
@@ -339,7 +339,7 @@ namespace Peltarix
                 // Bounds that already contain the focus are ignored. Otherwise the occluder the
                 // player stands inside would collapse the arm every frame.
                 if (!bounds.Contains(focus) && bounds.IntersectRay(cameraRay, out hit) && hit < armLength)
-                    clear = Mathf.Min(clear, Mathf.Max(ActorRadius, (hit - 0.18f) / armLength));
+                    clear = Mathf.Min(clear, Mathf.Max(0.1f, (hit - 0.18f) / armLength));
             }
             // Pull in immediately but extend slowly to avoid a camera/terrain feedback spiral.
             cameraArm = clear < cameraArm ? clear : Mathf.MoveTowards(cameraArm, clear, Time.unscaledDeltaTime * 3.5f);
@@ -442,8 +442,8 @@ namespace Peltarix
 
         private void Styles()
         {
-            if (styles) return;
-            styles = true;
+            if (stylesBuilt) return;
+            stylesBuilt = true;
             pixel = new Texture2D(1,1); pixel.SetPixel(0,0,Color.white); pixel.Apply();
             body = new GUIStyle { font = sans, fontSize = 17, wordWrap = true, normal = { textColor = new Color(0.84f,0.88f,0.85f) } };
             small = new GUIStyle(body) { fontSize = 13 };
@@ -478,7 +478,7 @@ namespace Peltarix
             Styles();
             if (MobileMode) { MobileGUI(); return; }
             uiScale = Mathf.Min(Screen.width / 1440f, Screen.height / 900f);
-            // The layout is authored at 1440×900, scaled uniformly to fit the screen, and
+            // The layout is designed at 1440×900, scaled uniformly to fit the screen, and
             // letterboxed in the centre.
             GUI.matrix = Matrix4x4.TRS(new Vector3((Screen.width - 1440f * uiScale) / 2f, (Screen.height - 900f * uiScale) / 2f, 0f), Quaternion.identity, Vector3.one * uiScale);
             if (title) { DrawInkTitle(); return; }
@@ -524,7 +524,7 @@ namespace Peltarix
                 Overlay(); Label(270,125,900,65,"The Wayfarer’s journal",big);
                 for (int i = 0; i < 8; i++)
                 {
-                    int index = journalPage * 8 + i; if (index >= 136) break;
+                    int index = journalPage * 8 + i; if (index >= Campaign.Count) break;
                     float y = 222 + i * 58f;
                     Label(275,y,270,48, (index + 1).ToString("000") + "   " + (index <= save.unlocked ? Campaign.Title(index) : "Unwritten"),small);
                     Label(560,y,625,53, save.memories[index] ? "“" + InkChronicle.Lines[index] + "”" : "A memory waits somewhere beyond the visible world.", small);
