@@ -6,10 +6,10 @@ namespace Peltarix { public partial class PeltarixGame : MonoBehaviour {
   foreach(var rig in avatar.GetComponentsInChildren<LineRenderer>())rig.enabled=false; foreach(var hexLight in avatar.GetComponentsInChildren<Light>())hexLight.enabled=false;
   // The facing comes from the flat direction toward the first rite. A near-zero vector falls back
   // to forward, which keeps Normalize and Atan2 from working on a zero length.
-  Vector3 start=realm.steps[0].position-realm.start;start.y=0;if(start.sqrMagnitude<.05f)start=Vector3.forward;start.Normalize();
-  cameraYaw=Mathf.Atan2(start.x,start.z)*Mathf.Rad2Deg;facing=cameraYaw+180f;zoom=6.2f;cameraArm=1f;cameraSettled=false;keeperMotion=null;
+  Vector3 forward=realm.steps[0].position-realm.start;forward.y=0;if(forward.sqrMagnitude<.05f)forward=Vector3.forward;forward.Normalize();
+  cameraYaw=Mathf.Atan2(forward.x,forward.z)*Mathf.Rad2Deg;facing=cameraYaw+180f;zoom=6.2f;cameraArm=1f;cameraSettled=false;keeperMotion=null;
   // Chamber index 0 gets no keeper or banners, but it still gets the camera setup above.
-  if(realm.index==0)return;var side=Vector3.Cross(Vector3.up,start);float hue=cameraYaw;Vector4 sideways=new Vector4(side.x,0,side.z,0),along=new Vector4(start.x,0,start.z,0);
+  if(realm.index==0)return;var side=Vector3.Cross(Vector3.up,forward);float baseYaw=cameraYaw;Vector4 sideways=new Vector4(side.x,0,side.z,0),along=new Vector4(forward.x,0,forward.z,0);
   // Up to eight candidate spots for the keeper. Each pair of trials pushes 0.64 farther ahead, and
   // the side alternates every trial and widens by 0.06. Example with sign=1: trial 0 is 2.15 ahead
   // and 1.55 right, trial 1 is 2.15 ahead and 1.61 left. The first valid spot wins.
@@ -19,7 +19,7 @@ namespace Peltarix { public partial class PeltarixGame : MonoBehaviour {
    // to null earlier in this method, so it then stays null.
    if(!InkDressingSpot(pos))continue;var host=new GameObject(InkChronicle.Keepers[realm.region]).transform;host.SetParent(root,false);var body=WayfarerModel.Create(host,realm.region,realm.chamber,true);if(!body)break;
    body.localScale=new Vector3(.96f+realm.region%3*.075f,1.02f+realm.region%4*.055f,1);keeperMotion=body.GetComponent<WayfarerMotion>();RealmWardrobe.DressKeeper(keeperMotion,realm.region,realm.chamber,InkAtmosphere.Accent(realm.region));
-   var prop=new Prop{t=host,p=pos,scale=1,yaw=hue+sign*(14+realm.chamber%5*4),radius=.74f};AttachPropSolids(prop,"Chamber keeper",null);detailedProps.Add(prop);break;}
+   var prop=new Prop{t=host,p=pos,scale=1,yaw=baseYaw+sign*(14+realm.chamber%5*4),radius=.74f};AttachPropSolids(prop,"Chamber keeper",null);detailedProps.Add(prop);break;}
   // The three banners step 2.7 farther ahead each and alternate sides, starting opposite to the
   // keeper's first side choice when sign is negative. Any spot that fails the dressing test is
   // skipped, not moved.
@@ -183,10 +183,10 @@ namespace Peltarix { public partial class PeltarixGame : MonoBehaviour {
   for(int i=0;i<4;i++){
    float angle=(slant+(i%2==0?1:-1)*(56+(i/2)*72))*Mathf.Deg2Rad;float distance=15.5f+(i/2)*2.5f+((realm.chamber+i)%3);
    Vector3 placement=center+(toGoal*Mathf.Cos(angle)+sideways*Mathf.Sin(angle))*distance;
-   bool soil=i%2==0;string style=soil?"mountainside":"namaqualand_cliff_02";
-   float lift=(soil?.63f:.56f)+((realm.chamber+i)%4)*.068f;
-   float altitude=realm.start.w+(i<2?0:(i%2==0?-2.5f:2.5f));
-   Vector4 spot=new Vector4(placement.x,-6.8f,placement.z,altitude);
-    PlaceScan(style,spot,lift,cameraYaw+57+i*61,3.8f);}
+   bool soil=i%2==0;string asset=soil?"mountainside":"namaqualand_cliff_02";
+   float scale=(soil?.63f:.56f)+((realm.chamber+i)%4)*.068f;
+   float w=realm.start.w+(i<2?0:(i%2==0?-2.5f:2.5f));
+   Vector4 spot=new Vector4(placement.x,-6.8f,placement.z,w);
+    PlaceScan(asset,spot,scale,cameraYaw+57+i*61,3.8f);}
  }
 }}

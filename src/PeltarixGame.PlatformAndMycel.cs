@@ -76,12 +76,12 @@ namespace Peltarix
                 Application.runInBackground = true;
                 StartCoroutine(StoreShots(Environment.GetCommandLineArgs()[shot + 1], int.Parse(Environment.GetCommandLineArgs()[shot + 2])));
             }
-            int strongShot = Array.IndexOf(Environment.GetCommandLineArgs(), "-peltarix-storeui");
-            if (strongShot >= 0 && strongShot + 2 < Environment.GetCommandLineArgs().Length)
+            int storeUI = Array.IndexOf(Environment.GetCommandLineArgs(), "-peltarix-storeui");
+            if (storeUI >= 0 && storeUI + 2 < Environment.GetCommandLineArgs().Length)
             {
                 uiShots = true;
                 Application.runInBackground = true;
-                StartCoroutine(StoreUIShots(Environment.GetCommandLineArgs()[strongShot + 1], int.Parse(Environment.GetCommandLineArgs()[strongShot + 2])));
+                StartCoroutine(StoreUIShots(Environment.GetCommandLineArgs()[storeUI + 1], int.Parse(Environment.GetCommandLineArgs()[storeUI + 2])));
             }
             int qa = Array.IndexOf(Environment.GetCommandLineArgs(), "-peltarix-qashots");
             if (qa >= 0 && qa + 2 < Environment.GetCommandLineArgs().Length)
@@ -207,7 +207,7 @@ namespace Peltarix
             Application.Quit();
         }
 
-        /// <summary>Strengthened promotional surfaces, single PNG for each final crop.</summary>
+        /// <summary>Promotional surfaces, single PNG for each final crop.</summary>
         IEnumerator StoreUIShots(string dir, int super)
         {
             Directory.CreateDirectory(dir);
@@ -247,8 +247,8 @@ namespace Peltarix
             title = false;
             foreach (string part in list.Split(','))
             {
-                int st = int.Parse(part);
-                LoadRealm(st);
+                int chamber = int.Parse(part);
+                LoadRealm(chamber);
                 intro = false;
                 for (int variant = 0; variant < 2; variant++)
                 {
@@ -257,7 +257,7 @@ namespace Peltarix
                     yield return new WaitForSeconds(2.5f);
                     // Files are named by chamber, padded to three digits, with the view number: 7
                     // becomes 007-0.png and 007-1.png.
-                    ScreenCapture.CaptureScreenshot(Path.Combine(dir, st.ToString("000") + "-" + variant + ".png"));
+                    ScreenCapture.CaptureScreenshot(Path.Combine(dir, chamber.ToString("000") + "-" + variant + ".png"));
                     yield return new WaitForSeconds(0.8f);
                 }
             }
@@ -404,10 +404,10 @@ namespace Peltarix
         {
             // The loop repeats the whisper set and paving at both w slices, 0 and 4, so they are
             // present on either side of the fold.
-            foreach (int zEdge in new[] { 0, 4 })
+            foreach (int w in new[] { 0, 4 })
             {
-                PlaceScan("AtelierMycelWhisper", new Vector4(0, 0, -1.83f, zEdge), 1.09f, 0, 1.44f);
-                LayPaving("RainFlagstones", new Vector4(0, 0.008f, -5.84f, zEdge), 2.88f, 7.71f, 0, 1.5f);
+                PlaceScan("AtelierMycelWhisper", new Vector4(0, 0, -1.83f, w), 1.09f, 0, 1.44f);
+                LayPaving("RainFlagstones", new Vector4(0, 0.008f, -5.84f, w), 2.88f, 7.71f, 0, 1.5f);
             }
             PlaceScan("AtelierMycelCrossing", new Vector4(0, 0.014f, 0.24f, 4), 1.0f, 0, 1.44f);
             // The exit gate uses 1.54 where the nearby sets use 1.44.
@@ -418,11 +418,11 @@ namespace Peltarix
 
         void DreamInJar()
         {
-            foreach (int zEdge in new[] { 0, 3 })
+            foreach (int w in new[] { 0, 3 })
             {
-                PlaceScan("AtelierMycelDreamJar", new Vector4(-2.58f, 0, -3.98f, zEdge), 1.27f, 23, 1.44f);
-                PlaceScan("AtelierMycelWhisper", new Vector4(-5.2f, 0, -0.65f, zEdge), 1.02f, 0, 1.43f);
-                AddAtelierGlow(new Vector4(-2.58f, 1.66f, -4.19f, zEdge), "AFCDF8", 1.43f, 5.48f);
+                PlaceScan("AtelierMycelDreamJar", new Vector4(-2.58f, 0, -3.98f, w), 1.27f, 23, 1.44f);
+                PlaceScan("AtelierMycelWhisper", new Vector4(AisleX, 0, -0.65f, w), 1.02f, 0, 1.43f);
+                AddAtelierGlow(new Vector4(-2.58f, 1.66f, -4.19f, w), "AFCDF8", 1.43f, 5.48f);
             }
             PlaceScan("AtelierMycelDreamJar", new Vector4(-0.41f, 0, 7.21f, 3), 1.08f, 46, 1.43f);
             MycelGateAndPath("AtelierMycelWhisper", 4.46f, "AbbeyPaving");
@@ -430,11 +430,11 @@ namespace Peltarix
 
         void BonewhiteChoir()
         {
-            foreach (int zEdge in new[] { 0, -3 })
+            foreach (int w in new[] { 0, -3 })
             {
-                PlaceScan("AtelierMycelBoneChoir", new Vector4(-2.42f, 0, -3.84f, zEdge), 1.15f, 90, 1.44f);
-                PlaceScan("AtelierMycelVioletChime", new Vector4(-5.2f, 0, -0.6f, zEdge), 1.04f, 0, 1.43f);
-                AddAtelierGlow(new Vector4(-2.42f, 2.12f, -4.22f, zEdge), "DBD9E8", 1.12f, 5.1f);
+                PlaceScan("AtelierMycelBoneChoir", new Vector4(-2.42f, 0, -3.84f, w), 1.15f, 90, 1.44f);
+                PlaceScan("AtelierMycelVioletChime", new Vector4(AisleX, 0, -0.6f, w), 1.04f, 0, 1.43f);
+                AddAtelierGlow(new Vector4(-2.42f, 2.12f, -4.22f, w), "DBD9E8", 1.12f, 5.1f);
             }
             PlaceScan("AtelierMycelBoneChoir", new Vector4(-0.43f, 0, 6.48f, -3), 1.04f, 91, 1.43f);
             MycelGateAndPath("AtelierMycelVioletChime", 4.34f, "RainFlagstones");
@@ -442,10 +442,10 @@ namespace Peltarix
 
         void MushroomStair()
         {
-            foreach (int zEdge in new[] { 0, -3 })
+            foreach (int w in new[] { 0, -3 })
             {
-                LayPaving("AbbeyPaving", new Vector4(0, 0.008f, -4.39f, zEdge), 2.94f, 8.65f, 0, 1.5f);
-                PlaceScan("AtelierMycelWhisper", new Vector4(0, 0, -1.38f, zEdge), 1.1f, 0, 1.44f);
+                LayPaving("AbbeyPaving", new Vector4(0, 0.008f, -4.39f, w), 2.94f, 8.65f, 0, 1.5f);
+                PlaceScan("AtelierMycelWhisper", new Vector4(0, 0, -1.38f, w), 1.1f, 0, 1.44f);
             }
             PlaceScan("AtelierMycelMushroomStair", new Vector4(0, 0, 3.35f, -3), 1.0f, 180, 1.43f);
             PlaceScan("AtelierMycelVioletChime", realm.exit, 1.12f, 0, 1.54f);
@@ -455,11 +455,11 @@ namespace Peltarix
 
         void HeartwoodPrison()
         {
-            foreach (int zEdge in new[] { 0, 3 })
+            foreach (int w in new[] { 0, 3 })
             {
-                PlaceScan("AtelierMycelHeartwood", new Vector4(0, 0, -1.01f, zEdge), 1.12f, 0, 1.44f);
-                PlaceScan("AtelierMycelRememberingRoot", new Vector4(6.08f, 0, -0.64f, zEdge), 1.06f, 54, 1.43f);
-                LayPaving("RainFlagstones", new Vector4(0, 0.008f, -5.64f, zEdge), 2.99f, 8.28f, 0, 1.5f);
+                PlaceScan("AtelierMycelHeartwood", new Vector4(0, 0, -1.01f, w), 1.12f, 0, 1.44f);
+                PlaceScan("AtelierMycelRememberingRoot", new Vector4(6.08f, 0, -0.64f, w), 1.06f, 54, 1.43f);
+                LayPaving("RainFlagstones", new Vector4(0, 0.008f, -5.64f, w), 2.99f, 8.28f, 0, 1.5f);
             }
             PlaceScan("AtelierMycelWhisper", realm.exit, 1.12f, 0, 1.54f);
             LayPaving("RainFlagstones", new Vector4(0, 0.008f, 4.6f, 3), 2.99f, 9.31f, 0, 1.5f);
@@ -467,49 +467,49 @@ namespace Peltarix
 
         void SleepingMoth()
         {
-            foreach (int zEdge in new[] { 0, -3 })
+            foreach (int w in new[] { 0, -3 })
             {
                 // The rotation changes with the w slice so the two copies do not look identical.
-                PlaceScan("AtelierMycelSleepingMoth", new Vector4(-2.18f, 0, -3.88f, zEdge), 1.22f, zEdge == 0 ? 14 : 31, 1.44f);
-                PlaceScan("AtelierMycelCathedral", new Vector4(3.23f, 0, -1.67f, zEdge), 1.02f, 39, 1.43f);
-                PlaceScan("AtelierMycelWhisper", new Vector4(-5.2f, 0, -0.6f, zEdge), 1.04f, 0, 1.43f);
-                AddAtelierGlow(new Vector4(-2.18f, 2.36f, -3.88f, zEdge), "E2BBF5", 1.45f, 5.32f);
+                PlaceScan("AtelierMycelSleepingMoth", new Vector4(-2.18f, 0, -3.88f, w), 1.22f, w == 0 ? 14 : 31, 1.44f);
+                PlaceScan("AtelierMycelCathedral", new Vector4(3.23f, 0, -1.67f, w), 1.02f, 39, 1.43f);
+                PlaceScan("AtelierMycelWhisper", new Vector4(AisleX, 0, -0.6f, w), 1.04f, 0, 1.43f);
+                AddAtelierGlow(new Vector4(-2.18f, 2.36f, -3.88f, w), "E2BBF5", 1.45f, 5.32f);
             }
             MycelGateAndPath("AtelierMycelWhisper", 4.34f, "RainFlagstones");
         }
 
         void BlueRootLabyrinth()
         {
-            foreach (int zEdge in new[] { 0, 3 })
+            foreach (int w in new[] { 0, 3 })
             {
-                PlaceScan("AtelierMycelBlueLabyrinth", new Vector4(-5.2f, 0, -1.55f, zEdge), 1.11f, 0, 1.44f);
-                PlaceScan("AtelierMycelBlueLabyrinth", new Vector4(0.13f, 0, -1.55f, zEdge), 1.01f, zEdge == 0 ? 39 : 90, 1.43f);
-                PlaceScan("AtelierMycelAmethyst", new Vector4(6.24f, 0, -2.93f, zEdge), 0.97f, 25, 1.43f);
-                AddAtelierGlow(new Vector4(-2.99f, 2.38f, -1.15f, zEdge), "A7C7F8", 1.21f, 4.92f);
+                PlaceScan("AtelierMycelBlueLabyrinth", new Vector4(AisleX, 0, -1.55f, w), 1.11f, 0, 1.44f);
+                PlaceScan("AtelierMycelBlueLabyrinth", new Vector4(0.13f, 0, -1.55f, w), 1.01f, w == 0 ? 39 : 90, 1.43f);
+                PlaceScan("AtelierMycelAmethyst", new Vector4(6.24f, 0, -2.93f, w), 0.97f, 25, 1.43f);
+                AddAtelierGlow(new Vector4(-2.99f, 2.38f, -1.15f, w), "A7C7F8", 1.21f, 4.92f);
             }
             MycelGateAndPath("AtelierMycelWhisper", 4.5f, "AbbeyPaving");
         }
 
         void LuminousGrove()
         {
-            foreach (int zEdge in new[] { 0, -3 })
+            foreach (int w in new[] { 0, -3 })
             {
-                PlaceScan("AtelierMycelGrove", new Vector4(-2.42f, 0, -3.81f, zEdge), 1.19f, 28, 1.44f);
-                PlaceScan("AtelierMycelGrove", new Vector4(1.67f, 0, -1.29f, zEdge), 1.07f, 71, 1.43f);
-                PlaceScan("AtelierMycelGrove", new Vector4(-8.21f, 0, 2.49f, zEdge), 0.91f, 20, 1.43f);
-                AddAtelierGlow(new Vector4(-2.42f, 2.51f, -3.81f, zEdge), "B7EFBC", 1.33f, 5.3f);
+                PlaceScan("AtelierMycelGrove", new Vector4(-2.42f, 0, -3.81f, w), 1.19f, 28, 1.44f);
+                PlaceScan("AtelierMycelGrove", new Vector4(1.67f, 0, -1.29f, w), 1.07f, 71, 1.43f);
+                PlaceScan("AtelierMycelGrove", new Vector4(-8.21f, 0, 2.49f, w), 0.91f, 20, 1.43f);
+                AddAtelierGlow(new Vector4(-2.42f, 2.51f, -3.81f, w), "B7EFBC", 1.33f, 5.3f);
             }
             MycelGateAndPath("AtelierMycelWhisper", 4.49f, "RainFlagstones");
         }
 
         void MemoryOfRain()
         {
-            foreach (int zEdge in new[] { 0, 3 })
+            foreach (int w in new[] { 0, 3 })
             {
-                PlaceScan("AtelierMycelRainMemory", new Vector4(-2.22f, 0, -3.89f, zEdge), 1.28f, 24, 1.44f);
-                PlaceScan("AtelierMycelWhisper", new Vector4(-5.2f, 0, -0.61f, zEdge), 1.04f, 0, 1.43f);
-                PlaceScan("AtelierMycelRainMemory", new Vector4(4.21f, 0, -0.75f, zEdge), 1.03f, 73, 1.43f);
-                AddAtelierGlow(new Vector4(-2.22f, 1.55f, -3.85f, zEdge), "ABDCE2", 1.35f, 5.2f);
+                PlaceScan("AtelierMycelRainMemory", new Vector4(-2.22f, 0, -3.89f, w), 1.28f, 24, 1.44f);
+                PlaceScan("AtelierMycelWhisper", new Vector4(AisleX, 0, -0.61f, w), 1.04f, 0, 1.43f);
+                PlaceScan("AtelierMycelRainMemory", new Vector4(4.21f, 0, -0.75f, w), 1.03f, 73, 1.43f);
+                AddAtelierGlow(new Vector4(-2.22f, 1.55f, -3.85f, w), "ABDCE2", 1.35f, 5.2f);
             }
             PlaceScan("AtelierMycelWhisper", realm.exit, 1.15f, 90, 1.54f);
             // Here w is fixed at 3 and the elbow is set to the exit's own z, unlike the
@@ -519,35 +519,35 @@ namespace Peltarix
 
         void TwinDreamers()
         {
-            foreach (int zEdge in new[] { 0, -3 })
+            foreach (int w in new[] { 0, -3 })
             {
-                PlaceScan("AtelierMycelTwinDreamers", new Vector4(-2.27f, 0, -3.86f, zEdge), 1.24f, 90, 1.44f);
-                PlaceScan("AtelierMycelCathedral", new Vector4(3.06f, 0, -0.99f, zEdge), 0.93f, 47, 1.43f);
-                PlaceScan("AtelierMycelVioletChime", new Vector4(-5.2f, 0, -0.62f, zEdge), 1.06f, 0, 1.43f);
-                AddAtelierGlow(new Vector4(-2.27f, 1.73f, -3.86f, zEdge), "D6ADEE", 1.46f, 5.35f);
+                PlaceScan("AtelierMycelTwinDreamers", new Vector4(-2.27f, 0, -3.86f, w), 1.24f, 90, 1.44f);
+                PlaceScan("AtelierMycelCathedral", new Vector4(3.06f, 0, -0.99f, w), 0.93f, 47, 1.43f);
+                PlaceScan("AtelierMycelVioletChime", new Vector4(AisleX, 0, -0.62f, w), 1.06f, 0, 1.43f);
+                AddAtelierGlow(new Vector4(-2.27f, 1.73f, -3.86f, w), "D6ADEE", 1.46f, 5.35f);
             }
             MycelGateAndPath("AtelierMycelVioletChime", 4.34f, "RainFlagstones");
         }
 
         void AmethystVein()
         {
-            foreach (int zEdge in new[] { 0, 3 })
+            foreach (int w in new[] { 0, 3 })
             {
-                PlaceScan("AtelierMycelAmethyst", new Vector4(-2.39f, 0, -3.93f, zEdge), 1.32f, 23, 1.44f);
-                PlaceScan("AtelierMycelAmethyst", new Vector4(3.71f, 0, -0.88f, zEdge), 1.12f, 51, 1.43f);
-                PlaceScan("AtelierMycelHeartwood", new Vector4(-5.2f, 0, -0.6f, zEdge), 1.04f, 0, 1.43f);
-                AddAtelierGlow(new Vector4(-2.39f, 2.43f, -3.93f, zEdge), "CD98F4", 1.47f, 5.38f);
+                PlaceScan("AtelierMycelAmethyst", new Vector4(-2.39f, 0, -3.93f, w), 1.32f, 23, 1.44f);
+                PlaceScan("AtelierMycelAmethyst", new Vector4(3.71f, 0, -0.88f, w), 1.12f, 51, 1.43f);
+                PlaceScan("AtelierMycelHeartwood", new Vector4(AisleX, 0, -0.6f, w), 1.04f, 0, 1.43f);
+                AddAtelierGlow(new Vector4(-2.39f, 2.43f, -3.93f, w), "CD98F4", 1.47f, 5.38f);
             }
             MycelGateAndPath("AtelierMycelWhisper", 4.49f, "AbbeyPaving");
         }
 
         void LastFirefly()
         {
-            foreach (int zEdge in new[] { 0, -3 })
+            foreach (int w in new[] { 0, -3 })
             {
-                PlaceScan("AtelierMycelFirefly", new Vector4(-2.54f, 0, -3.88f, zEdge), 1.32f, 35, 1.44f);
-                PlaceScan("AtelierMycelWhisper", new Vector4(-5.2f, 0, -0.64f, zEdge), 1.04f, 0, 1.43f);
-                AddAtelierGlow(new Vector4(-2.54f, 1.9f, -3.87f, zEdge), "D9E5B5", 1.42f, 5.4f);
+                PlaceScan("AtelierMycelFirefly", new Vector4(-2.54f, 0, -3.88f, w), 1.32f, 35, 1.44f);
+                PlaceScan("AtelierMycelWhisper", new Vector4(AisleX, 0, -0.64f, w), 1.04f, 0, 1.43f);
+                AddAtelierGlow(new Vector4(-2.54f, 1.9f, -3.87f, w), "D9E5B5", 1.42f, 5.4f);
             }
             PlaceScan("AtelierMycelFirefly", new Vector4(8.08f, 0, 2.84f, -3), 1.07f, 29, 1.43f);
             MycelGateAndPath("AtelierMycelWhisper", 4.5f, "RainFlagstones");
@@ -555,11 +555,11 @@ namespace Peltarix
 
         void SanctuarySings()
         {
-            foreach (int zEdge in new[] { 0, 3 })
+            foreach (int w in new[] { 0, 3 })
             {
-                PlaceScan("AtelierMycelSanctuary", new Vector4(0.72f, 0, -1.64f, zEdge), 1.18f, zEdge == 0 ? 21 : 8, 1.44f);
-                PlaceScan("AtelierMycelVioletChime", new Vector4(-5.2f, 0, -0.75f, zEdge), 1.07f, 0, 1.43f);
-                AddAtelierGlow(new Vector4(0.72f, 2.4f, -1.64f, zEdge), "D8C8F2", 1.56f, 6.23f);
+                PlaceScan("AtelierMycelSanctuary", new Vector4(0.72f, 0, -1.64f, w), 1.18f, w == 0 ? 21 : 8, 1.44f);
+                PlaceScan("AtelierMycelVioletChime", new Vector4(AisleX, 0, -0.75f, w), 1.07f, 0, 1.43f);
+                AddAtelierGlow(new Vector4(0.72f, 2.4f, -1.64f, w), "D8C8F2", 1.56f, 6.23f);
             }
             PlaceScan("AtelierMycelWhisper", realm.exit, 1.14f, 90, 1.54f);
             PlaceScan("AtelierMycelGrove", new Vector4(8.14f, 0, 7.94f, 3), 0.91f, 23, 1.43f);

@@ -119,21 +119,21 @@ namespace Peltarix
 
             var dialCenter = DialCenter;
             bool held = dialFinger >= 0;
-            Disc(dialCenter, 86f, new Color(0.02f, 0.04f, 0.06f, held ? .42f : .25f));
-            Disc(dialCenter, 86f, Fade(ink, held ? .96f : .73f), 3f);
-            Disc(dialCenter, 86f * .39f, Fade(ink, .39f), 2f);
+            Disc(dialCenter, DialRadius, new Color(0.02f, 0.04f, 0.06f, held ? .42f : .25f));
+            Disc(dialCenter, DialRadius, Fade(ink, held ? .96f : .73f), 3f);
+            Disc(dialCenter, DialRadius * .39f, Fade(ink, .39f), 2f);
             var glyph = new GUIStyle(mobileButton) { fontSize = 30,
                             font = mobileSymbols ? mobileSymbols : mobileButton.font };
             var glyphSmall = new GUIStyle(mobileSmall) { fontSize = 16,
                             alignment = TextAnchor.MiddleCenter };
             bool xAxis = held && dialAxis == 0, yAxis = held && dialAxis == 1;
-            Shadowed(new Rect(dialCenter.x - 86f+4, dialCenter.y - 22f, 44f, 44f),
+            Shadowed(new Rect(dialCenter.x - DialRadius+4, dialCenter.y - 22f, 44f, 44f),
                     "◂", glyph, yAxis ? .3f : 1f);
-            Shadowed(new Rect(dialCenter.x + 86f - 48, dialCenter.y - 22f, 44f, 44f),
+            Shadowed(new Rect(dialCenter.x + DialRadius - 48, dialCenter.y - 22f, 44f, 44f),
                     "▸", glyph, yAxis ? .3f : 1f);
-            Shadowed(new Rect(dialCenter.x - 22f, dialCenter.y - 86f+2, 44f, 44f),
+            Shadowed(new Rect(dialCenter.x - 22f, dialCenter.y - DialRadius+2, 44f, 44f),
                     "▴", glyph, xAxis ? .3f : 1f);
-            Shadowed(new Rect(dialCenter.x - 22f, dialCenter.y + 86f - 46, 44f, 44f),
+            Shadowed(new Rect(dialCenter.x - 22f, dialCenter.y + DialRadius - 46, 44f, 44f),
                     "▾", glyph, xAxis ? .3f : 1f);
             Shadowed(new Rect(dialCenter.x + 30f, dialCenter.y + 13f, 48f, 24f),
                     "XW", glyphSmall, yAxis ? .3f : .85f);
@@ -156,7 +156,7 @@ namespace Peltarix
             Shadowed(new Rect(dialCenter.x - 60, dialCenter.y - 30, 120, 60), angle,
                 new GUIStyle(mobileSmall) { fontSize = angle.Length > 3 ? 17 : 26,
                     alignment = TextAnchor.MiddleCenter, wordWrap = true }, 1f);
-            Shadowed(new Rect(dialCenter.x - 86f - 12f, dialCenter.y + 86f + 5f,
+            Shadowed(new Rect(dialCenter.x - DialRadius - 12f, dialCenter.y + DialRadius + 5f,
                 196f, 28f), "TURN THE WEAVE", new GUIStyle(mobileSmall) {
                     alignment = TextAnchor.UpperCenter, fontSize = 17 }, 0.82f);
 
@@ -187,15 +187,15 @@ namespace Peltarix
             if(lab)
             {
                 string[] names = { "XY", "XZ", "XW", "YZ", "YW", "ZW" };
-                foreach(var target2 in TapTargets())
+                foreach(var tapTarget in TapTargets())
                 {
                     // Tap targets keyed below 4 are drawn elsewhere. Only plane and direction get
                     // buttons here.
-                    if(target2.Key < 4) continue;
-                    Round(target2.Value, new Color(0.02f, 0.04f, 0.06f, 0.55f), 30f);
-                    Round(target2.Value, new Color(1f, 1f, 1f, 0.2f), 30f, 2f);
-                    GUI.Label(target2.Value,
-                        target2.Key == 4 ? "Plane: " + names[plane]
+                    if(tapTarget.Key < 4) continue;
+                    Round(tapTarget.Value, new Color(0.02f, 0.04f, 0.06f, 0.55f), 30f);
+                    Round(tapTarget.Value, new Color(1f, 1f, 1f, 0.2f), 30f, 2f);
+                    GUI.Label(tapTarget.Value,
+                        tapTarget.Key == 4 ? "Plane: " + names[plane]
                             : (reversePlane ? "Direction −" : "Direction +"), mobileButton);
                 }
             }
@@ -337,7 +337,7 @@ namespace Peltarix
         {
             float top = (solid.center.y + solid.half.y) * scale.y;
             float bottom = (solid.center.y - solid.half.y) * scale.y;
-            if(foot.y >= top - 0.02f || foot.y + 1.4f <= bottom + 0.02f) return 0f;
+            if(foot.y >= top - 0.02f || foot.y + ActorHeight <= bottom + 0.02f) return 0f;
             return FootprintPenetration(solid, foot, scale);
         }
 
@@ -354,21 +354,21 @@ namespace Peltarix
                     out var foot)) continue;
                 // The player's current body for this prop is computed lazily, at most once per
                 // prop, and only when some block reports an overlap at the candidate position.
-                bool casting = false, currentBlocked = false;
+                bool currentChecked = false, currentInReach = false;
                 Vector3 currentScale = Vector3.zero, currentFoot = Vector3.zero;
                 foreach(var block in prop.blocks)
                 {
                     float danger = PropPenetration(block, foot, scale);
                     if(danger <= 0f) continue;
-                    if(!casting)
+                    if(!currentChecked)
                     {
-                        currentBlocked = GetPropBody(prop, player, out _, out currentScale,
+                        currentInReach = GetPropBody(prop, player, out _, out currentScale,
                             out currentFoot);
-                        casting = true;
+                        currentChecked = true;
                     }
                     // This blocks when the player is not overlapping now, or when the new
                     // penetration is more than 0.0001 deeper than the current one.
-                    if(!currentBlocked || PropPenetration(block, currentFoot, currentScale) < danger + 0.0001f)
+                    if(!currentInReach || PropPenetration(block, currentFoot, currentScale) < danger + 0.0001f)
                         return true;
                 }
             }
@@ -398,7 +398,7 @@ namespace Peltarix
             float y = local.y + 0.85f * (1f - scale);
             // Weigh stones in realm 5 are twice as tall as other stones, 1.4 instead of 0.7.
             float height = realm.index == 5 && step.rite == Rite.Weigh ? 1.4f : 0.7f;
-            if(scale <= 0.01f || y >= 1.4f || y + height * scale <= 0.02f) return 0f;
+            if(scale <= 0.01f || y >= ActorHeight || y + height * scale <= 0.02f) return 0f;
             return ActorRadius + 0.39f * scale - new Vector2(local.x, local.z).magnitude;
         }
 
@@ -425,10 +425,10 @@ namespace Peltarix
                         yVelocity = 0f;
                         grounded = true;
                     }
-                    if(amount > 0f && oldY + 1.4f <= bottom + 0.015f
-                        && nextY + 1.4f >= bottom)
+                    if(amount > 0f && oldY + ActorHeight <= bottom + 0.015f
+                        && nextY + ActorHeight >= bottom)
                     {
-                        nextY = Mathf.Min(nextY, bottom - 1.4f);
+                        nextY = Mathf.Min(nextY, bottom - ActorHeight);
                         yVelocity = 0f;
                     }
                 }
@@ -590,10 +590,10 @@ namespace Peltarix
                 // too.
                 if(realm.index == 2 || realm.index == 5)
                     foreach(var renderer in figure.GetComponentsInChildren<Renderer>())
-                        foreach(var sample in renderer.sharedMaterials)
+                        foreach(var material in renderer.sharedMaterials)
                         {
-                            if(!sample.HasProperty("_Color")) continue;
-                            sample.color = Color.Lerp(sample.color,
+                            if(!material.HasProperty("_Color")) continue;
+                            material.color = Color.Lerp(material.color,
                                 Realm.Hex("83B4C9"), 0.72f);
                         }
             }

@@ -83,7 +83,7 @@ public partial class PeltarixGame : MonoBehaviour {
 		// The pinch uses the first two orbit fingers. pinchDistance of -1 marks "no baseline yet",
 		// so the first frame of a pinch only records a distance. Spreading the fingers by 40 units
 		// zooms in by 1, clamped to 6..24.
-		if(orbitFingers.Count==2){var pair=orbitFingers.Values;using var e=pair.GetEnumerator();e.MoveNext();var a=e.Current;e.MoveNext();
+		if(orbitFingers.Count==2){using var e=orbitFingers.Values.GetEnumerator();e.MoveNext();var a=e.Current;e.MoveNext();
 			var distance=Vector2.Distance(a,e.Current);if(pinchDistance>0)zoom=Mathf.Clamp(zoom-(distance-pinchDistance)*0.025f,6,24);pinchDistance=distance;}else pinchDistance=-1;
 		if(lab&&reversePlane)touchHeld[KeyCode.LeftShift]=1;
 	}
@@ -163,9 +163,9 @@ public partial class PeltarixGame : MonoBehaviour {
 	static string TouchCaption(string caption){caption=Regex.Replace(caption,@"\b(?:reset(?: with)?|press) B\b","tap Reset view",RegexOptions.IgnoreCase);caption=Regex.Replace(caption,@"\b(?:press|hold) ([CZ])\b",m=>m.Groups[1].Value.Equals("C",StringComparison.OrdinalIgnoreCase)?"hold W +":"hold W −",RegexOptions.IgnoreCase);caption=Regex.Replace(caption,@"\bpress J\b","open Journal from Menu",RegexOptions.IgnoreCase);caption=Regex.Replace(caption,@"\bpress F\b|(?<=\bthen )F\b|(?<=\band )F\b","tap the action button",RegexOptions.IgnoreCase);
 		// Treat a complete turn instruction as one unit: it must not also become
 		// a second, weaker instruction when a later sentence mentions "Q/E".
-		caption=Regex.Replace(caption,@"(?:\bpress\s+|(?<=,\s))(?<half>shift\s*\+\s*)?(?<turn>[\]\[.,])(?=\s|[.,!?]|$)(?:\s+(?:for|to turn)\s+(?:XW|ZW)\s*[+−-]?\d+°)?",m=>{char key=m.Groups["turn"].Value[0];bool axis=key is(']'or'['),half=m.Groups["half"].Success;
+		caption=Regex.Replace(caption,@"(?:\bpress\s+|(?<=,\s))(?<half>shift\s*\+\s*)?(?<turn>[\]\[.,])(?=\s|[.,!?]|$)(?:\s+(?:for|to turn)\s+(?:XW|ZW)\s*[+−-]?\d+°)?",m=>{char key=m.Groups["turn"].Value[0];bool xw=key is(']'or'['),half=m.Groups["half"].Success;
 				string direction=key switch{']'=>"right",'['=>"left",'.'=>"up",_=>"down"};
-				return "swipe "+direction+" on the dial for "+(axis?"XW ":"ZW ")+(axis&&!half?"90":"45")+"°";},RegexOptions.IgnoreCase);
+				return "swipe "+direction+" on the dial for "+(xw?"XW ":"ZW ")+(xw&&!half?"90":"45")+"°";},RegexOptions.IgnoreCase);
 		// Drops leftover "with ]" style key mentions once the turn wording has replaced them.
 		caption=Regex.Replace(caption," with [\\]\\[GTQE](?=[ .,!]|$)","");
 		// Re-capitalises sentence starts lowered by the replacements.
@@ -193,7 +193,7 @@ public partial class PeltarixGame : MonoBehaviour {
 			Shadowed(new Rect(56,76,column-70,40),Chronicle.Names[realm.region].ToUpperInvariant()+"  ·  "+(realm.chamber+1)+" / 17",mobileSmall);Shadowed(new Rect(54,118,column-70,110),realm.name,mobileHeading);
 			Shadowed(new Rect(56,236,column-80,300),MobileCaption(),mobileText);if(MButton(new Rect(56,560,column-64,100),"Enter the chamber",true,true))intro=false;return;}
 		if(map){Round(new Rect(left-12,12,width+24,696),new Color(.02f,.04f,.06f,.78f),28);MLabel(new Rect(left,24,width,65),Campaign.RegionNames[mapRegion],true);
-			if(MButton(new Rect(left,StickRadius,190,80),"‹  Realm",mapRegion>0)){mapRegion--;mobilePage=0;}if(MButton(new Rect(left+width-190,StickRadius,190,80),"Realm  ›",mapRegion<7)){mapRegion++;mobilePage=0;}
+			if(MButton(new Rect(left,100,190,80),"‹  Realm",mapRegion>0)){mapRegion--;mobilePage=0;}if(MButton(new Rect(left+width-190,100,190,80),"Realm  ›",mapRegion<7)){mapRegion++;mobilePage=0;}
 			// Four chambers per page, 17 per region, so page 4 shows only chamber 17. A chamber
 			// counts complete when every one of its Chronicle.Count bits is set in lights.
 			for(int row=0;row<4;row++){int local=mobilePage*4+row;if(local>=17)break;int index=mapRegion*17+local;bool complete=save.lights[index]==(1<<Chronicle.Count(index))-1;if(MButton(new Rect(left,204+row*92,width,82),index<=save.unlocked?(local+1)+"  ·  "+Campaign.Title(index)+(complete?"   ✓":""):"◇  Undiscovered chamber",index<=save.unlocked)&&TryEnter(index))map=false;}
@@ -204,7 +204,7 @@ public partial class PeltarixGame : MonoBehaviour {
 		if(journal){int page=Mathf.Clamp(journalPage,0,135);Round(new Rect(left-12,12,width+24,696),new Color(.02f,.04f,.06f,.78f),28);MLabel(new Rect(left,38,width,80),"The Wayfarer’s journal",true);MLabel(new Rect(left,140,width,90),(page+1)+"  ·  "+(page<=save.unlocked?Campaign.Title(page):"Unwritten"));MLabel(new Rect(left,240,width,260),save.memories[page]?Realm.Make(page).memory:"A memory waits beyond the visible world.");
 			if(MButton(new Rect(left,592,200,90),"Back",true,true))journal=false;if(MButton(new Rect(left+width-400,592,190,90),"‹  Earlier",page>0))journalPage--;if(MButton(new Rect(left+width-190,592,190,90),"Later  ›",page<135))journalPage++;return;}
 		if(help){Round(new Rect(left-12,12,width+24,696),new Color(.02f,.04f,.06f,.8f),28);MLabel(new Rect(left,28,width,70),"A new direction",true);
-			MLabel(new Rect(left,StickRadius,width,470),"You see a 3D slice of a world with four spatial directions. W is the depth outside that slice.\n\n•  Drag your left thumb to walk. Tap Jump or the glowing action button.\n•  Swipe the pink Weave dial sideways for XW, or vertically for ZW. It settles at 45° steps.\n•  An XW quarter-turn lets you walk sideways along W. Later realms add W + and W − buttons.\n•  Drag the scene to look around. Pinch to zoom.\n•  Tap Reset view to restore the ordinary viewing angle while staying at your current W depth.");
+			MLabel(new Rect(left,100,width,470),"You see a 3D slice of a world with four spatial directions. W is the depth outside that slice.\n\n•  Drag your left thumb to walk. Tap Jump or the glowing action button.\n•  Swipe the pink Weave dial sideways for XW, or vertically for ZW. It settles at 45° steps.\n•  An XW quarter-turn lets you walk sideways along W. Later realms add W + and W − buttons.\n•  Drag the scene to look around. Pinch to zoom.\n•  Tap Reset view to restore the ordinary viewing angle while staying at your current W depth.");
 			if(MButton(new Rect(left,596,width*.55f,90),"Ready to explore",true,true))help=false;if(MButton(new Rect(left+width*.58f,596,width*.42f,90),"Privacy & support",true,false))Application.OpenURL(PrivacyUrl);return;}
 		if(ending){Round(new Rect(left-12,60,width+24,600),new Color(.02f,.04f,.06f,.78f),28);MLabel(new Rect(left,100,width,100),"The world remembers.",true);MLabel(new Rect(left,220,width,200),"136 chambers restored. The eight threads are home. You have learned to reach the unseen world.");
 			if(MButton(new Rect(left,520,width,100),"Keep exploring",true,true)){ending=false;map=true;mapRegion=realm.region;}return;}

@@ -44,11 +44,11 @@ public partial class PeltarixGame:MonoBehaviour {
   QualitySettings.vSyncCount=0; Application.targetFrameRate=-1;
   string folder=Path.GetFullPath(Path.Combine(Application.dataPath,"../../../Walkthroughs/Seasons")),qa=Path.GetFullPath(Path.Combine(Application.dataPath,"../../../QA/Seasons"));
   Directory.CreateDirectory(folder); Directory.CreateDirectory(qa);
-  int firstLevel=0,count=136;
+  int firstLevel=0,count=Campaign.Count;
   // The last argument is skipped because each flag reads the value after it; a non-numeric value
   // throws from int.Parse.
   for (int i=0;i<args.Length-1;i++) { if (args[i]=="-video-first") firstLevel=int.Parse(args[i+1]); if (args[i]=="-video-count") count=int.Parse(args[i+1]); }
-  int last=Mathf.Min(136,firstLevel+count);
+  int last=Mathf.Min(Campaign.Count,firstLevel+count);
   // Chambers before the first one are marked fully lit with their memory found, so starting
   // mid-journey sees the same save as a full run. With 3 rites the mask is (1<<3)-1 = 7.
   for (int i=0;i<firstLevel;i++) { save.lights[i]=(1<<Chronicle.Count(i))-1; save.memories[i]=true; }
@@ -62,7 +62,7 @@ public partial class PeltarixGame:MonoBehaviour {
    save.lights[level]=0;save.memories[level]=false;LoadRealm(level);
    intro=false;motionReady=false;cameraYaw=25;zoom=10; videoFrames=0;recordingX=recordingZ=0;
    // Seventeen chambers per realm: level 20 gives realm-02-chamber-04.mp4.
-   string name="realm-"+(level/17+1).ToString("00")+"-chamber-"+(level%17+1).ToString("00")+".mp4";
+   string name="realm-"+(level/Campaign.PerRegion+1).ToString("00")+"-chamber-"+(level%Campaign.PerRegion+1).ToString("00")+".mp4";
    string path=Path.Combine(folder,name);
    // A half-written MP4 must not look complete across an interrupted video run.
    if (qaOnly || (!File.Exists(path) || !File.Exists(path+".complete"))) {
@@ -75,7 +75,7 @@ public partial class PeltarixGame:MonoBehaviour {
    recordingCaption=Chronicle.Names[realm.region]+" · "+realm.name+"\n"+QuestCaption();
    yield return HoldVideo(1.0f);
    // QA saves still frames of selected chambers instead of encoding video.
-   if (qaOnly && (level%17==0 || level%17==8)) { Rebuild();CameraUpdate();yield return null;
+   if (qaOnly && (level%Campaign.PerRegion==0 || level%Campaign.PerRegion==8)) { Rebuild();CameraUpdate();yield return null;
    ScreenCapture.CaptureScreenshot(Path.Combine(qa,"chamber-"+level.ToString("000")+".png"));
    yield return null; }
    for (int q=0;q<realm.steps.Count;q++) { var step=realm.steps[q];
