@@ -57,21 +57,21 @@ namespace Peltarix
                 Room(r,-4,0,-3,1.15f);Room(r,4,0,3,1.15f);seed(-4,0,-3);seed(4,0,3);seed(0,6,0);
                 if(layout==16)r.B(0,2,3,0,3,2,.3f,1.4f,r.stone,true,"Stone");break;
             case 7:case 10:
-                for(int i=0;i<3;i++){float z=-4+i*4;r.B(z,2,0,(i-1)*3,.3f,2,8,1.6f,r.stone,true,"Stone");}
+                for(int i=0;i<3;i++){float x=-4+i*4;r.B(x,2,0,(i-1)*3,.3f,2,8,1.6f,r.stone,true,"Stone");}
                 seed(-6,4,3);seed(2,-4,-3);seed(6,4,0);if(layout==10)r.B(0,2,6,-3,6,2,.3f,1.3f,r.stone,true,"Stone");
                 break;
             }
             // Every chamber gets 0–3 quarter turns in the x/z plane plus an optional sign flip of
-            // w. For stage 20: mirror (0+1)%4 = 1 quarter turn, and (3+1)%2 = 0 so no flip.
+            // w. For stage 20: turns (0+1)%4 = 1 quarter turn, and (3+1)%2 = 0 so no flip.
             // SceneMap repeats this exact formula, so the two must change together.
-            int mirror=(chamber/4+region)%4; bool flip=((chamber+region)%2==1);
+            int turns=(chamber/4+region)%4; bool flip=((chamber+region)%2==1);
             // After an odd number of quarter turns the box's x and z extents trade places, so the
             // half sizes are swapped to match the rotated center. Even turns keep the extents as
             // they are.
-            foreach(Box4 box in r.boxes){box.center=Map(box.center,mirror,flip);if(mirror%2==1)box.half=new Vector4(box.half.z,box.half.y,box.half.x,box.half.w);}
+            foreach(Box4 box in r.boxes){box.center=Map(box.center,turns,flip);if(turns%2==1)box.half=new Vector4(box.half.z,box.half.y,box.half.x,box.half.w);}
             // Seeds, start, exit and memory spot get the same transform as the boxes. Otherwise
             // they would sit off the rotated stone.
-            for(int i=0;i<r.seeds.Count;i++)r.seeds[i]=Map(r.seeds[i],mirror,flip);r.start=Map(r.start,mirror,flip);r.exit=Map(r.exit,mirror,flip);r.memoryAt=Map(r.memoryAt,mirror,flip);
+            for(int i=0;i<r.seeds.Count;i++)r.seeds[i]=Map(r.seeds[i],turns,flip);r.start=Map(r.start,turns,flip);r.exit=Map(r.exit,turns,flip);r.memoryAt=Map(r.memoryAt,turns,flip);
             // The hand-built plans below run after the transform. Their coordinates are final and
             // are never rotated or mirrored, even though the generic layout placed before them
             // was.
@@ -167,9 +167,9 @@ namespace Peltarix
             // Stage 1 uses layout 1, which adds three seeds, so indices 0–2 exist.
             r.seeds[0]=new Vector4(-5,.85f,-2,0);r.seeds[1]=new Vector4(-5,.85f,1.5f,3);r.seeds[2]=new Vector4(4.5f,.85f,1.5f,0);
             r.B(0,-2.4f,0,0,10.8f,2.4f,10.2f,6,r.stone,true,"Foundation");
-            for(int s=-1;s<=1;s+=2){float life=4.5f+3.12f*s;
-                r.B(life,.48f,-1.35f,0,.18f,.48f,1.44f,1.29f,r.stone,true,"Conservatory sill");
-                r.B(life,.48f,4.35f,0,.18f,.48f,1.44f,1.29f,r.stone,true,"Conservatory sill");
+            for(int s=-1;s<=1;s+=2){float sillX=4.5f+3.12f*s;
+                r.B(sillX,.48f,-1.35f,0,.18f,.48f,1.44f,1.29f,r.stone,true,"Conservatory sill");
+                r.B(sillX,.48f,4.35f,0,.18f,.48f,1.44f,1.29f,r.stone,true,"Conservatory sill");
                 float z=1.5f+4.26f*s;
                 r.B(2.39f,.48f,z,0,.98f,.48f,.18f,1.29f,r.stone,true,"Conservatory sill");
                 r.B(6.61f,.48f,z,0,.98f,.48f,.18f,1.29f,r.stone,true,"Conservatory sill");
@@ -239,7 +239,7 @@ namespace Peltarix
         /// </summary>
         public static Vector4 SceneMap(Realm r,Vector4 p)=>Map(p,(r.chamber/4+r.region)%4,((r.chamber+r.region)%2)==1);
         static Vector4 Map(Vector4 p,int quarter,bool mirror)
-        {for(int i=0;i<quarter;i++){float next=p.x;p.x=-p.z;p.z=next;}if(mirror)p.w=-p.w;return p;}
+        {for(int i=0;i<quarter;i++){float oldX=p.x;p.x=-p.z;p.z=oldX;}if(mirror)p.w=-p.w;return p;}
         /// <summary>
         /// Four walls with a half height of 2, each 2 units from (x, z) on one side, enclosing a
         /// room at the given w. Depth is the half extent along w.

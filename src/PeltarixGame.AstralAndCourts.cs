@@ -53,13 +53,13 @@ namespace Peltarix
         {
             // The sculpture set is repeated on slice 0 and on the exit slice; when the exit's w is
             // 0 the same spot is filled twice.
-            foreach (float type in new[] { 0f, realm.exit.w })
+            foreach (float slice in new[] { 0f, realm.exit.w })
             {
                 // Yaw is mirrored on the second slice, so the pair faces in opposite directions
                 // across the fold.
-                PlaceScan("AtelierAstral" + asset, new Vector4(x, 0f, z, type), scale, type == 0f ? yaw : -yaw, 1.44f);
-                PlaceScan("AtelierAstralTurning", new Vector4(-5.2f, 0f, -0.62f, type), 0.81f, 0f, 1.42f);
-                AddAtelierGlow(new Vector4(x, 2.2f, z, type), light, 1.42f, 5.18f);
+                PlaceScan("AtelierAstral" + asset, new Vector4(x, 0f, z, slice), scale, slice == 0f ? yaw : -yaw, 1.44f);
+                PlaceScan("AtelierAstralTurning", new Vector4(AisleX, 0f, -0.62f, slice), 0.81f, 0f, 1.42f);
+                AddAtelierGlow(new Vector4(x, 2.2f, z, slice), light, 1.42f, 5.18f);
             }
             // This smaller copy is placed 2.79 short of the far coordinate on the exit slice, at
             // 0.77 of the main scale.
@@ -97,14 +97,14 @@ namespace Peltarix
         }
         void AstralRain()
         {
-            PlaceScan("AtelierAstralRain", new Vector4(-1.91f, 0f, -1.11f, 0f), 1.29f, -12f, 1.44f); PlaceScan("AtelierAstralRain", new Vector4(3.04f, 0f, -0.39f, 3f), 1.36f, 12f, 1.44f); PlaceScan("AtelierAstralOutside", new Vector4(-5.2f, 0f, -0.29f, 3), .79f, 0, 1.44f); PlaceScan("AtelierAstralTurning", realm.exit, .93f, 90, 1.49f); SolsticePaths(3f, realm.exit.x, 5.47f, realm.exit.z, "AtelierLapisPaving");
+            PlaceScan("AtelierAstralRain", new Vector4(-1.91f, 0f, -1.11f, 0f), 1.29f, -12f, 1.44f); PlaceScan("AtelierAstralRain", new Vector4(3.04f, 0f, -0.39f, 3f), 1.36f, 12f, 1.44f); PlaceScan("AtelierAstralOutside", new Vector4(AisleX, 0f, -0.29f, 3), .79f, 0, 1.44f); PlaceScan("AtelierAstralTurning", realm.exit, .93f, 90, 1.49f); SolsticePaths(3f, realm.exit.x, 5.47f, realm.exit.z, "AtelierLapisPaving");
             AddAtelierGlow(new Vector4(-1.94f, 2.67f, -1.12f, 0f), "B9E4EB", 1.52f, 5.96f); AddAtelierGlow(new Vector4(3.04f, 2.91f, -0.39f, 3f), "C8E9FF", 1.54f, 5.54f);
         }
         void AstralLastTurning()
         {
-            PlaceScan("AtelierAstralTurning", new Vector4(-5.2f, 0, .19f), 1.29f, 0, 1.44f); PlaceScan("AtelierAstralTurning", new Vector4(-5.2f, 0, .85f, -3), 1.31f, 0, 1.45f);
+            PlaceScan("AtelierAstralTurning", new Vector4(AisleX, 0, .19f), 1.29f, 0, 1.44f); PlaceScan("AtelierAstralTurning", new Vector4(AisleX, 0, .85f, -3), 1.31f, 0, 1.45f);
             PlaceScan("AtelierAstralInfinity", new Vector4(-.78f, 0, -1.48f), 1.22f, -13, 1.44f); PlaceScan("AtelierAstralMeridian", new Vector4(3.24f, 0, .49f, -3), 1.22f, 14, 1.45f); PlaceScan("AtelierAstralTurning", realm.exit, 1.14f, 0, 1.48f); SolsticePaths(-3f, realm.exit.x, 4.39f, realm.exit.z, "AbbeyPaving");
-            AddAtelierGlow(new Vector4(-5.2f, 3.61f, 1.07f, -3), "FEDCB0", 1.63f, 6.91f);
+            AddAtelierGlow(new Vector4(AisleX, 3.61f, 1.07f, -3), "FEDCB0", 1.63f, 6.91f);
         }
         void AstralWhole()
         {
@@ -179,8 +179,7 @@ namespace Peltarix
                     AddFoundationRock(box, doorTurn);
                 }
             }
-            float portal = region == 3 ? 0.91f : 1.03f;
-            PlaceScan(CourtPortals[region], realm.exit, portal, doorTurn, 1.7f);
+            PlaceScan(CourtPortals[region], realm.exit, region == 3 ? 0.91f : 1.03f, doorTurn, 1.7f);
             foreach (QuestStep quest in realm.steps)
             {
                 // Lanterns alternate sides by chamber parity and are skipped where the court spot
@@ -262,12 +261,12 @@ namespace Peltarix
             float side = alongZ ? Mathf.Sign(realm.start.x - wall.center.x) : Mathf.Sign(realm.start.z - wall.center.z);
             float turn = alongZ ? side * 90f : (side > 0 ? 0 : 180);
             Vector4 across = alongZ ? new Vector4(side, 0, 0) : new Vector4(0, 0, side), along = alongZ ? new Vector4(0, 0, 1) : new Vector4(1, 0, 0);
-            float halfSpan = alongZ ? wall.half.x : wall.half.z;
+            float halfThickness = alongZ ? wall.half.x : wall.half.z;
             // The 0.17 offset past the wall face keeps the panels clear of the wall surface.
-            Vector4 p = wall.center - new Vector4(0f, wall.half.y - 0.65f, 0f, 0) + across * (halfSpan + 0.17f);
+            Vector4 p = wall.center - new Vector4(0f, wall.half.y - 0.65f, 0f, 0) + across * (halfThickness + 0.17f);
             int panels = length >= 9f ? 2 : 1;
             // With two panels they sit at ±0.26 of the wall length from its centre.
-            for (int i = 0; i < panels; i++) { Vector4 position = p + along * ((i - (panels - 1) * .5f) * length * .52f); PlaceScan("CourtWallPanel", position, .92f, turn, wall.half.w + .16f); }
+            for (int i = 0; i < panels; i++) { PlaceScan("CourtWallPanel", p + along * ((i - (panels - 1) * .5f) * length * .52f), .92f, turn, wall.half.w + .16f); }
         }
         void DressCourtEdges(Box4 slab, int platform, float yaw, System.Random random, float w)
         {
@@ -276,8 +275,8 @@ namespace Peltarix
             bool leaf = realm.region == 0 || realm.region == 1 || realm.region == 4 || realm.region == 6, bloom = realm.region == 0 || realm.region == 1 || realm.region == 4 || realm.region == 7;
             for (int side = -1; side <= 1; side += 2)
             {
-                float lane = (float)random.NextDouble() * .48f - .24f, graceX = north ? lane : side * .96f, graceZ = north ? side * .96f : lane;
-                Vector4 p = new Vector4(slab.center.x + graceX * along, surface, slab.center.z + graceZ * across, w);
+                float lane = (float)random.NextDouble() * .48f - .24f, fracX = north ? lane : side * .96f, fracZ = north ? side * .96f : lane;
+                Vector4 p = new Vector4(slab.center.x + fracX * along, surface, slab.center.z + fracZ * across, w);
                 if (!CourtSpot(p, 1.18f) || !ArrivalViewClear(p, .75f, yaw)) continue;
                 // Benches turn toward the middle of the court: 0 or 180 degrees on the north
                 // layout, ±90 otherwise.
@@ -321,8 +320,8 @@ namespace Peltarix
             // The cliff model's length is taken as 86.78 units, so the scale fits it to the slab
             // edge, clamped to 0.083..0.32.
             float scale = Mathf.Clamp((alongX ? slab.half.x : slab.half.z) * 2f / 86.78f, .083f, .32f);
-            Vector3 turn = alongX ? new Vector3(0, 0, Mathf.Sign(Mathf.Cos(yaw * .0174532925f))) : new Vector3(Mathf.Sign(Mathf.Sin(yaw * .0174532925f)), 0, 0);
-            Vector3 southEdge = (Vector3)slab.center - turn * (alongX ? slab.half.z : slab.half.x) * .91f;
+            Vector3 toDoor = alongX ? new Vector3(0, 0, Mathf.Sign(Mathf.Cos(yaw * .0174532925f))) : new Vector3(Mathf.Sign(Mathf.Sin(yaw * .0174532925f)), 0, 0);
+            Vector3 southEdge = (Vector3)slab.center - toDoor * (alongX ? slab.half.z : slab.half.x) * .91f;
             // The cliff is sunk by 11 times its scale plus 0.15, so its top sits just below the
             // slab surface.
             PlaceScan("coastal_cliff_04", new Vector4(southEdge.x, surface - scale * 11f - .15f, southEdge.z, slab.center.w), scale, alongX ? 0 : 90, slab.half.w + .4f);

@@ -7,8 +7,8 @@ namespace Peltarix {
         void SleepingFountain() {
             PlaceScan("AtelierSleepingFountain", new Vector4(.05f, 0, -1.68f, 0), 1.25f, -16, 1.47f);
             PlaceScan("AtelierSleepingFountain", new Vector4(-.4f, 0, -2.19f, 3), 1.09f, 15, 1.44f);
-            PlaceScan("AtelierFountainArch", new Vector4(-5.2f, 0, -2.84f, 0), 1.12f, 0, 1.43f);
-            PlaceScan("AtelierFountainArch", new Vector4(-5.2f, 0, -1.2f, 3), 1.1f, 0, 1.43f);
+            PlaceScan("AtelierFountainArch", new Vector4(AisleX, 0, -2.84f, 0), 1.12f, 0, 1.43f);
+            PlaceScan("AtelierFountainArch", new Vector4(AisleX, 0, -1.2f, 3), 1.1f, 0, 1.43f);
             PlaceScan("AtelierFountainArch", realm.exit, 1.11f, 0, 1.51f);
             PlaceScan("AtelierLilyBasin", new Vector4(-8.28f, 0, 1.12f, 3), .97f, 24, 1.43f);
             PlaceScan("AtelierRill", new Vector4(4.79f, 0, -.84f, 3), .96f, 90, 1.42f);
@@ -26,7 +26,7 @@ namespace Peltarix {
                     // Yaw side*i*19 leaves the first planter on each side unturned and turns later
                     // ones away from each other by 19-degree steps; scale grows 0.071 per step,
                     // from 0.89 to 1.103.
-                    PlaceScan("AtelierDawnPlanter", new Vector4(x, 0, z, i < 2 ? 0 : 3), 0.89f + i * .071f, side * i * 19f, ActorHeight);
+                    PlaceScan("AtelierDawnPlanter", new Vector4(x, 0, z, i < 2 ? 0 : 3), 0.89f + i * .071f, side * i * 19f, 1.4f);
                 }
                 AddGardenLantern(new Vector4(AisleX + side * 1.47f, 0, -6.13f, 0), side * 15f, 1.43f);
                 AddGardenLantern(new Vector4(4.78f + side * 1.44f, 0, 7.55f, 3), side * 16f, 1.43f);
@@ -43,8 +43,8 @@ namespace Peltarix {
         // Their Abbey Awakes: portals, spires, lily basins and planters
         // around a warm glow.
         void AbbeyAwakes() {
-            PlaceScan("AtelierAwakePortal", new Vector4(-5.2f, 0, -1.06f, 0), 1.09f, 0, 1.47f);
-            PlaceScan("AtelierAwakePortal", new Vector4(-5.2f, 0, -1.06f, 3), 1.07f, 0, 1.43f);
+            PlaceScan("AtelierAwakePortal", new Vector4(AisleX, 0, -1.06f, 0), 1.09f, 0, 1.47f);
+            PlaceScan("AtelierAwakePortal", new Vector4(AisleX, 0, -1.06f, 3), 1.07f, 0, 1.43f);
             PlaceScan("AtelierAwakePortal", new Vector4(1.9f, 0, 4.25f, 3), 1.03f, 90, 1.48f);
             PlaceScan("AtelierAwakePortal", realm.exit, 1.02f, 0, 1.53f);
             PlaceScan("AtelierAwakeSpire", new Vector4(4.27f, 0, 1.27f, 0), 1.13f, 17, 1.45f);
@@ -80,7 +80,7 @@ namespace Peltarix {
 
         // The Thornless Prison: briar screen and gates along a lantern-lit corridor.
         void BuildThornlessPrison() {
-            PlaceScan("AtelierBriarScreen", new Vector4(-5.2f, 0, -.43f, 0), 1.08f, 0, 1.42f);
+            PlaceScan("AtelierBriarScreen", new Vector4(AisleX, 0, -.43f, 0), 1.08f, 0, 1.42f);
             PlaceScan("AtelierBriarGate", new Vector4(AisleX, 0, -.42f, 3), 1.07f, 0, 1.42f);
             PlaceScan("AtelierBriarGate", realm.exit, 1.03f, 0, 1.52f);
             PlaceScan("RainParapet", new Vector4(-8.78f, 0, -0.98f, 0), .99f, 90, 1.36f);
@@ -120,7 +120,7 @@ namespace Peltarix {
                 float x = AisleX + side * 2.43f;
                 PlaceScan("AtelierLilyBasin", new Vector4(x, 0, -3.35f, 0), .95f, side * 24, 1.43f);
                 PlaceScan("AtelierLilyBasin", new Vector4(x, 0, 1.56f, 3), .91f, side * 64, 1.43f);
-                PlaceScan("CourtHerbs", new Vector4(x, 0, -6.52f, 0), .88f, side * 13, ActorHeight);
+                PlaceScan("CourtHerbs", new Vector4(x, 0, -6.52f, 0), .88f, side * 13, 1.4f);
                 AddGardenLantern(new Vector4(AisleX + side * 1.48f, 0, 3.03f, 3), side * 15f, 1.43f);
             }
             LayPassageStones("AtelierMosaic");
@@ -129,9 +129,9 @@ namespace Peltarix {
 
         // Perfumer's Passage: portals, distilleries, lamps and paved walks.
         void BuildPerfumersPassage() {
-            PlaceScan("AtelierPerfumePortal", new Vector4(-5.2f, 0, -2.66f, 0), 1.13f, 0, 1.44f);
-            PlaceScan("AtelierPerfumePortal", new Vector4(-5.2f, 0, .82f, 0), 1.06f, 0, 1.44f);
-            PlaceScan("AtelierPerfumePortal", new Vector4(-5.2f, 0, .02f, 3), 1.12f, 0, 1.42f);
+            PlaceScan("AtelierPerfumePortal", new Vector4(AisleX, 0, -2.66f, 0), 1.13f, 0, 1.44f);
+            PlaceScan("AtelierPerfumePortal", new Vector4(AisleX, 0, .82f, 0), 1.06f, 0, 1.44f);
+            PlaceScan("AtelierPerfumePortal", new Vector4(AisleX, 0, .02f, 3), 1.12f, 0, 1.42f);
             PlaceScan("AtelierPerfumePortal", realm.exit, 1.08f, 0, 1.51f);
             PlaceScan("AtelierDistillery", new Vector4(-1.56f, 0, -1.83f, 0), 1.13f, -20, 1.43f);
             PlaceScan("AtelierDistillery", new Vector4(-2.54f, 0, 1.89f, 3), 1.07f, -24, 1.44f);
@@ -192,8 +192,8 @@ namespace Peltarix {
         }
 
         void ClockmakersArrival() {
-            ClockArch(new Vector4(-5.2f, 0, -.93f, 0), 1.12f, 0, 1.44f);
-            ClockArch(new Vector4(-5.2f, 0, -.93f, 3), 1.1f, 0, 1.44f);
+            ClockArch(new Vector4(AisleX, 0, -.93f, 0), 1.12f, 0, 1.44f);
+            ClockArch(new Vector4(AisleX, 0, -.93f, 3), 1.1f, 0, 1.44f);
             ClockArch(realm.exit, 1.16f, 0, 1.52f);
             ClockArch(new Vector4(4.41f, 0, 3.13f, 0), 1.07f, 21, 1.43f);
             Vector4 orreryAt = new Vector4(-.57f, 0, -.85f, 0);
@@ -228,7 +228,7 @@ namespace Peltarix {
             // These placements pass w of -3 instead of 3; code that checks w for 0 treats them
             // like 3, such as the orrery core spinning at -11.
             PlaceVesperOrrery(new Vector4(-.63f, 0, -4.05f, -3), 1.24f, -18);
-            ClockArch(new Vector4(-5.2f, 0, -2.29f, 0), 1.04f, 0, 1.43f);
+            ClockArch(new Vector4(AisleX, 0, -2.29f, 0), 1.04f, 0, 1.43f);
             ClockArch(realm.exit, 1.12f, 90, 1.54f);
             PlaceScan("AtelierVesperGallery", new Vector4(-.4f, 0, 7.56f, -3), 1.13f, 90, 1.42f);
             PlaceScan("AtelierHammamBath", new Vector4(7.81f, 0, -1.77f, 0), 1.08f, -19, 1.43f);
@@ -347,18 +347,18 @@ namespace Peltarix {
             leafMesh.triangles = new[] { 0, 1, 4, 1, 2, 4, 2, 3, 4, 3, 0, 4 };
             // Normals and bounds are recalculated after vertices and triangles are set, so
             // lighting and culling match the folded shape.
-            Mesh leaf = leafMesh; leaf.RecalculateNormals(); leaf.RecalculateBounds();
+            leafMesh.RecalculateNormals(); leafMesh.RecalculateBounds();
             Material material = new Material(Resources.Load<Shader>("WayfarerFabric"));
             material.color = Realm.Hex("BB7950");
             ParticleSystemRenderer particleRenderer = particles.GetComponent<ParticleSystemRenderer>();
             particleRenderer.renderMode = ParticleSystemRenderMode.Mesh;
-            particleRenderer.mesh = leaf;
+            particleRenderer.mesh = leafMesh;
             particleRenderer.sharedMaterial = material;
             particleRenderer.shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
             // The mesh and material are created here at runtime and handed to InkMeshLifetime
             // together, so nothing else keeps a reference to either.
             InkMeshLifetime life = particleObject.gameObject.AddComponent<InkMeshLifetime>();
-            life.mesh = leaf; life.material = material;
+            life.mesh = leafMesh; life.material = material;
             // The Prop entry holds the requested spot in p, while the object itself is only
             // parented to root, so placement relies on whatever detailedProps does with p.
             detailedProps.Add(new Prop { t = particleObject, p = at, radius = 1.36f, scale = 1 });

@@ -80,7 +80,7 @@ namespace Peltarix
         {
             foreach (int slice in new[] { 0, 3 })
             {
-                PlaceScan("AtelierVesperGallery", new Vector4(-5.2f, 0, -1.64f, slice), 1.16f, 0, 1.42f);
+                PlaceScan("AtelierVesperGallery", new Vector4(AisleX, 0, -1.64f, slice), 1.16f, 0, 1.42f);
                 PlaceScan("AtelierVesperAlmanac", new Vector4(-2.44f, 0, -4.25f, slice), 1.27f, -25, 1.43f);
                 PlaceScan("AtelierVesperGildedIndex", new Vector4(-8.08f, 0, -1.84f, slice), 1.12f, 90, 1.43f);
                 AddAtelierGlow(new Vector4(-2.48f, 1.72f, -4.23f, slice), "F8CD98", .92f, 3.36f);
@@ -101,7 +101,7 @@ namespace Peltarix
                 // do not line up.
                 PlaceScan("AtelierVesperEscapement", new Vector4(-2.48f, 0, -4.04f, slice), 1.31f, slice == 0 ? -24 : -36, 1.42f);
                 PlaceScan("AtelierVesperEscapement", new Vector4(-8.14f, 0, -0.57f, slice), 1.18f, slice == 0 ? 47 : 63, 1.42f);
-                ClockArch(new Vector4(-5.2f, 0, -1.03f, slice), 1.19f, 0, 1.43f);
+                ClockArch(new Vector4(AisleX, 0, -1.03f, slice), 1.19f, 0, 1.43f);
                 AddAtelierGlow(new Vector4(-2.49f, 2.12f, -4.02f, slice), "E4AF80", 1.19f, 3.22f);
             }
             PlaceVesperOrrery(new Vector4(1.2f, 0, -1.96f, -3), 1.24f, 34);
@@ -115,7 +115,7 @@ namespace Peltarix
             foreach (int slice in new[] { 0, 3 })
             {
                 PlaceScan("AtelierVesperManuscript", new Vector4(-2.62f, 0, -3.62f, slice), 1.34f, -25, 1.43f);
-                PlaceScan("AtelierVesperLanternVault", new Vector4(-5.2f, 0, -1.38f, slice), 1.19f, 0, 1.43f);
+                PlaceScan("AtelierVesperLanternVault", new Vector4(AisleX, 0, -1.38f, slice), 1.19f, 0, 1.43f);
                 // Slice 0 gets a dim red glow and slice 3 a bright orange one, so the same
                 // manuscript reads differently in each fold.
                 AddAtelierGlow(new Vector4(-2.7f, 1.01f, -4.33f, slice), slice == 0 ? "BD6250" : "FF9E59", slice == 0 ? .54f : 1.63f, 4.57f);
@@ -134,7 +134,7 @@ namespace Peltarix
                     // Rows alternate sides. i = 0 and 2 sit at x = -2.12 and row 1 at x = -8.28,
                     // and each stall turns toward the aisle through -side * 33.
                     int side = i % 2 == 0 ? 1 : -1;
-                    float x = -5.2f + side * 3.08f, z = -4.39f + i * 3.22f;
+                    float x = AisleX + side * 3.08f, z = -4.39f + i * 3.22f;
                     PlaceScan("AtelierVesperLastMarket", new Vector4(x, 0, z, slice), 1.05f, -side * 33, 1.43f);
                     // The glow sits .78 in front of each stall, at lantern height.
                     AddAtelierGlow(new Vector4(x, 2.11f, z - .78f, slice), "FFD39C", .65f, 3.1f);
@@ -208,12 +208,12 @@ namespace Peltarix
                 for (int i = 0; i < 3; i++)
                 {
                     float z = -2.66f + i * 2.39f;
-                    PlaceScan("AtelierVesperLanternVault", new Vector4(-5.2f, 0, z, slice), 1.08f, 0, 1.45f);
+                    PlaceScan("AtelierVesperLanternVault", new Vector4(AisleX, 0, z, slice), 1.08f, 0, 1.45f);
                     for (int side = -1; side <= 1; side += 2)
                     {
                         // In slice 0 the third vault gets no side glows. In slice -3 all three get
                         // them.
-                        if (i < 2 || slice < 0) AddAtelierGlow(new Vector4(-5.2f + side * 1.19f, 2.89f, z, slice), "FF8B65", .89f, 3.1f);
+                        if (i < 2 || slice < 0) AddAtelierGlow(new Vector4(AisleX + side * 1.19f, 2.89f, z, slice), "FF8B65", .89f, 3.1f);
                     }
                 }
             PlaceScan("AtelierVesperLanternVault", realm.exit, 1.10f, 0, 1.54f);
@@ -224,7 +224,7 @@ namespace Peltarix
             RealProp("jacaranda_tree", new Vector4(7.54f, 0, 8.58f, -3), .38f, 14, 1.62f);
             for (int side = -1; side <= 1; side += 2)
             {
-                AddRainLantern(new Vector4(-5.2f + side * 1.48f, 0, -6.25f, 0), side * 17);
+                AddRainLantern(new Vector4(AisleX + side * 1.48f, 0, -6.25f, 0), side * 17);
                 AddGardenLantern(new Vector4(4.56f + side * 1.68f, 0, 6.86f, -3), side * 17, 1.44f);
             }
             SolsticePaths(-3, 4.56f, 4.40f, 7.86f, "RainFlagstones");
@@ -232,8 +232,8 @@ namespace Peltarix
         }
         void GildedIndex()
         {
-            PlaceScan("AtelierVesperGallery", new Vector4(-5.2f, 0, -.61f, 0), 1.09f, 0, 1.45f);
-            PlaceScan("AtelierVesperGallery", new Vector4(-5.2f, 0, -.54f, 3), 1.09f, 0, 1.45f);
+            PlaceScan("AtelierVesperGallery", new Vector4(AisleX, 0, -.61f, 0), 1.09f, 0, 1.45f);
+            PlaceScan("AtelierVesperGallery", new Vector4(AisleX, 0, -.54f, 3), 1.09f, 0, 1.45f);
             ClockArch(realm.exit, 1.12f, 90, 1.54f);
             for (int side = -1; side <= 1; side += 2)
             {
@@ -242,27 +242,27 @@ namespace Peltarix
                     // The two rows are staggered by .48 so the shelves across the aisle do not
                     // face each other squarely.
                     float z = (side > 0 ? -4.13f : -3.65f) + i * 2.97f;
-                    float x = -5.2f + side * 2.54f;
+                    float x = AisleX + side * 2.54f;
                     PlaceScan("AtelierVesperGildedIndex", new Vector4(x, 0, z, 3), 1.04f, -side * 90, 1.44f);
                     // Slice 0 gets only the first two shelves on each side and slice 3 gets all
                     // three.
                     if (i < 2) PlaceScan("AtelierVesperGildedIndex", new Vector4(x, 0, z, 0), .98f, -side * 90, 1.43f);
                 }
-                AddRainLantern(new Vector4(-5.2f + side * 1.54f, 0, -6.15f, 0), side * 16);
+                AddRainLantern(new Vector4(AisleX + side * 1.54f, 0, -6.15f, 0), side * 16);
             }
             PlaceScan("AtelierVesperGildedIndex", new Vector4(1.32f, 0, 6.27f, 3), 1.15f, 193, 1.43f);
             PlaceScan("AtelierVesperGildedIndex", new Vector4(4.81f, 0, 6.74f, 3), 1.12f, 168, 1.43f);
             PlaceScan("AtelierRootDesk", new Vector4(-2.81f, 0, 6.31f, 3), 1.14f, 183, 1.43f);
             PlaceVesperOrrery(new Vector4(2.02f, 0, -1.22f, 0), 1.09f, 19);
             AddAtelierGlow(new Vector4(1.32f, 2.42f, 6.32f, 3), "FFD39D", 1.44f, 4.8f);
-            LayPaving("AtelierDawnPaving", new Vector4(-5.2f, .008f, -5.63f, 0), 3.05f, 7.86f, 0, 1.5f);
-            LayPaving("AtelierDawnPaving", new Vector4(-5.2f, .008f, -1.25f, 3), 3.07f, 13.58f, 0, 1.5f);
+            LayPaving("AtelierDawnPaving", new Vector4(AisleX, .008f, -5.63f, 0), 3.05f, 7.86f, 0, 1.5f);
+            LayPaving("AtelierDawnPaving", new Vector4(AisleX, .008f, -1.25f, 3), 3.07f, 13.58f, 0, 1.5f);
             LayPaving("AtelierDawnPaving", new Vector4(1.89f, .008f, 4.23f, 3), 2.57f, 11.08f, 90, 1.5f);
             PlaceAtelierCliffs();
         }
         void AstronomersApricotTree()
         {
-            ClockArch(new Vector4(-5.2f, 0, -2.35f, 0), 1.05f, 0, 1.43f);
+            ClockArch(new Vector4(AisleX, 0, -2.35f, 0), 1.05f, 0, 1.43f);
             ClockArch(realm.exit, 1.13f, 0, 1.54f);
             RealProp("jacaranda_tree", new Vector4(-1.33f, 0, -.68f, 0), .56f, 37, 1.66f);
             RealProp("jacaranda_tree", new Vector4(-1.15f, 0, -.34f, -3), .57f, 21, 1.66f);
@@ -322,7 +322,7 @@ namespace Peltarix
         {
             PlaceScan("AtelierVesperMeridian", new Vector4(-.54f, 0, -1.16f, 0), 1.24f, 19, 1.44f);
             PlaceScan("AtelierVesperMeridian", new Vector4(.26f, 0, -4.08f, -3), 1.16f, -14, 1.44f);
-            ClockArch(new Vector4(-5.2f, 0, -2.48f, 0), 1.07f, 0, 1.43f);
+            ClockArch(new Vector4(AisleX, 0, -2.48f, 0), 1.07f, 0, 1.43f);
             ClockArch(realm.exit, 1.14f, 0, 1.53f);
             PlaceScan("AtelierVesperGallery", new Vector4(-1.37f, 0, 7.56f, -3), 1.02f, 90, 1.44f);
             PlaceScan("AtelierLilyBasin", new Vector4(7.92f, 0, 5.92f, -3), 1.09f, 17, 1.44f);
@@ -339,16 +339,16 @@ namespace Peltarix
             PlaceScan("AtelierVesperHourglass", new Vector4(-.7f, 0, -2.26f, 3), 1.33f, 19, 1.44f);
             // The result is used without a null check. If PlaceScan returns null for this model,
             // this line throws.
-            PlaceScan("AtelierGlassOasis", new Vector4(-5.2f, 0, -.71f, 0), 1.10f, 0, 1.44f).foldedWidth = .67f;
-            PlaceScan("AtelierGlassOasis", new Vector4(-5.2f, 0, -.63f, 3), 1.08f, 0, 1.44f).foldedWidth = .67f;
+            PlaceScan("AtelierGlassOasis", new Vector4(AisleX, 0, -.71f, 0), 1.10f, 0, 1.44f).foldedWidth = .67f;
+            PlaceScan("AtelierGlassOasis", new Vector4(AisleX, 0, -.63f, 3), 1.08f, 0, 1.44f).foldedWidth = .67f;
             ClockArch(realm.exit, 1.11f, 0, 1.54f);
             PlaceScan("AtelierRootDesk", new Vector4(-2.52f, 0, 2.5f, 3), 1.11f, 23, 1.43f);
             PlaceScan("AtelierLilyBasin", new Vector4(2.09f, 0, 7.03f, 3), 1.11f, 18, 1.43f);
             RealProp("jacaranda_tree", new Vector4(7.87f, 0, 7.7f, 3), .43f, -24, 1.64f);
             for (int side = -1; side <= 1; side += 2)
             {
-                PlaceScan("AtelierApricotStand", new Vector4(-5.2f + side * 1.84f, 0, -5.76f, 0), 1.03f, side * 17, 1.44f);
-                AddGardenLantern(new Vector4(-5.2f + side * 1.76f, 0, 2.93f, 3), side * 20, 1.43f);
+                PlaceScan("AtelierApricotStand", new Vector4(AisleX + side * 1.84f, 0, -5.76f, 0), 1.03f, side * 17, 1.44f);
+                AddGardenLantern(new Vector4(AisleX + side * 1.76f, 0, 2.93f, 3), side * 20, 1.43f);
             }
             AddAtelierGlow(new Vector4(-.65f, 2.66f, -2.25f, 3), "F6C18B", 1.39f, 4.5f);
             SolsticePaths(3, 5.16f, 4.47f, 7.69f, "AtelierDawnPaving");
@@ -356,8 +356,8 @@ namespace Peltarix
         }
         void RainyRotunda()
         {
-            PlaceScan("AtelierVesperRotunda", new Vector4(-5.2f, 0, -.72f, 0), 1.12f, 0, 1.44f);
-            PlaceScan("AtelierVesperRotunda", new Vector4(-5.2f, 0, -.53f, -3), 1.11f, 0, 1.44f);
+            PlaceScan("AtelierVesperRotunda", new Vector4(AisleX, 0, -.72f, 0), 1.12f, 0, 1.44f);
+            PlaceScan("AtelierVesperRotunda", new Vector4(AisleX, 0, -.53f, -3), 1.11f, 0, 1.44f);
             PlaceScan("AtelierFountainArch", realm.exit, 1.11f, 0, 1.54f);
             PlaceScan("AtelierHammamBath", new Vector4(.37f, 0, -1.91f, 0), 1.14f, 18, 1.43f);
             PlaceScan("AtelierHammamBath", new Vector4(7.55f, 0, 5.22f, -3), 1.07f, -13, 1.43f);
@@ -366,9 +366,9 @@ namespace Peltarix
             RealProp("jacaranda_tree", new Vector4(8.11f, 0, 8.42f, -3), .39f, 13, 1.63f);
             for (int side = -1; side <= 1; side += 2)
             {
-                AddRainLantern(new Vector4(-5.2f + side * 1.68f, 0, -6.05f, 0), side * 16);
-                AddRainLantern(new Vector4(-5.2f + side * 1.77f, 0, 2.92f, -3), side * 23);
-                AddRainPuddle(new Vector4(-5.2f + side * 3.32f, .027f, -4.96f, 0), 1.19f, 1.42f, side * 19);
+                AddRainLantern(new Vector4(AisleX + side * 1.68f, 0, -6.05f, 0), side * 16);
+                AddRainLantern(new Vector4(AisleX + side * 1.77f, 0, 2.92f, -3), side * 23);
+                AddRainPuddle(new Vector4(AisleX + side * 3.32f, .027f, -4.96f, 0), 1.19f, 1.42f, side * 19);
             }
             AddRainPuddle(new Vector4(.99f, .027f, 2.65f, -3), 1.67f, 1.44f, -16);
             SolsticePaths(-3, 4.92f, 4.5f, 7.74f, "RainFlagstones");
