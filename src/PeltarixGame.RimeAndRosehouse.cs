@@ -9,13 +9,13 @@ namespace Peltarix
             // Each layout is placed twice, once with w = 0 and once with w = 3; the fourth
             // component of these positions is passed to PlaceScan with the x, y, z coordinates, so
             // every body of this loop repeats for both w values.
-            foreach (int z in new[] { 0, 3 })
+            foreach (int w in new[] { 0, 3 })
             {
-                PlaceScan("AtelierRimeThreshold", new Vector4(AisleX, 0, -1.62f, z), 1.12f, 0f, 1.44f);
-                PlaceScan("AtelierRimeWolf", new Vector4(-2.79f, 0, -4.07f, z), 1.31f, -140f, 1.43f);
+                PlaceScan("AtelierRimeThreshold", new Vector4(AisleX, 0, -1.62f, w), 1.12f, 0f, 1.44f);
+                PlaceScan("AtelierRimeWolf", new Vector4(-2.79f, 0, -4.07f, w), 1.31f, -140f, 1.43f);
                 // The wolf at this spot is yawed differently per pass: 27 degrees when w is 0 and
                 // 53 when w is 3.
-                PlaceScan("AtelierRimeWolf", new Vector4(-8.34f, 0, -.43f, z), 1.18f, z == 0 ? 27 : 53, 1.43f);
+                PlaceScan("AtelierRimeWolf", new Vector4(-8.34f, 0, -.43f, w), 1.18f, w == 0 ? 27 : 53, 1.43f);
             }
             PlaceScan("AtelierRimeWolf", new Vector4(.62f, 0, 6.17f, 3), 1.29f, -19f, 1.43f);
             // The closing threshold sits at realm.exit as given, without the shifts applied to the
@@ -29,14 +29,14 @@ namespace Peltarix
         {
             // This realm pairs w = 0 with w = -3, not 3, so the loop and the single placements
             // after it both use -3.
-            foreach (int z in new[] { 0, -3 })
+            foreach (int w in new[] { 0, -3 })
             {
-                PlaceScan("AtelierRimeSpindle", new Vector4(-2.38f, 0, -3.48f, z), 1.3f, 17f, 1.44f);
+                PlaceScan("AtelierRimeSpindle", new Vector4(-2.38f, 0, -3.48f, w), 1.3f, 17f, 1.44f);
                 // The glow sits 2.5 above the spindle's base, with x and z off by a few
                 // hundredths, and shares its w so it repeats with it.
-                AddAtelierGlow(new Vector4(-2.37f, 2.5f, -3.45f, z), "98E7CA", 1.4f, 5.1f);
-                PlaceScan("AtelierRimeThreshold", new Vector4(AisleX, 0, -.89f, z), 1.02f, 0f, 1.43f);
-                PlaceScan("AtelierRimeWolf", new Vector4(-8.08f, 0, 2.83f, z), .94f, 29f, 1.43f);
+                AddAtelierGlow(new Vector4(-2.37f, 2.5f, -3.45f, w), "98E7CA", 1.4f, 5.1f);
+                PlaceScan("AtelierRimeThreshold", new Vector4(AisleX, 0, -.89f, w), 1.02f, 0f, 1.43f);
+                PlaceScan("AtelierRimeWolf", new Vector4(-8.08f, 0, 2.83f, w), .94f, 29f, 1.43f);
             }
             PlaceScan("AtelierRimeSpindle", new Vector4(7.84f, 0, 5.18f, -3), 1.09f, -17f, 1.43f);
             PlaceScan("AtelierRimeThreshold", realm.exit, 1.1f, 0f, 1.54f);
@@ -48,7 +48,7 @@ namespace Peltarix
             // Tuple order is (texture base path, hex tint, value for _Rough, value for _Metal). An
             // unknown tag falls through to the last entry: no texture, tint 3E4E59, rough .77,
             // metal 0.
-            var a = tag == "snow" ? ("SeasonMaterials/snow_03", "DDEBF4", .96f, 0f)
+            var style = tag == "snow" ? ("SeasonMaterials/snow_03", "DDEBF4", .96f, 0f)
                 : tag == "cedar" ? ("SeasonMaterials/coated_pine", "7B6357", .86f, 0f)
                 : tag == "slate" ? ("SeasonMaterials/marble_cliff_01", "5D6977", .84f, 0f)
                 : tag == "granite" ? ("Materials/rock_face", "9AA9B7", .84f, 0f)
@@ -60,14 +60,14 @@ namespace Peltarix
                 : tag == "silver" ? (null, "BBCAD0", .39f, .43f) : (null, "3E4E59", .77f, 0f);
             // A null path means a flat tint, so no texture is loaded and any textures already on
             // the material stay.
-            if (a.Item1 != null)
+            if (style.Item1 != null)
             {
                 // The path gets a suffix per map, for example "SeasonMaterials/snow_03" loads
                 // "SeasonMaterials/snow_03_diff" and "SeasonMaterials/snow_03_normal".
-                m.SetTexture("_MainTex", Resources.Load<Texture2D>(a.Item1 + "_diff"));
-                m.SetTexture("_BumpMap", Resources.Load<Texture2D>(a.Item1 + "_normal"));
+                m.SetTexture("_MainTex", Resources.Load<Texture2D>(style.Item1 + "_diff"));
+                m.SetTexture("_BumpMap", Resources.Load<Texture2D>(style.Item1 + "_normal"));
             }
-            m.color = Realm.Hex(a.Item2); m.SetFloat("_Rough", a.Item3); m.SetFloat("_Metal", a.Item4);
+            m.color = Realm.Hex(style.Item2); m.SetFloat("_Rough", style.Item3); m.SetFloat("_Metal", style.Item4);
             // This overwrites any cached entry under key with no prior lookup, so each call
             // replaces the cache entry and returns the caller's material.
             sceneMaterials[key] = m; return m;
@@ -77,7 +77,7 @@ namespace Peltarix
             // The mirror water is built once and reused from sceneMaterials on every later call.
             if (sceneMaterials.TryGetValue("rime_mirror_water", out Material m)) return m;
             m = new Material(Resources.Load<Shader>("SolsticeMirror"));
-            m.SetTexture("_SkyTex", Resources.Load<Texture2D>("SceneArt/GlacialSky"));
+            m.SetTexture("_SkyTex", Resources.Load<Texture2D>(SceneArt + "GlacialSky"));
             m.color = Realm.Hex("9FD0E9"); sceneMaterials["rime_mirror_water"] = m; return m;
         }
         Material RimeGlass(string name)
@@ -85,8 +85,8 @@ namespace Peltarix
             if (sceneMaterials.TryGetValue(name, out Material m)) return m;
             // Only the exact name "rime_aurora_glass" gets the green tint and the denser value
             // (.53 vs .33); every other name gets the pale blue glass.
-            m = new Material(Resources.Load<Shader>("AtelierGlass")); bool a = name == "rime_aurora_glass";
-            m.color = Realm.Hex(a ? "86E6BE" : "A9D7E9"); m.SetFloat("_Density", a ? .53f : .33f);
+            m = new Material(Resources.Load<Shader>("AtelierGlass")); bool aurora = name == "rime_aurora_glass";
+            m.color = Realm.Hex(aurora ? "86E6BE" : "A9D7E9"); m.SetFloat("_Density", aurora ? .53f : .33f);
             // The cache key is the name passed in, so any two distinct names give two materials
             // even when they look the same.
             sceneMaterials[name] = m; return m;
@@ -109,15 +109,15 @@ namespace Peltarix
         }
         void SnowblindObservatory()
         {
-            foreach (int z in new[] { 0, 3 })
+            foreach (int w in new[] { 0, 3 })
             {
                 // The observatory's yaw changes per pass: 16 when w is 0 and 8 when w is 3.
-                PlaceScan("AtelierRimeObservatory", new Vector4(0, 0, -.59f, z), 1.11f, z == 0 ? 16 : 8, 1.44f);
-                PlaceScan("AtelierRimeSpindle", new Vector4(4.82f, 0, -1.99f, z), 1.14f, 17f, 1.43f);
-                AddAtelierGlow(new Vector4(0, 3.22f, -.55f, z), "B9D8FA", 1.11f, 5.25f);
+                PlaceScan("AtelierRimeObservatory", new Vector4(0, 0, -.59f, w), 1.11f, w == 0 ? 16 : 8, 1.44f);
+                PlaceScan("AtelierRimeSpindle", new Vector4(4.82f, 0, -1.99f, w), 1.14f, 17f, 1.43f);
+                AddAtelierGlow(new Vector4(0, 3.22f, -.55f, w), "B9D8FA", 1.11f, 5.25f);
                 // The y of .008 lifts the paving slightly off the ground; the same offset is used
                 // for all LayPaving calls in these realms.
-                LayPaving("RainFlagstones", new Vector4(0, .008f, -5.38f, z), 3.13f, 7.55f, 0f, 1.5f);
+                LayPaving("RainFlagstones", new Vector4(0, .008f, -5.38f, w), 3.13f, 7.55f, 0f, 1.5f);
             }
             LayPaving("RainFlagstones", new Vector4(0, .008f, 3.71f, 3), 3.13f, 10.63f, 0f, 1.5f);
             PlaceScan("AtelierRimeAntlers", realm.exit, 1.16f, 0f, 1.54f);
@@ -125,11 +125,11 @@ namespace Peltarix
         }
         void IceboundReliquary()
         {
-            foreach (int z in new[] { 0, -3 })
+            foreach (int w in new[] { 0, -3 })
             {
-                PlaceScan("AtelierRimeReliquary", new Vector4(-2.46f, 0, -4.03f, z), 1.19f, 158f, 1.43f);
-                PlaceScan("AtelierRimeChapel", new Vector4(AisleX, 0, -.63f, z), 1.06f, 0f, 1.44f);
-                AddAtelierGlow(new Vector4(-2.43f, 1.85f, -3.99f, z), "CCECFE", 1.25f, 4.36f);
+                PlaceScan("AtelierRimeReliquary", new Vector4(-2.46f, 0, -4.03f, w), 1.19f, 158f, 1.43f);
+                PlaceScan("AtelierRimeChapel", new Vector4(AisleX, 0, -.63f, w), 1.06f, 0f, 1.44f);
+                AddAtelierGlow(new Vector4(-2.43f, 1.85f, -3.99f, w), "CCECFE", 1.25f, 4.36f);
             }
             PlaceScan("AtelierRimeReliquary", new Vector4(-.89f, 0, 6.65f, -3), 1.17f, 185f, 1.43f);
             PlaceScan("AtelierRimeAntlers", realm.exit, 1.14f, 0f, 1.54f);
@@ -138,11 +138,11 @@ namespace Peltarix
         }
         void NorthernLoom()
         {
-            foreach (int z in new[] { 0, 3 })
+            foreach (int w in new[] { 0, 3 })
             {
-                PlaceScan("AtelierRimeLoom", new Vector4(-1.62f, 0, -3.6f, z), 1.26f, 147f, 1.43f);
-                PlaceScan("AtelierRimeThreshold", new Vector4(AisleX, 0, -.27f, z), 1.05f, 0f, 1.43f);
-                AddAtelierGlow(new Vector4(-1.62f, 2.2f, -4.32f, z), "D7E8E7", 1.13f, 4.48f);
+                PlaceScan("AtelierRimeLoom", new Vector4(-1.62f, 0, -3.6f, w), 1.26f, 147f, 1.43f);
+                PlaceScan("AtelierRimeThreshold", new Vector4(AisleX, 0, -.27f, w), 1.05f, 0f, 1.43f);
+                AddAtelierGlow(new Vector4(-1.62f, 2.2f, -4.32f, w), "D7E8E7", 1.13f, 4.48f);
             }
             PlaceScan("AtelierRimeLoom", new Vector4(1.11f, 0, -.18f, 3), 1.14f, 195f, 1.43f);
             PlaceScan("AtelierRimeThreshold", realm.exit, 1.13f, 0f, 1.54f);
@@ -151,15 +151,14 @@ namespace Peltarix
         }
         void BlueCrevasse()
         {
-            foreach (int z in new[] { 0, -3 })
+            foreach (int w in new[] { 0, -3 })
             {
-                PlaceScan("AtelierRimeAntlers", new Vector4(0, 0, -1.76f, z), 1.04f, 0f, 1.44f);
-                LayPaving("RainFlagstones", new Vector4(0, .008f, -5.89f, z), 2.83f, 7.81f, 0f, 1.5f);
-                AddGardenLantern(new Vector4(1.53f, 0, -5.25f, z), -21f, 1.43f);
+                PlaceScan("AtelierRimeAntlers", new Vector4(0, 0, -1.76f, w), 1.04f, 0f, 1.44f);
+                LayPaving("RainFlagstones", new Vector4(0, .008f, -5.89f, w), 2.83f, 7.81f, 0f, 1.5f);
+                AddGardenLantern(new Vector4(1.53f, 0, -5.25f, w), -21f, 1.43f);
             }
-            // ActorRadius is used here as the z offset for the crevasse, and the y of .015 is
-            // slightly above the .008 of the paving.
-            PlaceScan("AtelierRimeCrevasse", new Vector4(0, .015f, ActorRadius, -3), 1f, 0f, 1.43f);
+            // The y of .015 is slightly above the .008 of the paving.
+            PlaceScan("AtelierRimeCrevasse", new Vector4(0, .015f, .1f, -3), 1f, 0f, 1.43f);
             LayPaving("RainFlagstones", new Vector4(0, .008f, 5.71f, -3), 2.83f, 6.02f, 0f, 1.5f);
             PlaceScan("AtelierRimeThreshold", realm.exit, 1.12f, 0f, 1.54f);
             PlaceScan("AtelierRimeReliquary", new Vector4(4.48f, 0, 5.89f, -3), 1.12f, 165f, 1.43f);
@@ -167,11 +166,11 @@ namespace Peltarix
         }
         void StarlessLonghouse()
         {
-            foreach (int z in new[] { 0, 3 })
+            foreach (int w in new[] { 0, 3 })
             {
-                PlaceScan("AtelierRimeLonghouse", new Vector4(AisleX, 0, -.68f, z), 1.1f, 0f, 1.43f);
-                PlaceScan("AtelierRimeHearth", new Vector4(-3.38f, 0, -2.43f, z), .81f, 164f, 1.43f);
-                AddAtelierGlow(new Vector4(-3.42f, 1.17f, -3.21f, z), "FFC78F", 1.45f, 5.21f);
+                PlaceScan("AtelierRimeLonghouse", new Vector4(AisleX, 0, -.68f, w), 1.1f, 0f, 1.43f);
+                PlaceScan("AtelierRimeHearth", new Vector4(-3.38f, 0, -2.43f, w), .81f, 164f, 1.43f);
+                AddAtelierGlow(new Vector4(-3.42f, 1.17f, -3.21f, w), "FFC78F", 1.45f, 5.21f);
             }
             // Unlike the other exits, the antlers here are turned 90 degrees.
             PlaceScan("AtelierRimeAntlers", realm.exit, 1.13f, 90f, 1.53f);
@@ -181,11 +180,11 @@ namespace Peltarix
         }
         void ThawBell()
         {
-            foreach (int z in new[] { 0, -3 })
+            foreach (int w in new[] { 0, -3 })
             {
-                PlaceScan("AtelierRimeThawBell", new Vector4(AisleX, 0, -1.85f, z), 1.2f, 0f, 1.44f);
-                PlaceScan("AtelierRimeMirror", new Vector4(-.93f, 0, -2.84f, z), .97f, 17f, 1.43f);
-                AddAtelierGlow(new Vector4(AisleX, 2.3f, -1.83f, z), "F7D1AA", 1.11f, 4.75f);
+                PlaceScan("AtelierRimeThawBell", new Vector4(AisleX, 0, -1.85f, w), 1.2f, 0f, 1.44f);
+                PlaceScan("AtelierRimeMirror", new Vector4(-.93f, 0, -2.84f, w), .97f, 17f, 1.43f);
+                AddAtelierGlow(new Vector4(AisleX, 2.3f, -1.83f, w), "F7D1AA", 1.11f, 4.75f);
             }
             PlaceScan("AtelierRimeThawBell", realm.exit, 1.09f, 0f, 1.54f);
             RealProp("pine_tree_01", new Vector4(8.03f, 0, 7.68f, -3), .82f, 25f, 1.63f);
@@ -193,11 +192,11 @@ namespace Peltarix
         }
         void RimeMirror()
         {
-            foreach (int z in new[] { 0, 3 })
+            foreach (int w in new[] { 0, 3 })
             {
-                PlaceScan("AtelierRimeMirror", new Vector4(-1.16f, 0, -3.85f, z), 1.31f, 15f, 1.43f);
-                PlaceScan("AtelierRimeThreshold", new Vector4(AisleX, 0, -.86f, z), 1.08f, 0f, 1.43f);
-                RealProp("pine_tree_01", new Vector4(3.2f, 0, -1.62f, z), .79f, -27f, 1.63f);
+                PlaceScan("AtelierRimeMirror", new Vector4(-1.16f, 0, -3.85f, w), 1.31f, 15f, 1.43f);
+                PlaceScan("AtelierRimeThreshold", new Vector4(AisleX, 0, -.86f, w), 1.08f, 0f, 1.43f);
+                RealProp("pine_tree_01", new Vector4(3.2f, 0, -1.62f, w), .79f, -27f, 1.63f);
             }
             PlaceScan("AtelierRimeMirror", new Vector4(1.18f, 0, .62f, 3), 1.22f, 0f, 1.43f);
             PlaceScan("AtelierRimeAntlers", realm.exit, 1.13f, 0f, 1.53f);
@@ -205,12 +204,12 @@ namespace Peltarix
         }
         void WhiteRavenTower()
         {
-            foreach (int z in new[] { 0, -3 })
+            foreach (int w in new[] { 0, -3 })
             {
                 // The tower's yaw is mirrored between the passes: -23 when w is 0 and 23 when w is
                 // -3.
-                PlaceScan("AtelierRimeRavenTower", new Vector4(-1.29f, 0, -2.03f, z), 1.1f, z == 0 ? -23 : 23, 1.44f);
-                PlaceScan("AtelierRimeAntlers", new Vector4(AisleX, 0, -.82f, z), 1.03f, 0f, 1.43f);
+                PlaceScan("AtelierRimeRavenTower", new Vector4(-1.29f, 0, -2.03f, w), 1.1f, w == 0 ? -23 : 23, 1.44f);
+                PlaceScan("AtelierRimeAntlers", new Vector4(AisleX, 0, -.82f, w), 1.03f, 0f, 1.43f);
             }
             PlaceScan("AtelierRimeRavenTower", new Vector4(7.98f, 0, 4.97f, -3), 1.01f, 39f, 1.43f);
             PlaceScan("AtelierRimeThreshold", realm.exit, 1.14f, 0f, 1.54f);
@@ -219,11 +218,11 @@ namespace Peltarix
         }
         void CrownOfWinter()
         {
-            foreach (int z in new[] { 0, 3 })
+            foreach (int w in new[] { 0, 3 })
             {
-                PlaceScan("AtelierRimeCrown", new Vector4(.39f, 0, -1.84f, z), 1.2f, z == 0 ? 12 : -12, 1.44f);
-                PlaceScan("AtelierRimeAntlers", new Vector4(AisleX, 0, -.73f, z), 1.11f, 0f, 1.43f);
-                AddAtelierGlow(new Vector4(.34f, 3.79f, -1.85f, z), "B1EAE4", 1.42f, 5.55f);
+                PlaceScan("AtelierRimeCrown", new Vector4(.39f, 0, -1.84f, w), 1.2f, w == 0 ? 12 : -12, 1.44f);
+                PlaceScan("AtelierRimeAntlers", new Vector4(AisleX, 0, -.73f, w), 1.11f, 0f, 1.43f);
+                AddAtelierGlow(new Vector4(.34f, 3.79f, -1.85f, w), "B1EAE4", 1.42f, 5.55f);
             }
             PlaceScan("AtelierRimeAntlers", realm.exit, 1.28f, 90f, 1.54f);
             PlaceScan("AtelierRimeRavenTower", new Vector4(5.67f, 0, 8.45f, 3), .98f, 13f, 1.43f);
@@ -238,9 +237,8 @@ namespace Peltarix
             PlaceScan("RoseSeal", realm.steps[0].position + new Vector4(-.86f, 0, 0, 0), 1, 0, 1.7f);
             LayPaving("AbbeyPaving", new Vector4(-5, 0, -4.15f, 0), 3.9f, 9.72f, 0, 1.75f);
             LayPaving("AbbeyPaving", new Vector4(4.5f, 0, 1.5f, 0), 3.63f, 8.98f, 0, 1.75f);
-            // This strip is turned 90 degrees and uses ActorHeight as its last argument instead of
-            // a constant.
-            LayPaving("AbbeyPaving", new Vector4(-5, 0, 2.6f, 3), 2.38f, 5.96f, 90, ActorHeight);
+            // This strip is turned 90 degrees.
+            LayPaving("AbbeyPaving", new Vector4(-5, 0, 2.6f, 3), 2.38f, 5.96f, 90, 1.4f);
             PlaceScan("AbbeyGate", new Vector4(-5, 0, -.15f, 3), 0.61f, 0, 1.95f);
             PlaceScan("AbbeyGate", realm.exit, 0.79f, 0, 1.8f);
             // side takes only -1 and 1, so each placement in the loop is mirrored across the
@@ -311,13 +309,13 @@ namespace Peltarix
         {
             Transform t = new GameObject("Seasonal landmark · " + style).transform;
             t.SetParent(root, false);
-            Color ivory = Realm.Hex("674E3F");
+            Color bark = Realm.Hex("674E3F");
             // Styles 1 and 4 share one shape and differ only in the color of the boughs; styles 3,
             // 5, 6 have their own branches, and every other value, including 0 or negatives, takes
             // the ring form.
             if (style == 1 || style == 4)
             {
-                MakePrimitive(PrimitiveType.Cylinder, t, new Vector3(0, 1.5f, 0), new Vector3(.22f, 1.5f, .22f), ivory);
+                MakePrimitive(PrimitiveType.Cylinder, t, new Vector3(0, 1.5f, 0), new Vector3(.22f, 1.5f, .22f), bark);
                 for (int around = 0; around < 10; around++)
                 {
                     // Ten spokes at PI/5 apart make one full turn, every 36 degrees.
@@ -327,14 +325,14 @@ namespace Peltarix
                         float distance = (reach + 1) * .35f;
                         // The height falls as the reach grows: at distance .35 it is about 3.1 +
                         // .137 - .088 = 3.15, and at 1.75 about 3.1 + .394 - .438 = 3.06.
-                        MakePrimitive(PrimitiveType.Sphere, t, new Vector3(Mathf.Cos(angle) * distance, 3.1f + Mathf.Sin(distance) * .4f - distance * .25f, Mathf.Sin(angle) * distance), new Vector3(.7f, .055f, ActorRadius),
+                        MakePrimitive(PrimitiveType.Sphere, t, new Vector3(Mathf.Cos(angle) * distance, 3.1f + Mathf.Sin(distance) * .4f - distance * .25f, Mathf.Sin(angle) * distance), new Vector3(.7f, .055f, .1f),
                             style == 1 ? Realm.Hex("4F7251") : Realm.Hex("528D79")).localRotation = Quaternion.Euler(0, -angle * 57.2957795f, 0);
                     }
                 }
             }
             else if (style == 3)
             {
-                MakePrimitive(PrimitiveType.Cylinder, t, Vector3.up, new Vector3(.18f, 1f, .18f), ivory);
+                MakePrimitive(PrimitiveType.Cylinder, t, Vector3.up, new Vector3(.18f, 1f, .18f), bark);
                 // Cones shrink upward, radius 1.1, .9, .7, .5 at heights .6, 1.3, 2.0, 2.7, and
                 // the two colors alternate.
                 for (int i = 0; i < 4; i++) Cone(t, new Vector3(0, .6f + i * .7f, 0), 1.1f - i * .2f, 1.4f, Realm.Hex(i % 2 == 0 ? "DCECF4" : "607D85"));
@@ -388,7 +386,7 @@ namespace Peltarix
             Mesh m = new Mesh { vertices = v, triangles = tri }; m.RecalculateNormals();
             GameObject o = new GameObject("Snow-laden boughs"); o.transform.SetParent(parent, false); o.transform.localPosition = p;
             o.AddComponent<MeshFilter>().sharedMesh = m; o.AddComponent<MeshRenderer>().sharedMaterial = Mat(color);
-            // OwnedMesh is added to the object that carries the generated mesh.
+            // OwnedMesh is added to the object that carries the mesh built here.
             o.AddComponent<OwnedMesh>();
         }
     }

@@ -20,15 +20,15 @@ namespace Peltarix {
             PlaceScan("island_tree_02", new Vector4(-8.6f, -.83f, 6.7f, 0), 1.07f, 220, 2.1f);
             RealProp("fir_sapling", new Vector4(-9.4f, -2.6f, 6.2f, 0), 1.38f, 57, 1.8f, default);
             RealProp("fir_sapling", new Vector4(7.5f, .72f, 10.1f, 0), 1.1f, 165, 2.2f, default);
-            RealProp("gothic_statue", new Vector4(-6.76f, .72f, 3.1f, 0), .61f, 18, ActorHeight, default);
+            RealProp("gothic_statue", new Vector4(-6.76f, .72f, 3.1f, 0), .61f, 18, 1.4f, default);
             RealProp("Lantern_01", new Vector4(-6.68f, .72f, 1.22f, 0), 2.25f, 32, 1.35f, default);
             RealProp("Lantern_01", new Vector4(-3.18f, .72f, 1.38f, 0), 2.25f, -33, 1.35f, default);
             RealProp("coast_land_rocks_02", new Vector4(-7.02f, -.19f, -6.8f, 0), .18f, 16, 1.58f, default);
             RealProp("coast_land_rocks_02", new Vector4(-7, -.12f, -1.4f, 0), .17f, 31, 1.58f, default);
             for (int i = 0; i < 10; i++) {
-                float side = i % 2 == 0 ? -6.87f : -3.24f;
+                float x = i % 2 == 0 ? -6.87f : -3.24f;
                 float z = -9.2f + i * .85f;
-                RealProp(i % 3 == 0 ? "shrub_01" : "grass_medium_01", new Vector4(side, .01f, z, 0), .38f + i % 4 * .08f, i * 52, 1.52f, default);
+                RealProp(i % 3 == 0 ? "shrub_01" : "grass_medium_01", new Vector4(x, .01f, z, 0), .38f + i % 4 * .08f, i * 52, 1.52f, default);
             }
         }
         private Prop PlaceScan(string asset, Vector4 location, float scale, float yaw, float depth) {
@@ -88,7 +88,7 @@ namespace Peltarix {
                 diffuse = "Materials/rock_face_diff"; normal = "Materials/rock_face_normal";
                 tint = name.EndsWith("light") ? Realm.Hex("DBD3C3") : Realm.Hex("B3AC9E"); material.SetFloat("_Desaturate", .61f);
             } else if (name.StartsWith("island_tree_02")) {
-                string p = "SceneArt/island_tree_02/" + name; diffuse = p + "_diff_1k"; normal = p + "_nor_gl_1k"; orm = p + "_arm_1k";
+                string p = SceneArt + "island_tree_02/" + name; diffuse = p + "_diff_1k"; normal = p + "_nor_gl_1k"; orm = p + "_arm_1k";
                 tint = Realm.Hex("A4AA93"); material.SetFloat("_Desaturate", .22f); if (name.EndsWith("_branches")) material.SetTextureScale("_MainTex", new Vector2(15, 3.4f));
             } else if (name.StartsWith("court_")) return CourtMaterial(name, key, material);
             else if (name.StartsWith("rain_")) return RainMaterial(name, key, material);
@@ -186,41 +186,41 @@ namespace Peltarix {
             BuildMycelSpores(); PlaceAtelierCliffs();
         }
         private void FirstWhisper() {
-            foreach (int z in new[] { 0, 3 }) {
-                PlaceScan("AtelierMycelWhisper", new Vector4(0, 0, -1.46f, z), 1.18f, 0, 1.44f);
-                PlaceScan("AtelierMycelRememberingRoot", new Vector4(5.81f, 0, -0.74f, z), 1.04f, 26, 1.43f);
-                LayPaving("RainFlagstones", new Vector4(0, .008f, -5.64f, z), 3.01f, 8.3f, 0, 1.5f);
-                AddAtelierGlow(new Vector4(0, 3.21f, -1.44f, z), z == 0 ? "A1D7C7" : "D5B1FB", 1.34f, 5.41f);
+            foreach (int w in new[] { 0, 3 }) {
+                PlaceScan("AtelierMycelWhisper", new Vector4(0, 0, -1.46f, w), 1.18f, 0, 1.44f);
+                PlaceScan("AtelierMycelRememberingRoot", new Vector4(5.81f, 0, -0.74f, w), 1.04f, 26, 1.43f);
+                LayPaving("RainFlagstones", new Vector4(0, .008f, -5.64f, w), 3.01f, 8.3f, 0, 1.5f);
+                AddAtelierGlow(new Vector4(0, 3.21f, -1.44f, w), w == 0 ? "A1D7C7" : "D5B1FB", 1.34f, 5.41f);
             }
             PlaceScan("AtelierMycelWhisper", realm.exit, 1.11f, 0, 1.54f);
             PlaceScan("AtelierMycelVioletChime", new Vector4(-5.24f, 0, 6.46f, 3), 1.1f, 22, 1.43f);
             LayPaving("RainFlagstones", new Vector4(0, .008f, 4.61f, 3), 3.01f, 9.29f, 0, 1.5f);
         }
         private void SporeCathedral() {
-            foreach (int z in new[] { 0, -3 }) {
-                PlaceScan("AtelierMycelCathedral", new Vector4(AisleX, 0, -0.48f, z), 1.16f, 0, 1.44f);
-                PlaceScan("AtelierMycelRememberingRoot", new Vector4(-0.32f, 0, -3.39f, z), 1.08f, z == 0 ? 22 : 37, 1.43f);
-                for (int side = -1; side <= 1; side += 2) AddAtelierGlow(new Vector4(AisleX + side * 1.72f, 2.92f, -0.52f, z), "B5DEDD", 1.17f, 5.11f);
+            foreach (int w in new[] { 0, -3 }) {
+                PlaceScan("AtelierMycelCathedral", new Vector4(AisleX, 0, -0.48f, w), 1.16f, 0, 1.44f);
+                PlaceScan("AtelierMycelRememberingRoot", new Vector4(-0.32f, 0, -3.39f, w), 1.08f, w == 0 ? 22 : 37, 1.43f);
+                for (int side = -1; side <= 1; side += 2) AddAtelierGlow(new Vector4(AisleX + side * 1.72f, 2.92f, -0.52f, w), "B5DEDD", 1.17f, 5.11f);
             }
             PlaceScan("AtelierMycelWhisper", realm.exit, 1.1f, 0, 1.54f);
             PlaceScan("AtelierMycelCathedral", new Vector4(6.67f, 0, -0.41f, -3), 0.92f, 74, 1.43f);
             SolsticePaths(-3, 5.44f, 4.5f, 7.69f, "RainFlagstones");
         }
         private void RememberingRoot() {
-            foreach (int z in new[] { 0, 3 }) {
-                PlaceScan("AtelierMycelRememberingRoot", new Vector4(-2.21f, 0, -3.37f, z), 1.19f, z == 0 ? 18 : -24, 1.44f);
-                PlaceScan("AtelierMycelWhisper", new Vector4(AisleX, 0, -0.64f, z), 1.05f, 0, 1.43f);
-                AddAtelierGlow(new Vector4(-2.25f, 2.89f, -3.34f, z), "C2C5FC", 1.29f, 5.52f);
+            foreach (int w in new[] { 0, 3 }) {
+                PlaceScan("AtelierMycelRememberingRoot", new Vector4(-2.21f, 0, -3.37f, w), 1.19f, w == 0 ? 18 : -24, 1.44f);
+                PlaceScan("AtelierMycelWhisper", new Vector4(AisleX, 0, -0.64f, w), 1.05f, 0, 1.43f);
+                AddAtelierGlow(new Vector4(-2.25f, 2.89f, -3.34f, w), "C2C5FC", 1.29f, 5.52f);
             }
             PlaceScan("AtelierMycelRememberingRoot", new Vector4(-0.16f, 0, 7.32f, 3), 1.07f, 29, 1.43f);
             PlaceScan("AtelierMycelWhisper", realm.exit, 1.12f, 0, 1.54f);
             SolsticePaths(3, 5.45f, 4.35f, 7.71f, "AbbeyPaving");
         }
         private void VioletChime() {
-            foreach (int z in new[] { 0, -3 }) {
-                PlaceScan("AtelierMycelVioletChime", new Vector4(AisleX, 0, -0.69f, z), 1.19f, 0, 1.44f);
-                PlaceScan("AtelierMycelVioletChime", new Vector4(3.62f, 0, -2.03f, z), 1.11f, 41, 1.43f);
-                AddAtelierGlow(new Vector4(AisleX, 2.75f, -0.67f, z), "D3B4FD", 1.44f, 5.48f);
+            foreach (int w in new[] { 0, -3 }) {
+                PlaceScan("AtelierMycelVioletChime", new Vector4(AisleX, 0, -0.69f, w), 1.19f, 0, 1.44f);
+                PlaceScan("AtelierMycelVioletChime", new Vector4(3.62f, 0, -2.03f, w), 1.11f, 41, 1.43f);
+                AddAtelierGlow(new Vector4(AisleX, 2.75f, -0.67f, w), "D3B4FD", 1.44f, 5.48f);
             }
             PlaceScan("AtelierMycelVioletChime", realm.exit, 1.12f, 0, 1.54f);
             PlaceScan("AtelierMycelRememberingRoot", new Vector4(7.95f, 0, 4.12f, -3), 1.01f, -29, 1.43f);
@@ -253,7 +253,7 @@ namespace Peltarix {
             if (name == "mycel_lumen") {
                 Destroy(material); Material glow = new Material(Resources.Load<Shader>("AtelierSeedLight")); glow.color = Realm.Hex("A9E9CF"); sceneMaterials[key] = glow; return glow;
             }
-            (string diffuse, string colour, float smooth, float metal) = name.Substring(6) switch {
+            (string diffuse, string colour, float rough, float metal) = name.Substring(6) switch {
                 "root" => ("Materials/rock_face", "655271", .94f, 0f),
                 "stem" => ("SeasonMaterials/white_sandstone_bricks", "C4ABC3", .81f, 0f),
                 "cap" => ("Materials/forest_floor", "A371BC", .83f, 0f),
@@ -263,7 +263,7 @@ namespace Peltarix {
                 _ => (null, "B993DB", .67f, .04f)
             };
             if (diffuse != null) { material.SetTexture("_MainTex", Resources.Load<Texture2D>(diffuse + "_diff")); material.SetTexture("_BumpMap", Resources.Load<Texture2D>(diffuse + "_normal")); }
-            material.color = Realm.Hex(colour); material.SetFloat("_Rough", smooth); material.SetFloat("_Metal", metal); sceneMaterials[key] = material; return material;
+            material.color = Realm.Hex(colour); material.SetFloat("_Rough", rough); material.SetFloat("_Metal", metal); sceneMaterials[key] = material; return material;
         }
         private void BuildMycelLandmarks() {
             switch (realm.index) {

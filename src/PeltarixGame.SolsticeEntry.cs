@@ -60,10 +60,10 @@ namespace Peltarix
 
         void SapphireVestibule()
         {
-            var rightVault = PlaceScan("AtelierSapphireVault", new Vector4(AisleX,0,-.68f,0), 1.07f, 0, 1.46f);
-            rightVault.foldedWidth = .63f;
-            var leftVault = PlaceScan("AtelierSapphireVault", new Vector4(AisleX,0,-.86f,3), 1.03f, 0, 1.44f);
-            leftVault.foldedWidth = .63f;
+            var vault = PlaceScan("AtelierSapphireVault", new Vector4(AisleX,0,-.68f,0), 1.07f, 0, 1.46f);
+            vault.foldedWidth = .63f;
+            var farVault = PlaceScan("AtelierSapphireVault", new Vector4(AisleX,0,-.86f,3), 1.03f, 0, 1.44f);
+            farVault.foldedWidth = .63f;
             PlaceScan("AtelierSapphireGate", realm.exit, 1.15f, 0, 1.5f);
             PlaceScan("AtelierSapphireGate", new Vector4(2.2f,0,3.91f,0), 1.08f, -16, 1.41f);
             PlaceScan("AtelierSleepingFountain", new Vector4(4.67f,0,-1.09f,0), .86f, 21, 1.43f);
@@ -77,7 +77,7 @@ namespace Peltarix
             for (int side=-1; side<=1; side+=2)
             {
                 float x = AisleX + side*1.84f;
-                PlaceScan("AtelierDawnPlanter", new Vector4(x,0,-5.17f,0), .97f, side*12, ActorHeight);
+                PlaceScan("AtelierDawnPlanter", new Vector4(x,0,-5.17f,0), .97f, side*12, 1.4f);
                 // On the positive side this planter sits at a fixed x of -2.04 and does not follow
                 // the aisle offset.
                 PlaceScan("AtelierDawnPlanter", new Vector4(side>0?-2.04f:x,0,2.15f,3), 1.1f, side*38, 1.42f);
@@ -101,7 +101,7 @@ namespace Peltarix
             PlaceScan("AtelierSapphireGate", realm.exit, 1.13f, 0, 1.52f);
             PlaceScan("AtelierDatePalm", new Vector4(7.93f,0,6.74f,3), 1.1f, 18, 1.6f);
             PlaceScan("AtelierDatePalm", new Vector4(-8.65f,0,4.84f,3), 1.05f, -43, 1.6f);
-            PlaceScan("CourtEchoFont", new Vector4(2.65f,0,5.24f,3), 1.09f, 13, ActorHeight);
+            PlaceScan("CourtEchoFont", new Vector4(2.65f,0,5.24f,3), 1.09f, 13, 1.4f);
             PlaceScan("OrchardBaskets", new Vector4(-7.17f,0,-6.1f,0), 1.14f, 16, 1.43f);
             PlaceScan("OrchardBaskets", new Vector4(-2.95f,0,5.29f,3), 1.08f, 19, 1.43f);
             PlaceScan("CourtBench", new Vector4(7.66f,0,2.87f,3), 1.14f, -21, 1.46f);
@@ -123,7 +123,7 @@ namespace Peltarix
             PlaceScan("AtelierRill", new Vector4(6.98f,0,-.13f,0), 1.18f, -9, 1.43f);
             PlaceScan("AtelierRill", new Vector4(7.83f,0,5.21f,-3), .94f, 0, 1.42f);
             PlaceScan("AtelierLilyBasin", new Vector4(-8.2f,0,1.8f,-3), .94f, 11, 1.42f);
-            PlaceScan("CourtBench", new Vector4(.96f,0,7.49f,-3), 1.2f, DialDeadZone, 1.42f);
+            PlaceScan("CourtBench", new Vector4(.96f,0,7.49f,-3), 1.2f, 14, 1.42f);
             PlaceScan("AtelierDatePalm", new Vector4(7.54f,0,-4.92f,0), 1.02f, 57, 1.64f);
             PlaceScan("AtelierDatePalm", new Vector4(-8.12f,0,7.75f,-3), 1.11f, 19, 1.63f);
             // Eight steps 1.23 apart cover x from -2.92 to 5.69, and z alternates between two
@@ -163,7 +163,7 @@ namespace Peltarix
             var inlayB = PlaceScan("AtelierPetalInlay", new Vector4(-.71f,.009f,.31f,3), .95f, -19, 1.41f); if (inlayB!=null) inlayB.floorInlay = true;
             for (int side=-1; side<=1; side+=2)
             {
-                AddGardenLantern(new Vector4(AisleX+side*1.44f,0,-5.98f,0), side*15, ActorHeight);
+                AddGardenLantern(new Vector4(AisleX+side*1.44f,0,-5.98f,0), side*15, 1.4f);
                 PlaceScan("AtelierDawnPlanter", new Vector4(AisleX+side*1.89f,0,1.24f,3), 1.04f, side*32, 1.41f);
                 AddGardenLantern(new Vector4(5.53f+side*1.58f,0,8.32f,3), side*23, 1.42f);
             }
@@ -307,9 +307,7 @@ namespace Peltarix
             for (int side=-1; side<=1; side+=2)
             {
                 AddRainLantern(new Vector4(AisleX+side*1.6f,0,-5.95f,0), side*15);
-                // This lantern's z position is ActorHeight, not a fixed offset, so changing
-                // ActorHeight also moves it.
-                AddGardenLantern(new Vector4(AisleX+side*1.5f,0,ActorHeight,3), side*15, 1.44f);
+                AddGardenLantern(new Vector4(AisleX+side*1.5f,0,1.4f,3), side*15, 1.44f);
             }
             AddAtelierGlow(new Vector4(-2.51f,1.82f,6.66f,3), "FAC186", 1.33f, 4.6f);
             AddAtelierGlow(new Vector4(AisleX+.79f,2.45f,-.43f,3), "A2ABF4", 1.16f, 4.4f);
@@ -321,7 +319,7 @@ namespace Peltarix
         {
             PlaceScan("AtelierDuneTelescope", new Vector4(-.66f,0,-1.16f,0), 1.34f, 32, 1.43f);
             PlaceScan("AtelierDuneTelescope", new Vector4(1.07f,0,-1.18f,-3), 1.3f, -19, 1.46f);
-            PlaceScan("AtelierAwakeSpire", new Vector4(7.32f,0,.38f,0), .87f, DialDeadZone, 1.43f);
+            PlaceScan("AtelierAwakeSpire", new Vector4(7.32f,0,.38f,0), .87f, 14, 1.43f);
             PlaceScan("AtelierDawnGate", new Vector4(AisleX,0,-2.87f,0), 1.05f, 0, 1.41f);
             PlaceScan("AtelierDawnGate", realm.exit, 1.13f, 0, 1.52f);
             PlaceScan("AtelierSapphireGate", new Vector4(-6.96f,0,6.72f,-3), 1.01f, -29, 1.43f);

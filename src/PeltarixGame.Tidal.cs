@@ -104,13 +104,13 @@ namespace Peltarix
         {
             // The loop places each landmark twice, once at depth 0 and once at depth 3. The same
             // set of depth values is repeated for every landmark inside the loop.
-            foreach(var deg in new[]{0,3}){
+            foreach(var w in new[]{0,3}){
                 // The lighthouse is turned 21 degrees at depth 0 and -12 degrees at depth 3, so
                 // the two copies do not look identical.
-                PlaceScan("AtelierTidalLighthouse",new Vector4(3.93f,0,-.18f,deg),1,deg==0?21:-12,1.44f);
-                PlaceScan("AtelierTidalPiazza",new Vector4(0,0,-.72f,deg),.92f,0,1.43f);
-                AddAtelierGlow(new Vector4(3.94f,4.97f,-.18f,deg),"FFDEB1",1.68f,6.25f);
-                LayPaving("RainFlagstones",new Vector4(0,.008f,-5.61f,deg),2.88f,8.42f,0,1.5f);
+                PlaceScan("AtelierTidalLighthouse",new Vector4(3.93f,0,-.18f,w),1,w==0?21:-12,1.44f);
+                PlaceScan("AtelierTidalPiazza",new Vector4(0,0,-.72f,w),.92f,0,1.43f);
+                AddAtelierGlow(new Vector4(3.94f,4.97f,-.18f,w),"FFDEB1",1.68f,6.25f);
+                LayPaving("RainFlagstones",new Vector4(0,.008f,-5.61f,w),2.88f,8.42f,0,1.5f);
             }
             PlaceScan("AtelierTidalPiazza",realm.exit,.93f,0,1.54f);
             LayPaving("RainFlagstones",new Vector4(0,.008f,4.27f,3),2.88f,10.13f,0,1.5f);
@@ -118,10 +118,10 @@ namespace Peltarix
         }
         void TidemarkGarden()
         {
-            foreach(var deg in new[]{0,-3}){
-                PlaceScan("AtelierTidalGarden",new Vector4(-2.1f,0,-4.16f,deg),1.1f,25,1.43f);
-                PlaceScan("AtelierTidalCloister",new Vector4(AisleX,0,-.66f,deg),1.01f,0,1.44f);
-                PlaceScan("AtelierTidalGarden",new Vector4(5.09f,-.24f,-2.7f,deg),1.1f,-33,1.43f);
+            foreach(var w in new[]{0,-3}){
+                PlaceScan("AtelierTidalGarden",new Vector4(-2.1f,0,-4.16f,w),1.1f,25,1.43f);
+                PlaceScan("AtelierTidalCloister",new Vector4(AisleX,0,-.66f,w),1.01f,0,1.44f);
+                PlaceScan("AtelierTidalGarden",new Vector4(5.09f,-.24f,-2.7f,w),1.1f,-33,1.43f);
             }
             PlaceScan("AtelierTidalGarden",new Vector4(8.24f,0,3.17f,-3),.96f,16,1.43f);
             PlaceScan("AtelierTidalPiazza",realm.exit,.91f,0,1.54f);
@@ -129,10 +129,10 @@ namespace Peltarix
         }
         void BrokenSluice()
         {
-            foreach(var deg in new[]{0,3}){
-                PlaceScan("AtelierTidalSluice",new Vector4(AisleX,0,-.7f,deg),1.12f,deg==0?12:0,1.44f);
-                PlaceScan("AtelierTidalValve",new Vector4(-2.29f,0,-4.02f,deg),1.07f,158,1.43f);
-                PlaceScan("AtelierRill",new Vector4(3.28f,-.13f,-1.85f,deg),1.16f,90,1.43f);
+            foreach(var w in new[]{0,3}){
+                PlaceScan("AtelierTidalSluice",new Vector4(AisleX,0,-.7f,w),1.12f,w==0?12:0,1.44f);
+                PlaceScan("AtelierTidalValve",new Vector4(-2.29f,0,-4.02f,w),1.07f,158,1.43f);
+                PlaceScan("AtelierRill",new Vector4(3.28f,-.13f,-1.85f,w),1.16f,90,1.43f);
             }
             PlaceScan("AtelierTidalSluice",realm.exit,1.11f,0,1.54f);
             PlaceScan("AtelierTidalReservoir",new Vector4(7.39f,0,-.37f,3),.91f,-14,1.43f);
@@ -140,10 +140,10 @@ namespace Peltarix
         }
         void SaltwaterCloister()
         {
-            foreach(var deg in new[]{0,-3}){
-                PlaceScan("AtelierTidalCloister",new Vector4(AisleX,0,-1.08f,deg),1.14f,0,1.44f);
-                PlaceScan("AtelierTidalGarden",new Vector4(-1.85f,-.21f,-4.23f,deg),1.13f,14,1.43f);
-                AddAtelierGlow(new Vector4(AisleX+1.56f,2.05f,-.68f,deg),"D3F1DA",1.02f,4.52f);
+            foreach(var w in new[]{0,-3}){
+                PlaceScan("AtelierTidalCloister",new Vector4(AisleX,0,-1.08f,w),1.14f,0,1.44f);
+                PlaceScan("AtelierTidalGarden",new Vector4(-1.85f,-.21f,-4.23f,w),1.13f,14,1.43f);
+                AddAtelierGlow(new Vector4(AisleX+1.56f,2.05f,-.68f,w),"D3F1DA",1.02f,4.52f);
             }
             PlaceScan("AtelierTidalPiazza",realm.exit,.91f,0,1.54f);
             PlaceScan("AtelierTidalReservoir",new Vector4(.55f,-.24f,7.85f,-3),.89f,0,1.43f);
@@ -151,18 +151,18 @@ namespace Peltarix
         }
         void LanternRegatta()
         {
-            foreach(var deg in new[]{0,3}){
-                PlaceScan("AtelierTidalRegatta",new Vector4(-5.07f,0,-1.55f,deg),1.02f,0,1.44f);
-                PlaceScan("AtelierTidalRegatta",new Vector4(-5.07f,0,ActorHeight,deg),1.02f,0,1.44f);
-                AddAtelierGlow(new Vector4(AisleX,2.76f,-1.55f,deg),"FFD2A0",1.29f,4.94f);
+            foreach(var w in new[]{0,3}){
+                PlaceScan("AtelierTidalRegatta",new Vector4(-5.07f,0,-1.55f,w),1.02f,0,1.44f);
+                PlaceScan("AtelierTidalRegatta",new Vector4(-5.07f,0,1.4f,w),1.02f,0,1.44f);
+                AddAtelierGlow(new Vector4(AisleX,2.76f,-1.55f,w),"FFD2A0",1.29f,4.94f);
                 for(int i=0;i<3;i++){
                     // Boat i sits 4.42 units further along z than the one before. The third boat
                     // (i = 2) moves to the far side at x 9.82, and scale and angle grow with i:
                     // scales 0.9, 0.945, 0.99 and angles 30, 59, 88.
-                    var b=PlaceScan("AtelierTidalFerry",new Vector4(i==2?9.82f:-9.21f,-1.98f,-4.32f+i*4.42f,deg),.9f+i*.045f,30+i*29,1.43f);
+                    var boat=PlaceScan("AtelierTidalFerry",new Vector4(i==2?9.82f:-9.21f,-1.98f,-4.32f+i*4.42f,w),.9f+i*.045f,30+i*29,1.43f);
                     // PlaceScan can return null, so sway is set only when a boat was actually
                     // placed. The sway values grow with the boat index, giving 2, 3 and 4 for x.
-                    if(b!=null)b.sway=new Vector3(2+i,1,2.5f);
+                    if(boat!=null)boat.sway=new Vector3(2+i,1,2.5f);
                 }
             }
             PlaceScan("AtelierTidalRegatta",realm.exit,1.11f,90,1.54f);
@@ -170,10 +170,10 @@ namespace Peltarix
         }
         void HiddenReservoir()
         {
-            foreach(var deg in new[]{0,-3}){
-                PlaceScan("AtelierTidalReservoir",new Vector4(-1.65f,0,-3.86f,deg),1.17f,156,1.44f);
-                PlaceScan("AtelierTidalSluice",new Vector4(AisleX,0,-.67f,deg),1.04f,0,1.43f);
-                AddAtelierGlow(new Vector4(-1.65f,2.51f,-3.86f,deg),"B8E2D8",1.1f,4.7f);
+            foreach(var w in new[]{0,-3}){
+                PlaceScan("AtelierTidalReservoir",new Vector4(-1.65f,0,-3.86f,w),1.17f,156,1.44f);
+                PlaceScan("AtelierTidalSluice",new Vector4(AisleX,0,-.67f,w),1.04f,0,1.43f);
+                AddAtelierGlow(new Vector4(-1.65f,2.51f,-3.86f,w),"B8E2D8",1.1f,4.7f);
             }
             PlaceScan("AtelierTidalPiazza",realm.exit,.92f,0,1.54f);
             PlaceScan("AtelierTidalReservoir",new Vector4(1.04f,-.23f,7.79f,-3),1.03f,177,1.43f);
@@ -181,10 +181,10 @@ namespace Peltarix
         }
         void StormOrgan()
         {
-            foreach(var deg in new[]{0,3}){
-                PlaceScan("AtelierTidalStormOrgan",new Vector4(-1.26f,0,-3.59f,deg),1.19f,160,1.44f);
-                PlaceScan("AtelierTidalOpera",new Vector4(AisleX,0,-.58f,deg),.98f,180,1.43f);
-                AddAtelierGlow(new Vector4(-1.24f,1.95f,-4.27f,deg),"A7CBF2",1.16f,5.06f);
+            foreach(var w in new[]{0,3}){
+                PlaceScan("AtelierTidalStormOrgan",new Vector4(-1.26f,0,-3.59f,w),1.19f,160,1.44f);
+                PlaceScan("AtelierTidalOpera",new Vector4(AisleX,0,-.58f,w),.98f,180,1.43f);
+                AddAtelierGlow(new Vector4(-1.24f,1.95f,-4.27f,w),"A7CBF2",1.16f,5.06f);
             }
             PlaceScan("AtelierTidalPiazza",realm.exit,.94f,0,1.54f);
             PlaceScan("AtelierTidalStormOrgan",new Vector4(7.94f,0,2.34f,3),1.01f,119,1.43f);
@@ -195,10 +195,10 @@ namespace Peltarix
         }
         void LastDryBalcony()
         {
-            foreach(var deg in new[]{0,-3}){
-                PlaceScan("AtelierTidalDryBalcony",new Vector4(AisleX,.013f,-2.04f,deg),1.07f,0,1.44f);
-                PlaceScan("AtelierTidalPiazza",new Vector4(AisleX,0,-.37f,deg),.91f,0,1.43f);
-                PlaceScan("AtelierTidalLighthouse",new Vector4(2.88f,-1.62f,1.98f,deg),.97f,17,1.43f);
+            foreach(var w in new[]{0,-3}){
+                PlaceScan("AtelierTidalDryBalcony",new Vector4(AisleX,.013f,-2.04f,w),1.07f,0,1.44f);
+                PlaceScan("AtelierTidalPiazza",new Vector4(AisleX,0,-.37f,w),.91f,0,1.43f);
+                PlaceScan("AtelierTidalLighthouse",new Vector4(2.88f,-1.62f,1.98f,w),.97f,17,1.43f);
             }
             PlaceScan("AtelierTidalSluice",realm.exit,1.07f,0,1.54f);
             PlaceScan("AtelierTidalDryBalcony",new Vector4(6.46f,.015f,7.62f,-3),1.09f,0,1.43f);
@@ -206,10 +206,10 @@ namespace Peltarix
         }
         void RepublicReturns()
         {
-            foreach(var deg in new[]{0,3}){
-                PlaceScan("AtelierTidalRepublic",new Vector4(.33f,0,-1.73f,deg),1.14f,deg==0?24:9,1.44f);
-                PlaceScan("AtelierTidalRegatta",new Vector4(AisleX,0,-.74f,deg),1.12f,0,1.43f);
-                AddAtelierGlow(new Vector4(.33f,2.45f,-1.73f,deg),"FED3AB",1.38f,6.08f);
+            foreach(var w in new[]{0,3}){
+                PlaceScan("AtelierTidalRepublic",new Vector4(.33f,0,-1.73f,w),1.14f,w==0?24:9,1.44f);
+                PlaceScan("AtelierTidalRegatta",new Vector4(AisleX,0,-.74f,w),1.12f,0,1.43f);
+                AddAtelierGlow(new Vector4(.33f,2.45f,-1.73f,w),"FED3AB",1.38f,6.08f);
             }
             PlaceScan("AtelierTidalPiazza",realm.exit,1.03f,90,1.54f);
             PlaceScan("AtelierTidalLighthouse",new Vector4(6.71f,-.27f,8.86f,3),1.02f,-18,1.43f);
@@ -231,10 +231,10 @@ namespace Peltarix
         }
         void SeaGlassArchive()
         {
-            foreach(var deg in new[]{0,4}){
-                PlaceScan("AtelierTidalPiazza",new Vector4(0,0,-2.79f,deg),.88f,0,1.44f);
-                LayPaving("AtelierDawnPaving",new Vector4(0,.008f,-6.15f,deg),2.62f,7,0,1.5f);
-                AddAtelierGlow(new Vector4(1.49f,1.37f,-4.63f,deg),"BEE5E5",1.14f,4.53f);
+            foreach(var w in new[]{0,4}){
+                PlaceScan("AtelierTidalPiazza",new Vector4(0,0,-2.79f,w),.88f,0,1.44f);
+                LayPaving("AtelierDawnPaving",new Vector4(0,.008f,-6.15f,w),2.62f,7,0,1.5f);
+                AddAtelierGlow(new Vector4(1.49f,1.37f,-4.63f,w),"BEE5E5",1.14f,4.53f);
             }
             PlaceScan("AtelierTidalArchive",new Vector4(0,.013f,.23f,4),1,0,1.44f);
             PlaceScan("AtelierTidalPiazza",realm.exit,.91f,0,1.54f);
@@ -243,11 +243,11 @@ namespace Peltarix
         }
         void FloodedOpera()
         {
-            foreach(var deg in new[]{0,-3}){
-                PlaceScan("AtelierTidalOpera",new Vector4(AisleX,0,-.63f,deg),1.12f,180,1.44f);
-                PlaceScan("AtelierTidalTribunal",new Vector4(-.5f,-.22f,-1.19f,deg),.99f,167,1.43f);
-                AddAtelierGlow(new Vector4(AisleX-1.24f,2.28f,-1.89f,deg),"F3C2A0",1.1f,4.71f);
-                AddAtelierGlow(new Vector4(AisleX+1.23f,2.23f,-1.79f,deg),"A4CFF7",1.06f,4.71f);
+            foreach(var w in new[]{0,-3}){
+                PlaceScan("AtelierTidalOpera",new Vector4(AisleX,0,-.63f,w),1.12f,180,1.44f);
+                PlaceScan("AtelierTidalTribunal",new Vector4(-.5f,-.22f,-1.19f,w),.99f,167,1.43f);
+                AddAtelierGlow(new Vector4(AisleX-1.24f,2.28f,-1.89f,w),"F3C2A0",1.1f,4.71f);
+                AddAtelierGlow(new Vector4(AisleX+1.23f,2.23f,-1.79f,w),"A4CFF7",1.06f,4.71f);
             }
             PlaceScan("AtelierTidalPiazza",realm.exit,.92f,0,1.54f);
             PlaceScan("AtelierTidalOpera",new Vector4(6.76f,-1.13f,-1.25f,-3),.83f,52,1.43f);
@@ -255,10 +255,10 @@ namespace Peltarix
         }
         void VerdigrisExchange()
         {
-            foreach(var deg in new[]{0,3}){
-                PlaceScan("AtelierTidalExchange",new Vector4(-2.55f,0,-4.02f,deg),1.12f,155,1.43f);
-                PlaceScan("AtelierTidalExchange",new Vector4(-8.03f,0,-.34f,deg),1.07f,23,1.43f);
-                PlaceScan("AtelierTidalPiazza",new Vector4(AisleX,0,-.61f,deg),.87f,0,1.44f);
+            foreach(var w in new[]{0,3}){
+                PlaceScan("AtelierTidalExchange",new Vector4(-2.55f,0,-4.02f,w),1.12f,155,1.43f);
+                PlaceScan("AtelierTidalExchange",new Vector4(-8.03f,0,-.34f,w),1.07f,23,1.43f);
+                PlaceScan("AtelierTidalPiazza",new Vector4(AisleX,0,-.61f,w),.87f,0,1.44f);
             }
             PlaceScan("AtelierTidalExchange",new Vector4(1.06f,0,7.23f,3),1.16f,170,1.43f);
             PlaceScan("AtelierTidalPiazza",realm.exit,.92f,0,1.54f);
@@ -267,9 +267,9 @@ namespace Peltarix
         }
         void PearlStair()
         {
-            foreach(var deg in new[]{0,-3}){
-                LayPaving("AtelierDawnPaving",new Vector4(0,.008f,-4.35f,deg),2.93f,8.78f,0,1.5f);
-                PlaceScan("AtelierTidalPiazza",new Vector4(0,0,-1.34f,deg),.88f,0,1.44f);
+            foreach(var w in new[]{0,-3}){
+                LayPaving("AtelierDawnPaving",new Vector4(0,.008f,-4.35f,w),2.93f,8.78f,0,1.5f);
+                PlaceScan("AtelierTidalPiazza",new Vector4(0,0,-1.34f,w),.88f,0,1.44f);
             }
             PlaceScan("AtelierTidalPearlStair",new Vector4(0,0,3.35f,-3),1,180,1.43f);
             PlaceScan("AtelierTidalPiazza",realm.exit,.93f,0,1.54f);
@@ -283,18 +283,18 @@ namespace Peltarix
         {
             // The glasshouse may be missing, so the folded width is set only after checking for
             // null.
-            var a=PlaceScan("AtelierGlasshouse",new Vector4(-5.2f,0,-.05f,-.65f),1.06f,0,1.48f); if(a!=null)a.foldedWidth=.49f;
-            LayPaving("AtelierMosaic",new Vector4(-5.2f,0.005f,-5.75f,0),3.16f,5.49f,0,1.57f);
-            LayPaving("AtelierMosaic",new Vector4(-5.2f,0.005f,-.22f,0),3.16f,5.49f,0,1.54f);
+            var glasshouse=PlaceScan("AtelierGlasshouse",new Vector4(AisleX,0,-.05f,-.65f),1.06f,0,1.48f); if(glasshouse!=null)glasshouse.foldedWidth=.49f;
+            LayPaving("AtelierMosaic",new Vector4(AisleX,0.005f,-5.75f,0),3.16f,5.49f,0,1.57f);
+            LayPaving("AtelierMosaic",new Vector4(AisleX,0.005f,-.22f,0),3.16f,5.49f,0,1.54f);
             PlaceScan("AtelierSpecimen",new Vector4(-.7f,0,-.82f,0),.94f,26,1.42f);
             PlaceScan("AtelierSpecimen",new Vector4(-2.9f,0,-1.91f,0),.76f,9,1.35f);
             PlaceScan("AtelierRill",new Vector4(1.12f,0,2.7f,0),1.12f,13,1.5f);
             PlaceScan("CourtAstral",new Vector4(4.56f,0,2.87f,0),1.14f,-24,1.51f);
             PlaceScan("CourtBench",new Vector4(-8.67f,0,-1.21f,0),1.13f,90,1.46f);
             PlaceScan("island_tree_02",new Vector4(7.13f,0,-.79f,0),1.22f,-93,1.74f);
-            var z=PlaceScan("AtelierGlasshouse",new Vector4(-5.2f,0,-.3f,3),1.04f,0,1.5f); if(z!=null)z.foldedWidth=.49f;
-            LayPaving("AtelierMosaic",new Vector4(-5.2f,0.005f,-3.47f,3),3.14f,5.59f,0,1.46f);
-            LayPaving("AtelierMosaic",new Vector4(-5.2f,0.005f,2.15f,3),3.14f,5.59f,0,1.51f);
+            var farGlasshouse=PlaceScan("AtelierGlasshouse",new Vector4(AisleX,0,-.3f,3),1.04f,0,1.5f); if(farGlasshouse!=null)farGlasshouse.foldedWidth=.49f;
+            LayPaving("AtelierMosaic",new Vector4(AisleX,0.005f,-3.47f,3),3.14f,5.59f,0,1.46f);
+            LayPaving("AtelierMosaic",new Vector4(AisleX,0.005f,2.15f,3),3.14f,5.59f,0,1.51f);
             LayPaving("AtelierMosaic",new Vector4(1.11f,0.005f,4.13f,3),2.83f,9.44f,90,1.53f);
             LayPaving("AtelierMosaic",new Vector4(4.38f,0.005f,7.44f,3),2.8f,3.75f,0,1.43f);
             PlaceScan("CourtAstral",realm.exit,1.09f,0,1.54f);
@@ -307,7 +307,7 @@ namespace Peltarix
                 // each pair is symmetric about AisleX.
                 var x=AisleX+flank*1.64f;
                 PlaceScan("CourtHerbs",new Vector4(x,0,-5.32f,0),.93f,flank*10,1.37f);
-                PlaceScan("CourtHerbs",new Vector4(AisleX+flank*2.33f,0,.35f,3),.91f,flank*15,ActorHeight);
+                PlaceScan("CourtHerbs",new Vector4(AisleX+flank*2.33f,0,.35f,3),.91f,flank*15,1.4f);
                 AddGardenLantern(new Vector4(x,0,-6.63f,0),flank*22,1.48f);
                 AddGardenLantern(new Vector4(x,0,2.43f,3),flank*22,1.44f);
             }
@@ -332,7 +332,7 @@ namespace Peltarix
             LayPaving("AbbeyPaving",new Vector4(4.38f,0,7.43f,-3),2.87f,3.91f,0,1.43f);
             PlaceScan("island_tree_02",new Vector4(-8.71f,0,2.08f,0),1.24f,103,1.6f);
             PlaceScan("island_tree_02",new Vector4(7.11f,0,7.12f,-3),1.26f,41,1.6f);
-            RealProp("gothic_statue",new Vector4(-7.61f,0,-.67f,0),.76f,35,ActorHeight);
+            RealProp("gothic_statue",new Vector4(-7.61f,0,-.67f,0),.76f,35,1.4f);
             RealProp("gothic_statue",new Vector4(6.25f,0,6.34f,-3),.72f,-17,1.43f);
             foreach(var flank in new[]{-1,1}){
                 var x=AisleX+flank*1.84f;
@@ -344,14 +344,14 @@ namespace Peltarix
                 PlaceScan("CourtHerbs",new Vector4(AisleX+flank*3.11f,0,.42f,-3),1.09f,flank*14,1.44f);
                 for(int i=0;i<5;i++){
                     // Even-numbered plants go to depth 0 and odd ones to depth -3.
-                    var deg=i%2==0?0:-3;
-                    // Plants are spaced 1.46 units apart along z, starting at AisleX, giving five
-                    // positions from AisleX to AisleX + 5.84.
-                    var z=AisleX+i*1.46f;
+                    var w=i%2==0?0:-3;
+                    // Plants are spaced 1.46 units apart along z, starting at -5.2, giving five
+                    // positions from -5.2 to 0.64.
+                    var z=-5.2f+i*1.46f;
                     // Every third plant (i = 0 and 3) is a heliophila flower and the rest are
                     // shrubs. Scale cycles 0.46, 0.58, 0.70 with i % 3, and the angle adds 27
                     // degrees times flank so the two sides differ.
-                    RealProp(i%3==0?"flower_heliophila":"shrub_01",new Vector4(x+flank*.88f,.017f,z,deg),.46f+i%3*.12f,i*41+flank*27,1.43f);
+                    RealProp(i%3==0?"flower_heliophila":"shrub_01",new Vector4(x+flank*.88f,.017f,z,w),.46f+i%3*.12f,i*41+flank*27,1.43f);
                 }
             }
             for(int i=0;i<9;i++){
