@@ -37,7 +37,7 @@ public partial class PeltarixGame : MonoBehaviour {
         PlaceScan("RainParapet",new Vector4(-8.95f,0,-3.5f,0),.97f,90,1.49f);
         PlaceScan("RainParapet",new Vector4(-8.95f,0,2.1f,0),.97f,90,1.49f);
         PlaceScan("RainParapet",new Vector4(.37f,0,7.75f,0),.98f,9,1.46f);
-        PlaceScan("RainGauge",new Vector4(-4.03f,0,-.84f,0),1.08f,DialDeadZone,1.48f);
+        PlaceScan("RainGauge",new Vector4(-4.03f,0,-.84f,0),1.08f,14,1.48f);
         RealProp("gothic_statue",new Vector4(-7.85f,0,.85f,0),.72f,25,1.37f);
         RealProp("pine_tree_01",new Vector4(7.42f,0,3.62f,0),.71f,158,1.55f);
         PlaceScan("island_tree_02", new Vector4(-8.94f,0,5.89f,0), .94f,110,1.62f);
@@ -72,7 +72,7 @@ public partial class PeltarixGame : MonoBehaviour {
         // This loop alternates the tier by even and odd i, switches sides every two steps, and
         // spaces plants 1.41 apart along z from -6.9. Every third plant is a shrub, and sizes
         // cycle from .42 to .75.
-        for(int i=0;i<12;i++){float z=i%2==0?0:-3,side=i%4<2?-8.14f:7.64f,p=-6.9f+i*1.41f;RealProp(i%3==0?"shrub_01":"grass_medium_01",new Vector4(side,.02f,p,z),.42f+(i%4)*.11f,i*59,1.45f);}
+        for(int i=0;i<12;i++){float w=i%2==0?0:-3,side=i%4<2?-8.14f:7.64f,z=-6.9f+i*1.41f;RealProp(i%3==0?"shrub_01":"grass_medium_01",new Vector4(side,.02f,z,w),.42f+(i%4)*.11f,i*59,1.45f);}
         BuildRainStreaks();
     }
     void AddRainLantern(Vector4 at, float yaw) {
@@ -217,10 +217,10 @@ public partial class PeltarixGame : MonoBehaviour {
         PlaceAtelierCliffs();
     }
     void FrozenCauseway() {
-        foreach(int z in new[]{0,4}){
-            PlaceScan("AtelierRimeThreshold",new Vector4(0,0,-1.74f,z),1.04f,0,1.42f);
-            LayPaving("AbbeyPaving",new Vector4(0,.008f,-5.65f,z),2.77f,7.21f,0,1.50f);
-            AddGardenLantern(new Vector4(-1.47f,0,-5.8f,z),-21,1.43f);
+        foreach(int w in new[]{0,4}){
+            PlaceScan("AtelierRimeThreshold",new Vector4(0,0,-1.74f,w),1.04f,0,1.42f);
+            LayPaving("AbbeyPaving",new Vector4(0,.008f,-5.65f,w),2.77f,7.21f,0,1.50f);
+            AddGardenLantern(new Vector4(-1.47f,0,-5.8f,w),-21,1.43f);
         }
         PlaceScan("AtelierRimeCauseway",new Vector4(0,.01f,.29f,4),1f,0,1.43f);
         LayPaving("AbbeyPaving",new Vector4(0,.008f,5.62f,4),2.77f,6.12f,0,1.50f);
@@ -229,11 +229,11 @@ public partial class PeltarixGame : MonoBehaviour {
         PlaceScan("AtelierRimeWolf",new Vector4(4.79f,0,5.08f,4),1.11f,-37,1.43f);
     }
     void HearthAcrossWinter() {
-        foreach(int z in new[]{0,3}){
-            PlaceScan("AtelierRimeThreshold",new Vector4(AisleX,0,-1.56f,z),1.10f,0,1.43f);
-            PlaceScan("AtelierRimeHearth", new Vector4(-2.3f,0,-4.32f,z),1.27f,158,1.43f);
+        foreach(int w in new[]{0,3}){
+            PlaceScan("AtelierRimeThreshold",new Vector4(AisleX,0,-1.56f,w),1.10f,0,1.43f);
+            PlaceScan("AtelierRimeHearth", new Vector4(-2.3f,0,-4.32f,w),1.27f,158,1.43f);
             // The tier-0 hearth glow is a paler, weaker light at .62, while tier 3 uses 1.77.
-            AddAtelierGlow(new Vector4(-2.36f,1.31f,-4.9f,z),z==0?"E6B393":"FFC078",z==0?.62f:1.77f,4.52f);
+            AddAtelierGlow(new Vector4(-2.36f,1.31f,-4.9f,w),w==0?"E6B393":"FFC078",w==0?.62f:1.77f,4.52f);
         }
         PlaceScan("AtelierRimeHearth",new Vector4(-1.01f,0,1.73f,3),1.31f,198,1.43f);
         PlaceScan("AtelierRimeThreshold",realm.exit,1.13f,0,1.54f);
@@ -243,10 +243,10 @@ public partial class PeltarixGame : MonoBehaviour {
         SolsticePaths(3,5.44f,4.27f,7.61f,"RainFlagstones");
     }
     void SilverAntlerGate() {
-        foreach(int z in new[]{0,-3}){
-            PlaceScan("AtelierRimeAntlers",new Vector4(AisleX,0,-1.93f,z),1.16f,0,1.43f);
-            PlaceScan("AtelierRimeWolf",new Vector4(-2.36f,0,-4.23f,z),1.03f,-27,1.43f);
-            RealProp("pine_tree_01",new Vector4(5.22f,0,-1.07f,z),.99f,19,1.63f);
+        foreach(int w in new[]{0,-3}){
+            PlaceScan("AtelierRimeAntlers",new Vector4(AisleX,0,-1.93f,w),1.16f,0,1.43f);
+            PlaceScan("AtelierRimeWolf",new Vector4(-2.36f,0,-4.23f,w),1.03f,-27,1.43f);
+            RealProp("pine_tree_01",new Vector4(5.22f,0,-1.07f,w),.99f,19,1.63f);
         }
         PlaceScan("AtelierRimeAntlers",realm.exit,1.16f,0,1.54f);
         PlaceScan("AtelierRimeAntlers",new Vector4(.4f,0,8.57f,-3),.93f,28,1.43f);
@@ -275,11 +275,11 @@ public partial class PeltarixGame : MonoBehaviour {
         PlaceAtelierCliffs();
     }
     void SnowboundThreshold() {
-        foreach(int z in new[]{0,3}){
-            PlaceScan("AtelierRimeThreshold",new Vector4(0,0,-1.43f,z),1.16f,0,1.45f);
-            LayPaving("AbbeyPaving",new Vector4(0,.008f,-5.67f,z),3.27f,8.23f,0,1.50f);
-            for(int i=-1;i<=1;i+=2){RealProp("pine_tree_01",new Vector4(i*5.46f,0,-.92f,z),.92f,i*31,1.64f);
-                AddRainLantern(new Vector4(i*1.63f,0,-5.83f,z),i*17);}
+        foreach(int w in new[]{0,3}){
+            PlaceScan("AtelierRimeThreshold",new Vector4(0,0,-1.43f,w),1.16f,0,1.45f);
+            LayPaving("AbbeyPaving",new Vector4(0,.008f,-5.67f,w),3.27f,8.23f,0,1.50f);
+            for(int i=-1;i<=1;i+=2){RealProp("pine_tree_01",new Vector4(i*5.46f,0,-.92f,w),.92f,i*31,1.64f);
+                AddRainLantern(new Vector4(i*1.63f,0,-5.83f,w),i*17);}
         }
         PlaceScan("AtelierRimeThreshold",realm.exit,1.08f,0,1.54f);
         LayPaving("AbbeyPaving",new Vector4(0,.008f,4.62f,3),3.27f,8.94f,0,1.50f);
@@ -287,10 +287,10 @@ public partial class PeltarixGame : MonoBehaviour {
         RealProp("pine_tree_01",new Vector4(7.88f,0,6.81f,3),.81f,29,1.63f);
     }
     void FrostglassChapel() {
-        foreach(int z in new[]{0,-3}){
-            PlaceScan("AtelierRimeChapel",new Vector4(AisleX,0,-.51f,z),1.14f,0,1.44f);
-            for(int i=-1;i<=1;i+=2){AddAtelierGlow(new Vector4(AisleX+i*2.5f,1.98f,.72f,z),"96D3EF",1.04f,4.72f);
-                AddGardenLantern(new Vector4(AisleX+i*1.44f,0,-6.2f,z),i*22,1.44f);}
+        foreach(int w in new[]{0,-3}){
+            PlaceScan("AtelierRimeChapel",new Vector4(AisleX,0,-.51f,w),1.14f,0,1.44f);
+            for(int i=-1;i<=1;i+=2){AddAtelierGlow(new Vector4(AisleX+i*2.5f,1.98f,.72f,w),"96D3EF",1.04f,4.72f);
+                AddGardenLantern(new Vector4(AisleX+i*1.44f,0,-6.2f,w),i*22,1.44f);}
         }
         PlaceScan("AtelierRimeThreshold",realm.exit,1.08f,0,1.53f);
         PlaceScan("AtelierRimeWolf",new Vector4(7.44f,0,4.56f,-3),1.11f,-23,1.43f);

@@ -30,9 +30,9 @@ public partial class PeltarixGame : MonoBehaviour {
         // The beacon and face materials are recreated on each build, so the old ones are destroyed first.
         if (beaconMaterial) Destroy(beaconMaterial);
         if (faceMaterial) Destroy(faceMaterial);
-        var season = Resources.Load<Texture2D>(realm.region == 3 ? "SeasonMaterials/snow_03_diff" : "SeasonMaterials/marble_cliff_01_diff");
-        var faceMat = faceMaterial = new Material(Shader.Find("Standard")); faceMat.mainTexture = season; faceMat.SetFloat("_Glossiness", 0.08f);
-        SkyFor(realm.region, out Color top, out Color horizon, out Color sun, out float stars);
+        var seasonTexture = Resources.Load<Texture2D>(realm.region == 3 ? "SeasonMaterials/snow_03_diff" : "SeasonMaterials/marble_cliff_01_diff");
+        var faceMat = faceMaterial = new Material(Shader.Find("Standard")); faceMat.mainTexture = seasonTexture; faceMat.SetFloat("_Glossiness", 0.08f);
+        SkyFor(realm.region, out Color top, out _, out _, out _);
         faceMat.color = Color.Lerp(Color.Lerp(realm.stone, new Color(0.42f, 0.38f, 0.34f), 0.55f), top, 0.15f);
         for (int i = 0; i < 0; i++) {
             var b = realm.boxes[i];
@@ -119,12 +119,12 @@ public partial class PeltarixGame : MonoBehaviour {
         int tip = verts.Count; verts.Add(new Vector3(0, -1.08f, 0)); uvs.Add(new Vector2(0.5f, 2.4f));
         // Each ring stores around+1 = 33 vertices. The seam vertex is duplicated so U can run 0..5
         // without wrapping back.
-        int ring2 = around + 1;
+        int perRing = around + 1;
         for (int r = 0; r < rings; r++) for (int a = 0; a < around; a++) {
-            int i = r * ring2 + a, right = i + 1, below = i + ring2, belowRight = below + 1;
+            int i = r * perRing + a, right = i + 1, below = i + perRing, belowRight = below + 1;
             tris.AddRange(new[] { i, right, below, right, belowRight, below });
         }
-        for (int a = 0; a < around; a++) { int i = rings * ring2 + a; tris.AddRange(new[] { i, i + 1, tip }); }
+        for (int a = 0; a < around; a++) { int i = rings * perRing + a; tris.AddRange(new[] { i, i + 1, tip }); }
         // Winding is checked on the first triangle against the outward horizontal direction. If it
         // faces inward, every triangle is flipped, so the faces point outward after
         // RecalculateNormals.
@@ -242,7 +242,7 @@ public partial class PeltarixGame : MonoBehaviour {
         var active = RenderTexture.active; RenderTexture.active = scaledCapture;
         // Reads a fixed 1280×800 region. The raw bytes go to the encoder unmodified, so its input
         // size must agree.
-        captureTexture.ReadPixels(new Rect(0, 0, 1280, 800), 0, 0, false);
+        captureTexture.ReadPixels(new Rect(0, 0, VideoWidth, VideoHeight), 0, 0, false);
         RenderTexture.active = active;
         NativeArray<byte> raw = captureTexture.GetRawTextureData<byte>();
         encoder.StandardInput.BaseStream.Write(raw.ToArray(), 0, raw.Length); videoFrames++;

@@ -25,8 +25,7 @@ PlaceScan("AtelierSultanGate",new Vector4(0f,0f,-1.33f,3f),1.14f,0f,1.44f);
 PlaceScan("AtelierSultanGate",realm.exit,1.12f,0f,1.53f);
 for(int side=-1;side<=1;side+=2)
 {
-float x=side*4.56f;
-PlaceScan("AtelierWindcatcher",new Vector4(x,0f,-0.52f,0f),1.12f,side*9,1.43f);
+PlaceScan("AtelierWindcatcher",new Vector4(side*4.56f,0f,-0.52f,0f),1.12f,side*9,1.43f);
 PlaceScan("AtelierCaravanBay",new Vector4(side*6.55f,0f,3.26f,3f),1.12f,side*19,1.45f);
 PlaceScan("AtelierDawnPlanter",new Vector4(side*2.68f,0f,-4.26f,0f),1.13f,side*18,1.43f);
 PlaceScan("AtelierDatePalm",new Vector4(side*7.9f,0f,7.44f,3f),1.12f,side*38,1.60f);
@@ -80,8 +79,7 @@ PlaceScan("AtelierWindcatcher",new Vector4(2.13f,1.2f,7.27f,3f),1.04f,-11.0f,1.4
 PlaceScan("AtelierWindStair",new Vector4(AisleX,0f,0.36f,3f),1.0f,180f,1.43f);
 PlaceScan("AtelierSultanGate",realm.exit,1.12f,0f,1.54f);
 PlaceScan("AtelierSapphireGate",new Vector4(AisleX,0f,-2.72f,0f),1.02f,0f,1.43f);
-// DialDeadZone is used here as the planter's yaw value.
-PlaceScan("AtelierDawnPlanter",new Vector4(-8.19f,0f,-3.42f,0f),1.06f,DialDeadZone,1.43f);
+PlaceScan("AtelierDawnPlanter",new Vector4(-8.19f,0f,-3.42f,0f),1.06f,14f,1.43f);
 PlaceScan("CourtBench",new Vector4(0.48f,1.2f,7.92f,3f),1.10f,15.0f,1.42f);
 PlaceScan("AtelierDatePalm",new Vector4(7.82f,1.2f,8.67f,3f),1.08f,38.0f,1.60f);
 LayPaving("AtelierDawnPaving",new Vector4(AisleX,0.008f,-5.44f,0f),3.06f,7.63f,0f,1.5f);
@@ -216,7 +214,7 @@ float z=-5.40f+row*1.49f;
 PlaceScan("AtelierDawnPlanter",new Vector4(x,0f,z,row<2?0f:-3f),1.04f,side*row*23f,1.43f);
 // Flowers sit at the outer edge, x ±8.10, each 1.2 further along z than its planter row. Their
 // scale grows .07 per row.
-RealProp("flower_heliophila",new Vector4(side*8.10f,0f,z+1.20f,-3f),.72f+row*.07f,row*43f,ActorHeight,Vector3.zero);
+RealProp("flower_heliophila",new Vector4(side*8.10f,0f,z+1.20f,-3f),.72f+row*.07f,row*43f,1.4f,Vector3.zero);
 }
 AddGardenLantern(new Vector4(AisleX+side*1.57f,0f,3.08f,-3f),side*19,1.44f);
 }
@@ -247,14 +245,13 @@ BuildTidalSea();PlaceAtelierCliffs();
 /// </summary>
 void DrownedPiazza()
 {
-int[]mirrors=new[]{0,3};
-foreach(int z in mirrors)
+foreach(int w in new[]{0,3})
 {
-PlaceScan("AtelierTidalPiazza",new Vector4(0f,0f,-.83f,z),1.14f,0,1.46f);
+PlaceScan("AtelierTidalPiazza",new Vector4(0f,0f,-.83f,w),1.14f,0,1.46f);
 // This piece is set at y -.82 with scale .84, below the ground level used by other props.
-PlaceScan("AtelierTidalPiazza",new Vector4(4.68f,-.82f,4.11f,z),.84f,-52.0f,1.43f);
-LayPaving("AtelierDawnPaving",new Vector4(0f,0.008f,-5.55f,z),3.16f,8.55f,0f,1.5f);
-AddAtelierGlow(new Vector4(-2.85f,2.1f,-0.81f,z),"CBECE5",1.08f,4.55f);
+PlaceScan("AtelierTidalPiazza",new Vector4(4.68f,-.82f,4.11f,w),.84f,-52.0f,1.43f);
+LayPaving("AtelierDawnPaving",new Vector4(0f,0.008f,-5.55f,w),3.16f,8.55f,0f,1.5f);
+AddAtelierGlow(new Vector4(-2.85f,2.1f,-0.81f,w),"CBECE5",1.08f,4.55f);
 }
 PlaceScan("AtelierTidalPiazza",realm.exit,1.03f,0f,1.54f);
 LayPaving("AtelierDawnPaving",new Vector4(0f,0.008f,4.92f,3f),3.16f,8.78f,0f,1.5f);
@@ -263,13 +260,12 @@ PlaceScan("AtelierTidalTribunal",new Vector4(-6.8f,0,5.02f,3),.99f,155,1.43f);
 }
 void CoralTribunal()
 {
-int[]mirrors=new[]{0,-3};
-foreach(int z in mirrors)
+foreach(int w in new[]{0,-3})
 {
 // The tribunal yaw differs by world: 162 in world 0 and 148 in world -3.
-PlaceScan("AtelierTidalTribunal",new Vector4(-1.95f,0,-3.98f,z),1.19f,z==0?162.0f:148.0f,1.43f);
-PlaceScan("AtelierTidalPiazza",new Vector4(AisleX,0f,-.66f,z),.92f,0f,1.43f);
-AddAtelierGlow(new Vector4(-2.11f,1.87f,-4.04f,z),"FBC9BC",1.20f,4.47f);
+PlaceScan("AtelierTidalTribunal",new Vector4(-1.95f,0,-3.98f,w),1.19f,w==0?162.0f:148.0f,1.43f);
+PlaceScan("AtelierTidalPiazza",new Vector4(AisleX,0f,-.66f,w),.92f,0f,1.43f);
+AddAtelierGlow(new Vector4(-2.11f,1.87f,-4.04f,w),"FBC9BC",1.20f,4.47f);
 }
 PlaceScan("AtelierTidalTribunal",new Vector4(-.93f,0,7.47f,-3),1.14f,168,1.43f);
 PlaceScan("AtelierTidalPiazza",realm.exit,.93f,0f,1.54f);
@@ -278,13 +274,12 @@ SolsticePaths(-3f,5.42f,4.47f,7.71f,"AtelierDawnPaving");
 }
 void RainmakersValve()
 {
-int[]mirrors=new[]{0,3};
-foreach(int z in mirrors)
+foreach(int w in new[]{0,3})
 {
-PlaceScan("AtelierTidalValve",new Vector4(-2.29f,0,-3.82f,z),1.23f,155,1.43f);
-PlaceScan("AtelierTidalPiazza",new Vector4(AisleX,0f,-.49f,z),.91f,0f,1.44f);
-PlaceScan("AtelierRill",new Vector4(3.41f,0,-4.13f,z),1.13f,90,1.43f);
-AddAtelierGlow(new Vector4(-2.29f,1.73f,-4.35f,z),"A2D9D3",1.23f,5f);
+PlaceScan("AtelierTidalValve",new Vector4(-2.29f,0,-3.82f,w),1.23f,155,1.43f);
+PlaceScan("AtelierTidalPiazza",new Vector4(AisleX,0f,-.49f,w),.91f,0f,1.44f);
+PlaceScan("AtelierRill",new Vector4(3.41f,0,-4.13f,w),1.13f,90,1.43f);
+AddAtelierGlow(new Vector4(-2.29f,1.73f,-4.35f,w),"A2D9D3",1.23f,5f);
 }
 PlaceScan("AtelierTidalValve",new Vector4(-1.27f,0,6.17f,3),1.13f,175,1.43f);PlaceScan("AtelierTidalPiazza",realm.exit,.92f,0f,1.54f);
 // The puddles are raised .027 above ground, and there is one per world. The arguments after the
@@ -296,10 +291,9 @@ SolsticePaths(3f,5.43f,4.39f,7.63f,"RainFlagstones");BuildRainStreaks();
 }
 void MoonlitFerry()
 {
-int[]mirrors=new[]{0,-3};
-foreach(int z in mirrors)
+foreach(int w in new[]{0,-3})
 {
-PlaceScan("AtelierTidalPiazza",new Vector4(0,0,-2.65f,z),.9f,0,1.43f);LayPaving("RainFlagstones",new Vector4(0,.008f,-5.6f,z),2.61f,7.36f,0,1.5f);AddRainLantern(new Vector4(-1.26f,0,-5.89f,z),17);
+PlaceScan("AtelierTidalPiazza",new Vector4(0,0,-2.65f,w),.9f,0,1.43f);LayPaving("RainFlagstones",new Vector4(0,.008f,-5.6f,w),2.61f,7.36f,0,1.5f);AddRainLantern(new Vector4(-1.26f,0,-5.89f,w),17);
 }
 PlaceScan("AtelierTidalFerry",new Vector4(0,-.745f,.12f,-3),1.20f,180,1.43f);
 // The sway is set only when the barge was placed. Other props keep whatever default sway Prop has.

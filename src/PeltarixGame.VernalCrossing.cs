@@ -12,13 +12,13 @@ LayPaving("AtelierMosaic",new Vector4(4.38f,1.445f,7.98f,3),2.79f,2.96f,0,1.45f)
 PlaceScan("AtelierSwanGate",realm.exit,1.08f,0,1.56f);
 PlaceScan("AtelierSwanGate",new Vector4(AisleX,1.44f,2.64f,3),1.03f,0,1.45f);
 PlaceScan("AtelierSwanGate",new Vector4(.35f,0,-4.07f,0),1.03f,-26,1.41f);
-PlaceScan("AtelierTerrace",new Vector4(-8.12f,1.44f,1.73f,3),.57f,0,ActorHeight);
+PlaceScan("AtelierTerrace",new Vector4(-8.12f,1.44f,1.73f,3),.57f,0,1.4f);
 PlaceScan("AtelierTerrace",new Vector4(-1.08f,1.44f,1.73f,3),1,0,1.43f);
 PlaceScan("AtelierTerrace",new Vector4(4.23f,1.44f,1.73f,3),1,0,1.43f);
 PlaceScan("AtelierTerrace",new Vector4(8.47f,1.44f,1.73f,3),.6f,0,1.43f);
 PlaceScan("CourtEchoFont",new Vector4(-2.44f,1.44f,3.5f,3),1.22f,9,1.45f);
 PlaceScan("AtelierRill",new Vector4(-.42f,1.44f,7.38f,3),1.38f,90,1.46f);
-PlaceScan("AtelierRill",new Vector4(1.83f,0,-3.25f,0),1.07f,90,ActorHeight);
+PlaceScan("AtelierRill",new Vector4(1.83f,0,-3.25f,0),1.07f,90,1.4f);
 PlaceScan("island_tree_02",new Vector4(-8.41f,0,-4.08f,0),1.15f,-72,1.62f);
 PlaceScan("island_tree_02",new Vector4(7.68f,1.44f,7.3f,3),1.24f,72,1.64f);
 // side takes only -1 and 1, which mirrors each prop across the aisle at AisleX.
@@ -84,13 +84,13 @@ sceneMaterials[key]=material;return material;
 void BuildVernalCrossing(){switch(realm.index){case 11:DawnConservatory();break;case 12:RootLibrary();break;case 13:BrokenTrellis();break;}}
 void DawnConservatory(){
 // Both dawn houses set foldedWidth to .62.
-PlaceScan("AtelierDawnHouse",new Vector4(AisleX,0,.03f,0),1,0,ActorHeight).foldedWidth=.62f;
+PlaceScan("AtelierDawnHouse",new Vector4(AisleX,0,.03f,0),1,0,1.4f).foldedWidth=.62f;
 PlaceScan("AtelierDawnHouse",new Vector4(AisleX,0,.06f,-3),1.03f,0,1.44f).foldedWidth=.62f;
 // The seal is placed only while the first mechanism is solid, and it is linked to that mechanism.
 // PlaceScan can return null, so the link is skipped in that case.
 if(realm.mechanisms[0].solid){var prop=PlaceScan("AtelierDawnSeal",new Vector4(AisleX,0,-1.88f,0),1,0,1.16f);if(prop!=null)prop.mechanism=realm.mechanisms[0];}
 PlaceScan("AtelierDawnGate",realm.exit,1.04f,0,1.53f);PlaceScan("AtelierDawnGate",new Vector4(4.1f,0,4.45f,0),.98f,17,1.41f);
-PlaceScan("AtelierLilyBasin",new Vector4(.15f,0,-1.62f,0),1.18f,16,ActorHeight);PlaceScan("AtelierRill",new Vector4(.55f,0,8.16f,-3),1.02f,90,1.39f);
+PlaceScan("AtelierLilyBasin",new Vector4(.15f,0,-1.62f,0),1.18f,16,1.4f);PlaceScan("AtelierRill",new Vector4(.55f,0,8.16f,-3),1.02f,90,1.39f);
 PlaceScan("CourtBench",new Vector4(-8.87f,0,3.9f,-3),1.1f,90,1.48f);PlaceScan("island_tree_02",new Vector4(7.75f,0,3.13f,0),1.36f,124,1.66f);
 RealProp("jacaranda_tree",new Vector4(7.52f,0,7.82f,-3),.39f,-7,1.59f,Vector3.zero);
 LayPaving("AtelierDawnPaving",new Vector4(AisleX,.007f,-4.51f,0),3.04f,9.42f,0,1.5f);LayPaving("AtelierDawnPaving",new Vector4(AisleX,.007f,-.72f,-3),3.05f,12.05f,0,1.5f);
@@ -100,7 +100,7 @@ for(int side=-1;side<=1;side+=2){float x=AisleX+side*1.79f;
 // cycles through .91, 1.01 and 1.11, and the yaw turns in opposite directions on each side.
 for(int i=0;i<6;i++){float z=-5.75f+i*1.52f;PlaceScan("AtelierDawnPlanter",new Vector4(x,0,z,0),.91f+i%3*.1f,side*(i+1)*19,1.37f);
 PlaceScan("AtelierDawnPlanter",new Vector4(x,0,z+.15f,-3),1.02f+i%2*.11f,side*i*23,1.41f);}
-AddGardenLantern(new Vector4(AisleX+side*1.44f,0,-6.43f,0),side*15,ActorHeight);PlaceScan("AtelierDawnPlanter",new Vector4(3.8f+side*2.05f,0,7.05f,-3),1.24f,side*24,1.45f);}
+AddGardenLantern(new Vector4(AisleX+side*1.44f,0,-6.43f,0),side*15,1.4f);PlaceScan("AtelierDawnPlanter",new Vector4(3.8f+side*2.05f,0,7.05f,-3),1.24f,side*24,1.45f);}
 for(int i=0;i<7;i++){float z=-4.75f+i*1.72f;
 RealProp("flower_heliophila",new Vector4(-8.87f,0,z,0),.69f+i%3*.13f,37*i,1.41f,Vector3.zero);
 RealProp("grass_medium_01",new Vector4(8.17f,0,z,-3),.72f,91*i,1.43f,Vector3.zero);}
@@ -126,7 +126,7 @@ LayPaving("RainFlagstones",new Vector4(AisleX,.009f,-1.65f,3),3.23f,9.25f,0,1.5f
 LayPaving("RainFlagstones",new Vector4(1.4f,.009f,4.25f,3),2.46f,9.97f,90,1.5f);
 // Every third tuft, at i equal to 0, 3, 6 and 9, is a shrub. There are ten tufts along z 8.54,
 // from x -8.85 to 6.27.
-for(int i=0;i<10;i++){float x=-8.85f+i*1.68f;RealProp(i%3==0?"shrub_01":"grass_medium_01",new Vector4(x,0,8.54f,3),.75f+i%4*.09f,i*63,1.39f,Vector3.zero);}
+for(int i=0;i<10;i++){RealProp(i%3==0?"shrub_01":"grass_medium_01",new Vector4(-8.85f+i*1.68f,0,8.54f,3),.75f+i%4*.09f,i*63,1.39f,Vector3.zero);}
 AddAtelierGlow(new Vector4(-6.48f,1.67f,-3.5f,3),"F5BE76",1.5f,4.8f);AddAtelierGlow(new Vector4(-4.49f,2.07f,1.4f,3),"98C4AA",1.5f,4.4f);AddAtelierGlow(new Vector4(-.52f,1.96f,5.94f,3),"FFD495",1.35f,4.22f);
 PlaceScan("mountainside",new Vector4(-11.81f,-5.34f,4.1f,3),.62f,58,1.59f);PlaceScan("coastal_cliff_04",new Vector4(11.71f,-5.42f,6,3),.5f,127,1.6f);
 }
@@ -144,7 +144,7 @@ LayPaving("AbbeyPaving",new Vector4(5.82f,.007f,6.49f,4),2.83f,5.33f,0,1.5f);
 for(int side=-1;side<=1;side+=2){AddRainLantern(new Vector4(AisleX+side*1.81f,0,-6.03f,0),side*13);AddRainLantern(new Vector4(AisleX+side*1.67f,0,3.78f,4),side*17);
 // In each five-plant row, i equal to 0 and 3 gives flowers and the rest gives grass. The level 0
 // row starts at z -7.93, and the level 4 row starts at z 3.2.
-for(int i=0;i<5;i++){float x=AisleX+side*2.2f,z=-7.93f+i*1.14f;RealProp(i%3==0?"flower_heliophila":"grass_medium_01",new Vector4(x,0,z,0),.54f+i%3*.1f,i*59,1.38f,Vector3.zero);
+for(int i=0;i<5;i++){float x=AisleX+side*2.2f;RealProp(i%3==0?"flower_heliophila":"grass_medium_01",new Vector4(x,0,-7.93f+i*1.14f,0),.54f+i%3*.1f,i*59,1.38f,Vector3.zero);
 RealProp(i%3==0?"flower_heliophila":"grass_medium_01",new Vector4(x,0,3.2f+i*1.13f,4),.59f+i%3*.12f,i*36,1.4f,Vector3.zero);}}
 PlaceScan("coastal_cliff_04",new Vector4(-8.7f,-5.19f,-3.8f,0),.48f,-17,1.47f);PlaceScan("mountainside",new Vector4(-11.03f,-6.52f,1.65f,4),.63f,61,1.69f);
 PlaceScan("namaqualand_cliff_02",new Vector4(9.93f,-5.51f,6.89f,4),.59f,-68,1.64f);
@@ -156,11 +156,11 @@ material.color=Realm.Hex(name=="crossing_dawn_glass"?"E5A789":name=="crossing_cl
 material.SetFloat("_Density",name=="crossing_dawn_glass"?.25f:name=="crossing_clear_glass"?.13f:.15f);sceneMaterials[name]=material;return material;}
 /// <summary>
 /// The prefix is cut by its length without being checked. A name shorter than "crossing_" makes
-/// Substring throw. For a name such as "crossing_oak", p is "oak". Each look is a tuple of texture
+/// Substring throw. For a name such as "crossing_oak", suffix is "oak". Each look is a tuple of texture
 /// base path (or null), hex colour, roughness and metal. A suffix that is not listed gets the green
 /// 789153 look with roughness .83 and no texture.
 /// </summary>
-Material CrossingMaterial(string name,string key,Material m){var p=name.Substring("crossing_".Length);var look=p=="travertine"?("SeasonMaterials/marble_01","DCCAB0",.59f,0f):p=="limestone"?("SeasonMaterials/white_sandstone_bricks","B7AD90",.76f,0f):p=="copper"?("Materials/rock_face","88604A",.48f,.46f):p=="brass"?(null,"CAA879",.37f,.53f):p=="oak"?("SeasonMaterials/coated_pine","765D43",.76f,0f):p=="root"?("SeasonMaterials/coated_pine","695547",.81f,0f):p=="slate"?("Materials/rock_face","637477",.81f,0f):p=="moss"?("Materials/forest_floor","565B38",.94f,0f):p=="book_red"?(null,"854D49",.77f,0f):p=="book_green"?(null,"51766A",.65f,0f):p=="paper"?(null,"DBBF90",.85f,0f):p=="rope"?(null,"C5B28E",.91f,0f):p=="porcelain"?("SeasonMaterials/marble_01","CBDEDC",.56f,0f):p=="jade"?(null,"5F9789",.46f,.18f):p=="petalcopper"?(null,"A86573",.42f,.49f):p=="inkstone"?("Materials/rock_face","4D5367",.78f,0f):p=="petal"?(null,"EEB098",.68f,0):(null,"789153",.83f,0);
+Material CrossingMaterial(string name,string key,Material m){var suffix=name.Substring("crossing_".Length);var look=suffix=="travertine"?("SeasonMaterials/marble_01","DCCAB0",.59f,0f):suffix=="limestone"?("SeasonMaterials/white_sandstone_bricks","B7AD90",.76f,0f):suffix=="copper"?("Materials/rock_face","88604A",.48f,.46f):suffix=="brass"?(null,"CAA879",.37f,.53f):suffix=="oak"?("SeasonMaterials/coated_pine","765D43",.76f,0f):suffix=="root"?("SeasonMaterials/coated_pine","695547",.81f,0f):suffix=="slate"?("Materials/rock_face","637477",.81f,0f):suffix=="moss"?("Materials/forest_floor","565B38",.94f,0f):suffix=="book_red"?(null,"854D49",.77f,0f):suffix=="book_green"?(null,"51766A",.65f,0f):suffix=="paper"?(null,"DBBF90",.85f,0f):suffix=="rope"?(null,"C5B28E",.91f,0f):suffix=="porcelain"?("SeasonMaterials/marble_01","CBDEDC",.56f,0f):suffix=="jade"?(null,"5F9789",.46f,.18f):suffix=="petalcopper"?(null,"A86573",.42f,.49f):suffix=="inkstone"?("Materials/rock_face","4D5367",.78f,0f):suffix=="petal"?(null,"EEB098",.68f,0):(null,"789153",.83f,0);
 // Only looks with a texture path get maps. Otherwise the material keeps whatever _MainTex and
 // _BumpMap it already had.
 if(look.Item1!=null){m.SetTexture("_MainTex",Resources.Load<Texture2D>(look.Item1+"_diff"));m.SetTexture("_BumpMap",Resources.Load<Texture2D>(look.Item1+"_normal"));}
@@ -177,10 +177,10 @@ foreach(int level in new[]{0,-3}){var inlay=PlaceScan("AtelierPetalInlay",new Ve
 PlaceScan("AtelierDawnGate",realm.exit,1.08f,90,1.52f);PlaceScan("AtelierLilyBasin",new Vector4(6.64f,0,-2.47f,-3),1.18f,14,1.4f);
 PlaceScan("AtelierLilyBasin",new Vector4(4.86f,0,3.64f,0),1.03f,24,1.42f);PlaceScan("island_tree_02",new Vector4(-8.64f,0,1.46f,0),1.2f,48,1.55f);
 RealProp("jacaranda_tree",new Vector4(7.84f,0,7.55f,-3),.43f,-13,1.62f,Vector3.zero);RealProp("gothic_statue",new Vector4(5.02f,0,-4.6f,0),.81f,17,1.43f,Vector3.zero);
-// The x value is reused as the z coordinate. Planters alternate between level 0 for even i and
+// Planter and flower share each step's z. Planters alternate between level 0 for even i and
 // level -3 for odd i. Planters 0 to 3 and 5 stand at x -7.86, and 4 and 6 at x -2.75.
-for(int i=0;i<7;i++){float x=-6.96f+i*1.89f;PlaceScan("AtelierDawnPlanter",new Vector4(i<4||i==5?-7.86f:-2.75f,0,x,i%2==0?0:-3),1.15f,21*i,1.41f);
-RealProp("flower_heliophila",new Vector4(8.03f,0,x,-3),.72f+i%3*.1f,i*43,1.42f,Vector3.zero);}
+for(int i=0;i<7;i++){float z=-6.96f+i*1.89f;PlaceScan("AtelierDawnPlanter",new Vector4(i<4||i==5?-7.86f:-2.75f,0,z,i%2==0?0:-3),1.15f,21*i,1.41f);
+RealProp("flower_heliophila",new Vector4(8.03f,0,z,-3),.72f+i%3*.1f,i*43,1.42f,Vector3.zero);}
 PlaceScan("CourtBench",new Vector4(1.29f,0,5.96f,-3),1.19f,13,1.41f);AddGardenLantern(new Vector4(-7.06f,0,-5.79f,0),18,1.42f);AddGardenLantern(new Vector4(4.01f,0,5.02f,-3),22,1.42f);AddAtelierGlow(new Vector4(-.81f,2.7f,-1.88f,-3),"FFC6A6",1.36f,4.3f);
 LayPaving("AtelierDawnPaving",new Vector4(AisleX,.008f,-5.97f,0),2.7f,5.5f,0,1.5f);LayPaving("AtelierDawnPaving",new Vector4(AisleX,.008f,-.8f,-3),2.7f,11.35f,0,1.5f);LayPaving("AtelierDawnPaving",new Vector4(1.92f,.008f,3.7f,-3),2.3f,11.52f,90,1.5f);
 PlaceAtelierCliffs();}

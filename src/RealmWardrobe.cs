@@ -348,8 +348,8 @@ namespace Peltarix
                 for (int c = 0; c < C; c++)
                 {
                     float a = c * Mathf.PI * 2f / (C - 1), rr = radius * (.91f + .09f * Mathf.Cos(a * petals));
-                    float height = r == 1 ? rr * .63f : r == 0 ? .001f : rr;
-                    p[r * C + c] = center + new Vector3(Mathf.Cos(a) * height, Mathf.Sin(a) * height,
+                    float ringRadius = r == 1 ? rr * .63f : r == 0 ? .001f : rr;
+                    p[r * C + c] = center + new Vector3(Mathf.Cos(a) * ringRadius, Mathf.Sin(a) * ringRadius,
                         r == 1 ? -.008f : r == 0 ? -.011f : 0f);
                 }
             Shell(name, parent, p, 3, C, color, true, .41f);
