@@ -19,15 +19,15 @@ namespace Peltarix
         {
             var c = r.chamber;
             // These chambers put the start, path and exit at x = 0; the rest use Lane.
-            var zero = c == 0 || c == 2 || c == 4 || c == 7 || c == 8 || c == 10;
-            var x = zero ? 0 : Lane;
+            var centred = c == 0 || c == 2 || c == 4 || c == 7 || c == 8 || c == 10;
+            var x = centred ? 0 : Lane;
             // This is the W offset of the coupled fold: +4 in chamber 4, −3 in the odd-numbered
             // listed chambers, otherwise +3. These values match the "hold C to W +3", "W +4" and
             // "Z to W −3" step hints in Describe.
             var coupled = c == 4 ? 4 : (c == 1 || c == 3 || c == 6 || c == 9 || c == 11 || c == 13 || c == 15) ? -3 : 3;
             // Boxes are cleared on every build, so building a realm again does not stack geometry.
             r.boxes.Clear(); r.start = new Vector4(x, 0, -8.35f, 0);
-            r.exit = new Vector4(zero ? 0 : 5.45f, 0, 7.73f, coupled);
+            r.exit = new Vector4(centred ? 0 : 5.45f, 0, 7.73f, coupled);
             // This is the default memory location; several chambers override it below.
             r.memoryAt = new Vector4(7.69f, 0, 5.36f, coupled);
             Seed(r, 0, x, -4.81f, 0);

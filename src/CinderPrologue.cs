@@ -17,7 +17,7 @@ namespace Peltarix
             r.start=new Vector4(r.index==89||r.index==92?0:Lane,0,-8.35f,0);
             switch(r.index)
             {
-                case 89: // Oldest causeway: three authored blocks.
+                case 89: // Oldest causeway: three blocks.
                     r.seeds[0]=Seed(0,-4.81f,0,0); r.exit=new Vector4(0,0,8.03f,4); r.memoryAt=new Vector4(6.57f,0,6.71f,4);
                     r.B(0,-1.83f,-6.2f,1.84f,7.1f,1.83f,4.23f,3.71f,r.stone,true,"Foundation");
                     r.B(0,-.27f,.28f,4f,1.31f,.27f,2.43f,1.41f,r.stone,true,"Cinder causeway");
@@ -75,7 +75,7 @@ namespace Peltarix
                 case 87: r.seeds[0]=Seed(Lane,-4.81f,0); r.seeds[1]=Seed(Lane,-1.39f,3); r.seeds[2]=Seed(Lane,4.31f,3); r.exit=new Vector4(5.48f,0,7.69f,3); r.memoryAt=new Vector4(7.59f,0,4.33f,3); break;
                 case 88: r.seeds[0]=Seed(Lane,-4.81f,0); r.seeds[1]=Seed(Lane,-4.81f,-3); r.exit=new Vector4(5.44f,0,7.67f,-3); r.memoryAt=new Vector4(8.21f,0,6.51f,-3); break;
             }
-            // Entry chambers have no hand-built blocks. Every one gets a single foundation centred
+            // Entry chambers have no extra blocks. Every one gets a single foundation centred
             // at half the exit's W, for example W = -1.5 when the exit sits at -3.
             r.B(0,-1.84f,0,r.exit.w*.5f,10.42f,1.84f,10.36f,5.58f,r.stone,true,"Foundation");
         }

@@ -37,7 +37,7 @@ internal static class SolsticeEntryPlan
     }
 
     /// <summary>
-    /// Unlike the winter plan, each branch sets the hint explicitly rather than copying the first
+    /// Unlike the Rime plans, each branch sets the hint explicitly rather than copying the first
     /// step.
     /// </summary>
     public static void Describe(Realm r)
