@@ -41,7 +41,7 @@ namespace Peltarix
         /// Stage 40 is realm 2, chamber 6, "The Gilded Index". Stages of 136 or more run past the
         /// eight rows and throw.
         /// </summary>
-        public static string Title(int stage)=>Titles[stage/17][stage%17];
+        public static string Title(int stage)=>Titles[stage/Campaign.PerRegion][stage%Campaign.PerRegion];
         /// <summary>
         /// Short alias so the palette hex tables can be turned into Colors.
         /// </summary>
@@ -50,9 +50,9 @@ namespace Peltarix
         /// Objective counts per chamber slot, indexed by stage%17 the same way as Title, so the
         /// array must keep 17 entries. Example: stage 29 gives slot 12 and a count of 4.
         /// </summary>
-        public static int Count(int stage)=>new[]{2,3,3,2,1,3,3,2,1,3,3,2,4,3,3,3,5}[stage%17];
-        public static string Theme(int stage)=>Seasons[stage/17]+" · "+Title(stage);
-        // Add meaningful parts to one production chamber after its authored slices exist.
+        public static int Count(int stage)=>new[]{2,3,3,2,1,3,3,2,1,3,3,2,4,3,3,3,5}[stage%Campaign.PerRegion];
+        public static string Theme(int stage)=>Seasons[stage/Campaign.PerRegion]+" · "+Title(stage);
+        // Adds quest steps to one chamber after its layout and seeds exist.
         public static void Quests(Realm r)
         {
             // The XW target cycles through 0, 45, 90 and 135 degrees as chamber plus region steps.

@@ -42,7 +42,7 @@ public static class Slice4 {
   for(int i=0;i<16;i++){var p=box.center;for(int k=0;k<4;k++)p[k]+=((i&(1<<k))==0?-1:1)*box.half[k];
    if(box.orientation!=null)p=box.center+box.orientation.World(p-box.center);
    vertices[i]=frame.Local(p-origin);}
-  var meshPositions=new List<Vector2>(64);var meshVertices=new List<Vector3>(64);var meshIndices=new List<int>(120);
+  var meshUVs=new List<Vector2>(64);var meshVertices=new List<Vector3>(64);var meshIndices=new List<int>(120);
   var faces=new List<(int start,int size)>(8);
   // Each of the 8 cells of the box (one per axis and side) is cut by the w = 0 hyperplane into at
   // most one 3D polygon.
@@ -73,10 +73,10 @@ public static class Slice4 {
    // needs for a convex polygon.
    polygon.Sort((p,q)=>Mathf.Atan2(Vector3.Dot(p-mid,v),Vector3.Dot(p-mid,u)).CompareTo(Mathf.Atan2(Vector3.Dot(q-mid,v),Vector3.Dot(q-mid,u))));
    int start=meshVertices.Count;faces.Add((start,polygon.Count));meshVertices.AddRange(polygon);
-   foreach(var p in polygon)meshPositions.Add(new Vector2(Vector3.Dot(p,u),Vector3.Dot(p,v)));
+   foreach(var p in polygon)meshUVs.Add(new Vector2(Vector3.Dot(p,u),Vector3.Dot(p,v)));
    for(int i=1;i<polygon.Count-1;i++){meshIndices.Add(start);meshIndices.Add(start+i);meshIndices.Add(start+i+1);}}
  mesh.Clear();
-  mesh.SetVertices(meshVertices);mesh.SetTriangles(meshIndices,0);mesh.SetUVs(0,meshPositions);mesh.RecalculateNormals();mesh.RecalculateTangents();mesh.RecalculateBounds();}
+  mesh.SetVertices(meshVertices);mesh.SetTriangles(meshIndices,0);mesh.SetUVs(0,meshUVs);mesh.RecalculateNormals();mesh.RecalculateTangents();mesh.RecalculateBounds();}
  static bool DuplicateFace(List<Vector3> polygon,List<Vector3> vertices,List<(int start,int size)> faces){
   foreach(var face in faces){if(face.size!=polygon.Count)continue;int match=0;
   foreach(var p in polygon)for(int i=face.start;i<face.start+face.size;i++)

@@ -161,8 +161,8 @@ namespace Peltarix
                     uv[i] = new Vector2(u, w);
                     if (x < 6 && y < 18)
                     {
-                        int o = (y * 6 + x) * 6, a = i, b2 = i + 7;
-                        t[o] = a; t[o + 1] = a + 1; t[o + 2] = b2; t[o + 3] = a + 1; t[o + 4] = b2 + 1; t[o + 5] = b2;
+                        int o = (y * 6 + x) * 6, a = i, b = i + 7;
+                        t[o] = a; t[o + 1] = a + 1; t[o + 2] = b; t[o + 3] = a + 1; t[o + 4] = b + 1; t[o + 5] = b;
                     }
                 }
             }

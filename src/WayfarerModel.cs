@@ -59,8 +59,8 @@ public static class WayfarerModel {
             weights[i]=new BoneWeight{boneIndex0=d.bones[i*influences],boneIndex1=d.bones[i*influences+1],weight0=d.weights[i*influences],weight1=d.weights[i*influences+1],boneIndex2=influences==4?d.bones[i*influences+2]:0,boneIndex3=influences==4?d.bones[i*influences+3]:0,weight2=influences==4?d.weights[i*influences+2]:0,weight3=influences==4?d.weights[i*influences+3]:0}; }
         // 32-bit indices let the mesh go past 65,535 vertices.
         Mesh mesh=new Mesh{indexFormat=UnityEngine.Rendering.IndexFormat.UInt32,name="Elowen · articulated Wayfarer",vertices=v,normals=nrm,colors=col,triangles=d.triangles};
-        // uv2.x carries the part id to the shader; the loop variable named part is a vertex index.
-        var mapped=new Vector2[n];for(int part=0;part<n;part++)mapped[part]=new Vector2(d.parts!=null?d.parts[part]:2,0);mesh.uv2=mapped;
+        // uv2.x carries the part id to the shader.
+        var mapped=new Vector2[n];for(int i=0;i<n;i++)mapped[i]=new Vector2(d.parts!=null?d.parts[i]:2,0);mesh.uv2=mapped;
         // Tangents need uvs, so they are rebuilt only when uvs exist.
         if(d.uvs!=null){ var uv=new Vector2[n]; for(int i=0;i<n;i++)uv[i]=new Vector2(d.uvs[i*2],d.uvs[i*2+1]); mesh.uv=uv; mesh.RecalculateTangents(); }
         // materialIds is read at each triangle's first index. Keepers drop whole staff and glass

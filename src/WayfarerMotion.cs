@@ -74,8 +74,8 @@ namespace Peltarix
             float gait = Mathf.Sin(stride) * speed;
             // A slow breathing rhythm that lifts the pelvis, spine and head slightly.
             float idleBreath = Mathf.Sin(Time.time * 1.66f + poseOffset);
-            // The measured model is taller than the old mannequin; its gravity
-            // alert state must make the visible head descend, not merely change
+            // The model is tall, so its falling
+            // pose must make the visible head descend, not merely change
             // the arm angles while the crown remains high above the shoulders.
             float fall = Mathf.InverseLerp(3.7f, -4.2f, vertical);
             // Landing starts with softened knees and settles. It is deliberately
@@ -140,7 +140,7 @@ namespace Peltarix
             float sweep = longitudinal * speed;
             float rise = Mathf.Sin(flight * Mathf.PI) * liftCap * speed;
             // The hips descend far enough that grounded strides keep variable
-            // knee bend; an almost rigid leg is one of the clearest remaining
+            // knee bend; an almost rigid leg is one of the clearest
             // puppet tells. Air then blends the pose into a readable tuck.
             const float hipBase = 0.735f;
             float targetY = hipBase + hipOffset - rise;

@@ -138,10 +138,10 @@ namespace Peltarix
                     float fundamental = 1086.9911f;
                     // A small inharmonic partial set: fundamental, two upper
                     // partials and a mallet click. Long decay, clear initial strike.
-                    float tone = fundamental * time;
-                    float strike = .37f * Mathf.Sin(tone) * Mathf.Exp(-.85f * time);
-                    float partials = (.22f * Mathf.Sin(tone * 2.39f) +
-                        .14f * Mathf.Sin(tone * 3.11f)) * Mathf.Exp(-2.05f * time);
+                    float phase = fundamental * time;
+                    float strike = .37f * Mathf.Sin(phase) * Mathf.Exp(-.85f * time);
+                    float partials = (.22f * Mathf.Sin(phase * 2.39f) +
+                        .14f * Mathf.Sin(phase * 3.11f)) * Mathf.Exp(-2.05f * time);
                     float mallet = .10f * noise * Mathf.Exp(-88f * time);
                     return (strike + partials + mallet) *
                         Mathf.Min(time * 175f, 1f);
@@ -210,7 +210,7 @@ namespace Peltarix
             if (active) rain.Play(); else rain.Stop();
         }
 
-        // Procedural, no new asset: a short, audible "turning the Weave" fold
+        // Procedural, no asset: a short, audible "turning the Weave" fold
         // whose gain and pitch are tied to how fast the footing frame turns —
         // so circling a garden is sonified motion, and quiet whenever the frame
         // is still.
@@ -253,7 +253,7 @@ namespace Peltarix
             wasGrounded = grounded;
         }
 
-        readonly AudioClip[] scoreClips = new AudioClip[8];
+        readonly AudioClip[] scoreClips = new AudioClip[Campaign.Regions];
         int scoreKey = -1, scoreIndex; float scoreFade = 1, cueUntil, scoreDuck = 1;
         AudioSource[] scores;
 
