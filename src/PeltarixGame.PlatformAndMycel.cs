@@ -18,39 +18,39 @@ namespace Peltarix
 
         Vector2 StickHome
         {
-            // The touch controls use fixed UI coordinates offset by mw and mb, so they follow the
+            // The touch controls use fixed UI coordinates offset by mobileWidth and mobileExtraHeight, so they follow the
             // right edge and the bottom margin.
-            get { return new Vector2(178, 556 + mb); }
+            get { return new Vector2(178, 556 + mobileExtraHeight); }
         }
 
         Vector2 DialCenter
         {
-            get { return new Vector2(mw - 336, 566 + mb); }
+            get { return new Vector2(mobileWidth - 336, 566 + mobileExtraHeight); }
         }
 
         Vector2 JumpCenter
         {
-            get { return new Vector2(mw - 104, 628 + mb); }
+            get { return new Vector2(mobileWidth - 104, 628 + mobileExtraHeight); }
         }
 
         Vector2 ActCenter
         {
-            get { return new Vector2(mw - 112, 474 + mb); }
+            get { return new Vector2(mobileWidth - 112, 474 + mobileExtraHeight); }
         }
 
         Rect MenuRect
         {
-            get { return new Rect(mw - 150, 18, 130, 68); }
+            get { return new Rect(mobileWidth - 150, 18, 130, 68); }
         }
 
         Rect ResetRect
         {
-            get { return new Rect(mw - 352, 18, 188, 68); }
+            get { return new Rect(mobileWidth - 352, 18, 188, 68); }
         }
 
         Rect SoundRect
         {
-            get { return new Rect(mw - 476, 18, 112, 68); }
+            get { return new Rect(mobileWidth - 476, 18, 112, 68); }
         }
 
         bool Down(KeyCode key)

@@ -28,8 +28,8 @@ namespace Peltarix
                     var marker = TouchPoint(point);
                     // The marker is only drawn inside a safe band that keeps it off the banner and
                     // the bottom controls.
-                    if(marker.x > 40f && marker.x < mw - 40f
-                        && marker.y > 120f && marker.y < 700f + mb)
+                    if(marker.x > 40f && marker.x < mobileWidth - 40f
+                        && marker.y > 120f && marker.y < 700f + mobileExtraHeight)
                     {
                         float pulse = 1f + Mathf.Sin(Time.unscaledTime * 3f) * 0.08f;
                         Disc(marker, 20f * pulse, Fade(accent, other ? 0.35f : 0.95f), 4f);
@@ -45,7 +45,7 @@ namespace Peltarix
 
             // The banner width leaves 520 pixels on the right for the buttons. A screen narrower
             // than 1040 shrinks it.
-            float banner = Mathf.Min(520f, mw - 520f);
+            float banner = Mathf.Min(520f, mobileWidth - 520f);
             Round(new Rect(18f, 16f, banner, 78f), new Color(0.02f, 0.04f, 0.06f, 0.50f), 22f);
             Shadowed(new Rect(38f, 18f, banner - 36f, 43f), realm.name,
                     new GUIStyle(mobileHeading) { fontSize = 30, wordWrap = false,
@@ -78,7 +78,7 @@ namespace Peltarix
                 int fold = caption.IndexOf('\n');
                 caption = (fold > 0 ? caption.Substring(0, fold) : caption) + "   ›";
             }
-            float notice = Mathf.Min(700f, mw * 0.46f);
+            float notice = Mathf.Min(700f, mobileWidth * 0.46f);
             // The notice box height is capped at 214, so very long captions are clipped rather
             // than pushing the layout down.
             float noticeHeight = Mathf.Min(214f, mobileText.CalcHeight(
@@ -184,7 +184,7 @@ namespace Peltarix
                     { fontSize = button.label.Length > 6 ? 17
                         : (button.radius < 45f ? 20 : 23) });
             }
-            if(lab)
+            if(observatory)
             {
                 string[] names = { "XY", "XZ", "XW", "YZ", "YW", "ZW" };
                 foreach(var tapTarget in TapTargets())

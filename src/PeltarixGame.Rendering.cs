@@ -166,7 +166,7 @@ public partial class PeltarixGame : MonoBehaviour {
         // 0 within 0.8 of the target and 1 from 2.8 on, so the beacon dims as the player arrives.
         // Alpha then runs from 0.16 to 0.6 times visibility.
         float proximity = Mathf.Clamp01((Vector4.Distance(player, target) - 0.8f) / 2f);
-        float alpha = lab || title ? 0 : visible * Mathf.Lerp(0.16f, 0.6f, proximity);
+        float alpha = observatory || title ? 0 : visible * Mathf.Lerp(0.16f, 0.6f, proximity);
         beacon.localPosition = (Vector3)local + Vector3.up * 2.3f;
         float pulse = 1 + Mathf.Sin(Time.time * 2.2f) * 0.12f;
         beacon.localScale = new Vector3(0.22f * pulse, 2.3f, 0.22f * pulse);
@@ -252,7 +252,7 @@ public partial class PeltarixGame : MonoBehaviour {
     /// </summary>
     IEnumerator HoldVideo(float seconds) { for (int i = 0; i < Mathf.RoundToInt(seconds * 20); i++) yield return CaptureVideoFrame(); }
     IEnumerator TurnVideo(float x, float z = 0) {
-        float fromX = recordingX, fromZ = recordingZ, magnitude = Mathf.Abs(x - fromX) + Mathf.Abs(z - fromZ);
+        float fromX = recordingXW, fromZ = recordingZW, magnitude = Mathf.Abs(x - fromX) + Mathf.Abs(z - fromZ);
         // About 12 frames per radian of combined turn. A 90° XW turn (≈1.571) gives ceil(18.85) =
         // 19 frames. A zero turn still yields one frame.
         int count = Mathf.Max(1, Mathf.CeilToInt(magnitude * 12));
@@ -265,7 +265,7 @@ public partial class PeltarixGame : MonoBehaviour {
         }
         // The end angles are stored only after the last frame, so WalkRoute's next comparison sees
         // the finished orientation.
-        recordingX = x; recordingZ = z;
+        recordingXW = x; recordingZW = z;
     }
     IEnumerator WalkRoute(Vector4 goal, string label) {
         var route = Navigation4D.Route(realm, player, goal, false);
@@ -286,7 +286,7 @@ public partial class PeltarixGame : MonoBehaviour {
                 float desiredX = wMove ? Mathf.PI / 2 : 0f;
                 // Whenever the needed axis changes, the view turns first: XW at 90° for W travel,
                 // and back to 0 for ground travel.
-                if (Mathf.Abs(recordingX - desiredX) > .01f || Mathf.Abs(recordingZ) > .01f) {
+                if (Mathf.Abs(recordingXW - desiredX) > .01f || Mathf.Abs(recordingZW) > .01f) {
                     recordingCaption = label + (wMove ? "\n] · Turn XW by 90°, then walk along the revealed W direction." : "\nB · Reset the slice to walk through X and Z.");
                     yield return TurnVideo(desiredX);
                 }

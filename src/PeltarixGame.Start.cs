@@ -15,11 +15,11 @@ namespace Peltarix
         const string SceneArt = "SceneArt/", PrivacyUrl = "https://studio.example/peltarix4dprivacy.html";
         const string PaymentDisclosure = "Each purchase is a one-time payment to your store account. Unlocked realms stay yours and can be restored on any device that uses the same account.";
         int realmIndex, mapRegion, journalPage, mobilePage, storeRealm, grandRegion, plane, videoFrames;
-        bool intro, paused, map, help, journal, ending, lab, storeOpen, grounded, validation, recording, qaOnly, uiShots, motionReady, stylesBuilt;
+        bool intro, paused, map, help, journal, ending, observatory, storeOpen, grounded, validation, recording, qaOnly, uiShots, motionReady, stylesBuilt;
         bool carryingRelic, hasEcho, cameraSettled, hideInkHUD, reversePlane;
         float yVelocity, quarterTurn, quarterTurnZ, rotatedX, rotatedZ, dialAngle, facing, autosave, toastUntil, objectiveUntil;
-        float mw, mb, ms, dollyHeight, dollyVelocity, recordingX, recordingZ;
-        Vector2 stick, stickOrigin, dialStart, mo;
+        float mobileWidth, mobileExtraHeight, mobileScale, dollyHeight, dollyVelocity, recordingXW, recordingZW;
+        Vector2 stick, stickOrigin, dialStart, mobileOffset;
         Vector4 echoPosition, walkedFrom;
         Rect objectiveRect;
         string savePath;

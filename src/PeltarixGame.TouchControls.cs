@@ -7,30 +7,30 @@ namespace Peltarix {
 public partial class PeltarixGame : MonoBehaviour {
  void MobileLayout(){
 		// Maps the safe area onto a virtual canvas 720 units tall. Aspect below 1.65 also caps the
-		// scale by width 1700, so narrow screens shrink to fit. mw is the virtual width, mb the
-		// extra virtual height beyond 720, and mo the offset from the top-left.
-		var s=Screen.safeArea;bool tall=s.width/s.height<1.65f;ms=tall?Mathf.Min(s.height/720f,s.width/1700f):s.height/720f;
-		mw=s.width/ms;mb=s.height/ms-720f;mo=new Vector2(s.x,Screen.height-s.yMax);}
+		// scale by width 1700, so narrow screens shrink to fit. mobileWidth is the virtual width, mobileExtraHeight the
+		// extra virtual height beyond 720, and mobileOffset the offset from the top-left.
+		var s=Screen.safeArea;bool tall=s.width/s.height<1.65f;mobileScale=tall?Mathf.Min(s.height/720f,s.width/1700f):s.height/720f;
+		mobileWidth=s.width/mobileScale;mobileExtraHeight=s.height/mobileScale-720f;mobileOffset=new Vector2(s.x,Screen.height-s.yMax);}
 	/// <summary>
 	/// Converts a screen-space touch (origin bottom-left, pixels) into virtual GUI units (origin
 	/// top-left of the safe area). This must match the GUI.matrix set in MobileGUI, or taps miss
 	/// their buttons.
 	/// </summary>
-	Vector2 TouchPoint(Vector2 p)=>new((p.x-mo.x)/ms,(Screen.height-p.y-mo.y)/ms);
-	Vector2 WMinus=>new(mw-398,388+mb);
-	Vector2 WPlus=>new(mw-274,388+mb);
-	Vector2 LabTurn=>new(mw-520,640+mb);
+	Vector2 TouchPoint(Vector2 p)=>new((p.x-mobileOffset.x)/mobileScale,(Screen.height-p.y-mobileOffset.y)/mobileScale);
+	Vector2 WMinus=>new(mobileWidth-398,388+mobileExtraHeight);
+	Vector2 WPlus=>new(mobileWidth-274,388+mobileExtraHeight);
+	Vector2 ObservatoryTurn=>new(mobileWidth-520,640+mobileExtraHeight);
 	/// <summary>
 	/// Order matters: BeginTouch takes the first button within reach, so Jump wins where circles
 	/// overlap. The W buttons only appear from region 2 on, or in the observatory.
 	/// </summary>
 	IEnumerable<TouchButton>TouchButtons(){
-		yield return new TouchButton(KeyCode.Space,JumpCenter,62,lab?"Rise":"Jump");
-		if(lab)yield return new TouchButton(KeyCode.LeftControl,ActCenter,54,"Sink");
+		yield return new TouchButton(KeyCode.Space,JumpCenter,62,observatory?"Rise":"Jump");
+		if(observatory)yield return new TouchButton(KeyCode.LeftControl,ActCenter,54,"Sink");
 		else{ActReady(out var label);yield return new TouchButton(KeyCode.F,ActCenter,54,label);}
-		if(realm.region>=2||lab){yield return new TouchButton(KeyCode.Z,WMinus,40,"W −");yield return new TouchButton(KeyCode.C,WPlus,40,"W +");}
+		if(realm.region>=2||observatory){yield return new TouchButton(KeyCode.Z,WMinus,40,"W −");yield return new TouchButton(KeyCode.C,WPlus,40,"W +");}
 		// Maps the current plane 0..5 onto the digit keys Alpha1..Alpha6.
-		if(lab)yield return new TouchButton((KeyCode)((int)KeyCode.Alpha1+plane),LabTurn,50,"Turn");
+		if(observatory)yield return new TouchButton((KeyCode)((int)KeyCode.Alpha1+plane),ObservatoryTurn,50,"Turn");
 	}
 	/// <summary>
 	/// Ids are the cases handled by Tap. Id 3 is offered only once objectiveRect has a width, so a
@@ -39,7 +39,7 @@ public partial class PeltarixGame : MonoBehaviour {
 	IEnumerable<KeyValuePair<int,Rect>>TapTargets(){
 		yield return new(1,MenuRect);yield return new(2,ResetRect);yield return new(6,SoundRect);
 		if(objectiveRect.width>0)yield return new(3,objectiveRect);
-		if(lab){yield return new(4,new Rect(24,240,230,64));yield return new(5,new Rect(24,316,230,64));}
+		if(observatory){yield return new(4,new Rect(24,240,230,64));yield return new(5,new Rect(24,316,230,64));}
 	}
 	void Tap(int target){switch(target){
 		case 1:paused=true;break;
@@ -85,7 +85,7 @@ public partial class PeltarixGame : MonoBehaviour {
 		// zooms in by 1, clamped to 6..24.
 		if(orbitFingers.Count==2){using var e=orbitFingers.Values.GetEnumerator();e.MoveNext();var a=e.Current;e.MoveNext();
 			var distance=Vector2.Distance(a,e.Current);if(pinchDistance>0)zoom=Mathf.Clamp(zoom-(distance-pinchDistance)*0.025f,6,24);pinchDistance=distance;}else pinchDistance=-1;
-		if(lab&&reversePlane)touchHeld[KeyCode.LeftShift]=1;
+		if(observatory&&reversePlane)touchHeld[KeyCode.LeftShift]=1;
 	}
 	/// <summary>
 	/// Priority on touch-down: tap targets, then buttons (16 units of slack), then the dial, then
@@ -98,10 +98,10 @@ public partial class PeltarixGame : MonoBehaviour {
 		// Pending snap turns from the last dial release are applied first, so the new drag starts
 		// from a settled frame.
 		if(dialFinger<0&&(p-DialCenter).magnitude<=138){dialFinger=id;dialStart=p;dialAxis=-1;dialAngle=0;FlushTurns();return;}
-		if(moveFinger<0&&p.x<mw*0.42f&&p.y>230+mb*0.5f){moveFinger=id;
+		if(moveFinger<0&&p.x<mobileWidth*0.42f&&p.y>230+mobileExtraHeight*0.5f){moveFinger=id;
 			// The stick origin is clamped so the full stick stays on screen and clear of the upper
 			// HUD.
-			stickOrigin=new Vector2(Mathf.Clamp(p.x,118,mw*0.42f-52),Mathf.Clamp(p.y,230+mb*0.5f+62.4f,720+mb-StickRadius-8));stick=Vector2.zero;}
+			stickOrigin=new Vector2(Mathf.Clamp(p.x,118,mobileWidth*0.42f-52),Mathf.Clamp(p.y,230+mobileExtraHeight*0.5f+62.4f,720+mobileExtraHeight-StickRadius-8));stick=Vector2.zero;}
 		else orbitFingers[id]=p;
 	}
 	void MoveTouch(int id,Vector2 p){
@@ -175,21 +175,21 @@ public partial class PeltarixGame : MonoBehaviour {
 	/// Builds the styles once. A non-null mobileText marks them as ready.
 	/// </summary>
 	void MobileStyles(){if(mobileText!=null)return;mobileSymbols=Resources.Load<Font>("Fonts/NotoSansSymbols2-Regular");mobileText=new GUIStyle(body){fontSize=26,wordWrap=true};mobileSmall=new GUIStyle(body){fontSize=21,wordWrap=false};mobileHeading=new GUIStyle(heading){fontSize=40,wordWrap=true};mobileTitle=new GUIStyle(heading){fontSize=76};mobileButton=new GUIStyle(button){fontSize=27,wordWrap=true,alignment=TextAnchor.MiddleCenter};mobileButtonDark=new GUIStyle(mobileButton){normal={textColor=new Color(.06f,.08f,.09f)},hover={textColor=Color.black}};}
-	void MobileGUI(){MobileLayout();MobileStyles();GUI.matrix=Matrix4x4.TRS(new Vector3(mo.x,mo.y,0),Quaternion.identity,new Vector3(ms,ms,1));float left=Mathf.Max(24,(mw-1100)/2),width=Mathf.Min(mw-48,1100);
+	void MobileGUI(){MobileLayout();MobileStyles();GUI.matrix=Matrix4x4.TRS(new Vector3(mobileOffset.x,mobileOffset.y,0),Quaternion.identity,new Vector3(mobileScale,mobileScale,1));float left=Mathf.Max(24,(mobileWidth-1100)/2),width=Mathf.Min(mobileWidth-48,1100);
 		// Full-screen overlays shift down by half the extra height, so the 720-unit layout sits
 		// centred vertically.
-		if(title||intro||paused||map||journal||help||ending){GUI.matrix=Matrix4x4.TRS(new Vector3(mo.x,mo.y+mb*ms*0.5f,0),Quaternion.identity,new Vector3(ms,ms,1));var game=GUI.matrix;GUI.matrix=Matrix4x4.identity;
+		if(title||intro||paused||map||journal||help||ending){GUI.matrix=Matrix4x4.TRS(new Vector3(mobileOffset.x,mobileOffset.y+mobileExtraHeight*mobileScale*0.5f,0),Quaternion.identity,new Vector3(mobileScale,mobileScale,1));var game=GUI.matrix;GUI.matrix=Matrix4x4.identity;
 			/* Global paper covers the whole device, including the metadata strip at
 			   top and the bottom home area.  Drawing it under the ordinary GUI
 			   matrix keeps every title/history/menu surface on one paper layer. */
 			if(titleArt)GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),titleArt,ScaleMode.ScaleAndCrop);
 		Panel(new Rect(0,0,Screen.width,Screen.height),new Color(.015f,.03f,.045f,(title||intro)?.25f:.62f));GUI.matrix=game;}
-		if(title){float column=Mathf.Min(760,mw*.56f);Round(new Rect(24,24,column,672),new Color(.02f,.04f,.06f,.72f),28);
+		if(title){float column=Mathf.Min(760,mobileWidth*.56f);Round(new Rect(24,24,column,672),new Color(.02f,.04f,.06f,.72f),28);
 			Shadowed(new Rect(60,58,column-70,100),"Peltarix II",mobileTitle);Shadowed(new Rect(64,160,column-80,40),"THE INKBOUND REALMS  ·  a four-dimensional fantasy",mobileSmall);
 			Shadowed(new Rect(64,226,column-90,150),"A kingdom slipped into a direction no one remembers how to see. Walk, turn the world through 4D, and bring it home.",mobileText);
 			bool continuing=save.unlocked>0||save.lights[0]>0;if(MButton(new Rect(60,420,column-72,96),continuing?"Continue your journey":"Begin the journey",true,true)){title=false;intro=true;music.Chime(0);}if(MButton(new Rect(60,536,column-72,84),"How to play",true,false)){title=false;help=true;}return;}
 		if(storeOpen){StoreGUI(left,width);return;}
-		if(intro){float column=Mathf.Min(820,mw*.6f);Round(new Rect(24,24,column,672),new Color(.02f,.04f,.06f,.74f),28);Round(new Rect(56,58,140,4),realm.accent,2);
+		if(intro){float column=Mathf.Min(820,mobileWidth*.6f);Round(new Rect(24,24,column,672),new Color(.02f,.04f,.06f,.74f),28);Round(new Rect(56,58,140,4),realm.accent,2);
 			Shadowed(new Rect(56,76,column-70,40),Chronicle.Names[realm.region].ToUpperInvariant()+"  ·  "+(realm.chamber+1)+" / 17",mobileSmall);Shadowed(new Rect(54,118,column-70,110),realm.name,mobileHeading);
 			Shadowed(new Rect(56,236,column-80,300),MobileCaption(),mobileText);if(MButton(new Rect(56,560,column-64,100),"Enter the chamber",true,true))intro=false;return;}
 		if(map){Round(new Rect(left-12,12,width+24,696),new Color(.02f,.04f,.06f,.78f),28);MLabel(new Rect(left,24,width,65),Campaign.RegionNames[mapRegion],true);
@@ -212,7 +212,7 @@ public partial class PeltarixGame : MonoBehaviour {
 			if(MButton(new Rect(left,y0,half,84),"Resume",true,true))paused=false;if(MButton(new Rect(left+half+gap,y0,half,84),"Chambers",true,false)){paused=false;map=true;mapRegion=realm.region;mobilePage=realm.chamber/4;}
 			if(MButton(new Rect(left,y1,half,84),"Journal",true,false)){paused=false;journal=true;journalPage=realmIndex;}if(MButton(new Rect(left+half+gap,y1,half,84),"How to play",true,false)){paused=false;help=true;}
 			if(MButton(new Rect(left,y2,half,84),"Reset view",true,false)){ResetView(true);paused=false;}if(MButton(new Rect(left+half+gap,y2,half,84),"Return to arrival",true,false)){player=realm.start;yVelocity=0;ResetView(false);Notify("Returned to the arrival stone. Your discoveries are safe.");paused=false;}
-			if(MButton(new Rect(left,y3,half,84),lab?"Leave Observatory":"Observatory · free flight",true,false)){lab=!lab;ResetView(false);if(!lab){player=realm.start;yVelocity=0;}paused=false;}if(MButton(new Rect(left+half+gap,y3,half,84),"Title screen",true,false)){paused=false;title=true;}
+			if(MButton(new Rect(left,y3,half,84),observatory?"Leave Observatory":"Observatory · free flight",true,false)){observatory=!observatory;ResetView(false);if(!observatory){player=realm.start;yVelocity=0;}paused=false;}if(MButton(new Rect(left+half+gap,y3,half,84),"Title screen",true,false)){paused=false;title=true;}
 			if(MButton(new Rect(left,y4,half,84),WeaveStore.Enabled?"Unlock realms":"Zoom closer",true,false)){if(WeaveStore.Enabled)OpenStore(0);else zoom=Mathf.Max(6,zoom-2);}
 			if(MButton(new Rect(left+half+gap,y4,half,84),"Zoom farther",true,false))zoom=Mathf.Min(24,zoom+2);
 			int columns=PeltarixPlayGames.Available?4:3;float w=(width-gap*(columns-1))/columns;

@@ -60,7 +60,7 @@ public partial class PeltarixGame:MonoBehaviour {
   }
   for (int level=firstLevel;level<last;level++) {
    save.lights[level]=0;save.memories[level]=false;LoadRealm(level);
-   intro=false;motionReady=false;cameraYaw=25;zoom=10; videoFrames=0;recordingX=recordingZ=0;
+   intro=false;motionReady=false;cameraYaw=25;zoom=10; videoFrames=0;recordingXW=recordingZW=0;
    // Seventeen chambers per realm: level 20 gives realm-02-chamber-04.mp4.
    string name="realm-"+(level/Campaign.PerRegion+1).ToString("00")+"-chamber-"+(level%Campaign.PerRegion+1).ToString("00")+".mp4";
    string path=Path.Combine(folder,name);

@@ -41,9 +41,9 @@ namespace Peltarix
             if (Down(KeyCode.M)) ToggleSound();
             if (Down(KeyCode.O))
             {
-                lab = !lab; frame = new Frame4();
-                Notify(lab ? "Observatory: fly and explore all six rotation planes. Puzzle collection is paused." : "Returned to your journey.");
-                if (!lab) { player = realm.start; yVelocity = 0f; }
+                observatory = !observatory; frame = new Frame4();
+                Notify(observatory ? "Observatory: fly and explore all six rotation planes. Puzzle collection is paused." : "Returned to your journey.");
+                if (!observatory) { player = realm.start; yVelocity = 0f; }
             }
 
             // Queued bracket turns are paid out at no more than 3.5 rad/s. A 90° turn (about 1.571
@@ -63,7 +63,7 @@ namespace Peltarix
             if (Down(KeyCode.RightBracket)) quarterTurn += step;
             if (Down(KeyCode.Comma)) quarterTurnZ -= Mathf.PI / 4f;
             if (Down(KeyCode.Period)) quarterTurnZ += Mathf.PI / 4f;
-            if (lab)
+            if (observatory)
             {
                 // Six independent plane controls, named by the coordinates they rotate together.
                 int[,] planes = { { 0, 1 }, { 0, 2 }, { 0, 3 }, { 1, 2 }, { 1, 3 }, { 2, 3 } };
@@ -86,8 +86,8 @@ namespace Peltarix
             Vector4 move = frame.World(new Vector4(movement.x, 0f, movement.z, 0f)) * dt * 3.5f;
             // Hidden-direction translation is available only from region 2 onward, or in the
             // observatory.
-            if (realm.region >= 2 || lab) move += frame.b[3] * (Held(KeyCode.C) - Held(KeyCode.Z)) * dt * 2.7f;
-            if (lab)
+            if (realm.region >= 2 || observatory) move += frame.b[3] * (Held(KeyCode.C) - Held(KeyCode.Z)) * dt * 2.7f;
+            if (observatory)
             {
                 move += frame.b[1] * (Held(KeyCode.Space) - Held(KeyCode.LeftControl)) * dt * 3.5f;
                 player += move;
@@ -117,7 +117,7 @@ namespace Peltarix
 
         private void LateUpdate()
         {
-            if (music) music.Track(player, frame, grounded, lab, !title && !paused && !map && !journal && !help && !intro && !ending && !storeOpen && !validation, Time.deltaTime);
+            if (music) music.Track(player, frame, grounded, observatory, !title && !paused && !map && !journal && !help && !intro && !ending && !storeOpen && !validation, Time.deltaTime);
         }
 
         private float Held(KeyCode k) { return Mathf.Max(Input.GetKey(k) ? 1f : 0f, TouchHeld(k)); }
