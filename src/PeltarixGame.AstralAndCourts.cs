@@ -9,7 +9,7 @@ namespace Peltarix
         {
             foreach (Box4 box in realm.crowns)
             {
-                float r = box.half.x, step = 3.1415927f * 2f / 40, arc = 3.1415927f * 0.5f / 14f;
+                float r = box.half.x, step = Mathf.PI * 2f / 40, arc = Mathf.PI * 0.5f / 14f;
                 // Vertex grid is 41 columns by 15 rows: the last column repeats the first so the
                 // UV seam can run from u=0 to u=1, and 40*14 quads times 6 indices gives 3360
                 // triangle indices.
@@ -26,7 +26,7 @@ namespace Peltarix
                 // Twelve seams at 30 degree spacing, each sampled at 17 points from the rim up to
                 // the pole (16 * pi/32 = pi/2), and pushed 0.018 outward so the lines sit above
                 // the dome surface.
-                for (int seam = 0; seam < 12; seam++) { float lon = seam * 3.1415927f / 6f; LineRenderer line = new GameObject("Raised roof seam").AddComponent<LineRenderer>(); line.transform.SetParent(crown.transform, false); line.useWorldSpace = false; line.positionCount = 17; line.startWidth = line.endWidth = 0.022f; line.sharedMaterial = Mat(Realm.Hex("A38A5C"), false); for (int p = 0; p < 17; p++) { float lat = p * 3.1415927f / 32f; line.SetPosition(p, new Vector3(Mathf.Cos(lon) * Mathf.Cos(lat), Mathf.Sin(lat), Mathf.Sin(lon) * Mathf.Cos(lat)) * (r + 0.018f)); } }
+                for (int seam = 0; seam < 12; seam++) { float lon = seam * Mathf.PI / 6f; LineRenderer line = new GameObject("Raised roof seam").AddComponent<LineRenderer>(); line.transform.SetParent(crown.transform, false); line.useWorldSpace = false; line.positionCount = 17; line.startWidth = line.endWidth = 0.022f; line.sharedMaterial = Mat(Realm.Hex("A38A5C"), false); for (int p = 0; p < 17; p++) { float lat = p * Mathf.PI / 32f; line.SetPosition(p, new Vector3(Mathf.Cos(lon) * Mathf.Cos(lat), Mathf.Sin(lat), Mathf.Sin(lon) * Mathf.Cos(lat)) * (r + 0.018f)); } }
                 // The crown mesh is built around the origin, so its 4D position comes only from
                 // this prop entry.
                 detailedProps.Add(new Prop { t = crown.transform, p = box.center, scale = 1f, yaw = 0f, radius = 1.8f });
@@ -316,11 +316,11 @@ namespace Peltarix
             float surface = slab.center.y + slab.half.y;
             // The slab counts as facing along x unless the door yaw is within about 46 degrees of
             // ±90 (|sin| at least 0.72).
-            bool alongX = Mathf.Abs(Mathf.Sin(yaw * 0.0174532925f)) < .72f;
+            bool alongX = Mathf.Abs(Mathf.Sin(yaw * Mathf.Deg2Rad)) < .72f;
             // The cliff model's length is taken as 86.78 units, so the scale fits it to the slab
             // edge, clamped to 0.083..0.32.
             float scale = Mathf.Clamp((alongX ? slab.half.x : slab.half.z) * 2f / 86.78f, .083f, .32f);
-            Vector3 toDoor = alongX ? new Vector3(0, 0, Mathf.Sign(Mathf.Cos(yaw * .0174532925f))) : new Vector3(Mathf.Sign(Mathf.Sin(yaw * .0174532925f)), 0, 0);
+            Vector3 toDoor = alongX ? new Vector3(0, 0, Mathf.Sign(Mathf.Cos(yaw * Mathf.Deg2Rad))) : new Vector3(Mathf.Sign(Mathf.Sin(yaw * Mathf.Deg2Rad)), 0, 0);
             Vector3 southEdge = (Vector3)slab.center - toDoor * (alongX ? slab.half.z : slab.half.x) * .91f;
             // The cliff is sunk by 11 times its scale plus 0.15, so its top sits just below the
             // slab surface.
